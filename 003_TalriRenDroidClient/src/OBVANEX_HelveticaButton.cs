@@ -1,0 +1,39 @@
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+using Android.Widget;
+using TalriRen.Droid.Client.Utilities;
+
+namespace TalriRen.Droid.Client
+{
+	public class OBVANEX_HelveticaButton : Button
+	{
+		private Context context;
+
+		public OBVANEX_HelveticaButton(Context context) : base(context)
+		{
+			this.context = context;
+			this.Initialize();
+		}
+
+		/// <summary>
+		/// Only the one-argument constructor stores the context; the others call Initialize with a
+		/// null context.
+		/// </summary>
+		public OBVANEX_HelveticaButton(Context context, IAttributeSet attrs) : base(context, attrs)
+		{
+			this.Initialize();
+		}
+
+		public OBVANEX_HelveticaButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
+		{
+			this.Initialize();
+		}
+
+		private void Initialize()
+		{
+			this.Typeface = TypeFaceProvider.Helvetica(this.context, TypefaceStyle.Normal);
+		}
+	}
+}
