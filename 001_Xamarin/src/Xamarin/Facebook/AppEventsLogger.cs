@@ -151,6 +151,17 @@ namespace Xamarin.Facebook
             JNIEnv.CallStaticVoidMethod  (class_ref, id_activateApp_Landroid_content_Context_, __args);
         }
 
+        static IntPtr id_deactivateApp_Landroid_content_Context_;
+        // Metadata.xml XPath method reference: path="/api/package[@name='com.facebook']/class[@name='AppEventsLogger']/method[@name='deactivateApp' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
+        [Register ("deactivateApp", "(Landroid/content/Context;)V", "")]
+        public static unsafe void DeactivateApp (global::Android.Content.Context context) {
+            if (id_deactivateApp_Landroid_content_Context_ == IntPtr.Zero)
+                id_deactivateApp_Landroid_content_Context_ = JNIEnv.GetStaticMethodID (class_ref, "deactivateApp", "(Landroid/content/Context;)V");
+            JValue* __args = stackalloc JValue [1];
+            __args [0] = new JValue (context);
+            JNIEnv.CallStaticVoidMethod  (class_ref, id_deactivateApp_Landroid_content_Context_, __args);
+        }
+
         /// <summary>
         /// This is the overload of activateApp that takes an explicit application ID. It has its
         /// own method ID because JNI identifies a method by its name together with its signature.
