@@ -588,7 +588,7 @@ namespace TalriRen.Droid.Client {
 						AccountName = cursorCalendars.GetString(cursorCalendars.GetColumnIndex("account_name")),
 						AccountType = cursorCalendars.GetString(cursorCalendars.GetColumnIndex("account_type")),
 						Color = new Android.Graphics.Color(cursorCalendars.GetInt(cursorCalendars.GetColumnIndex("calendar_color"))),
-						AccessLevel = (Android.Provider.CalendarAccess)cursorCalendars.GetInt(cursorCalendars.GetColumnIndex("calendar_access_level")),
+						AccessLevel = cursorCalendars.GetInt(cursorCalendars.GetColumnIndex("calendar_access_level")),
 						IsVisible = System.Convert.ToBoolean(cursorCalendars.GetInt(cursorCalendars.GetColumnIndex("visible")))
 					};
 				calendars.Add(calendarEntity);

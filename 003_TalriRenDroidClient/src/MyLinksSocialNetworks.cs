@@ -71,23 +71,23 @@ namespace TalriRen.Droid.Client
 
             switch (res)
             {
-                case SignInViewModel.SignUpResult.Success:
+                case SignInViewModel.SignUpResult.SUCCESS:
                     Toast.MakeText(this, Catalog.GetString("Success!"), ToastLength.Long).Show();
                     progressDialog.Dismiss();
                     Finish();
                     break;
-                case SignInViewModel.SignUpResult.Failed:
+                case SignInViewModel.SignUpResult.FAIL:
                     progressDialog.Dismiss();
                     Toast.MakeText(this, Catalog.GetString("Login Failed"), ToastLength.Short).Show();
                     break;
-                case SignInViewModel.SignUpResult.InvalidToken:
+                case SignInViewModel.SignUpResult.NOT_REGISTERED:
                     // On an invalid token the cached token is cleared and sign-in retried with
                     // this same method as the callback. The progress dialog stays open, and a
                     // token rejected every time keeps retrying.
                     await gPlusManager.ClearTokenAsync(serverCode);
                     gPlusManager.SignInGetTokensAsync(LinkGooglePlusAndCreateAccount, OnGPlusError);
                     break;
-                case SignInViewModel.SignUpResult.Error:
+                case SignInViewModel.SignUpResult.CONNERR:
                     progressDialog.Dismiss();
                     Toast.MakeText(this,
                                    Catalog.GetString("Signup Failed. Please try again."),
@@ -133,7 +133,7 @@ namespace TalriRen.Droid.Client
 
                             JToken jsonProfile = json["profile"];
 
-                            CommonAccountModules.OBVANEX_Profile parseProfile = TFMDBManager.GetProfile();
+                            OBVANEX_Profile parseProfile = TFMDBManager.GetProfile();
 
                             GetChangesParserService.ParseProfile(parseProfile, jsonProfile);
                             TFMDBManager.SaveProfile(parseProfile);
@@ -268,22 +268,22 @@ namespace TalriRen.Droid.Client
 
 				switch (res)
 				{ 
-					case SignInViewModel.SignUpResult.Success:
+					case SignInViewModel.SignUpResult.SUCCESS:
 						var intent = new Intent(this, typeof(TalriRen.Droid.Client.Activities.Main));
 						progressDialog.Dismiss();
 						StartActivity(intent);
 						Finish();
 						break;
-					case SignInViewModel.SignUpResult.Failed:
+					case SignInViewModel.SignUpResult.FAIL:
 						progressDialog.Dismiss();
 						Toast.MakeText(this, Catalog.GetString("Login Failed"), ToastLength.Short).Show();
 						break;
-					case SignInViewModel.SignUpResult.InvalidToken:
+					case SignInViewModel.SignUpResult.NOT_REGISTERED:
 						OBVANEXApp.LogException(new NotImplementedException("SignInViewModel.SignUpResult.InvalidToken"));
 						progressDialog.Dismiss();
 						Toast.MakeText(this, Catalog.GetString("Login Failed"), ToastLength.Short).Show();
 						break;
-					case SignInViewModel.SignUpResult.Error:
+					case SignInViewModel.SignUpResult.CONNERR:
 						progressDialog.Dismiss();
 						Toast.MakeText(this, 
 						               Catalog.GetString("Login Failed. Please try again."), 

@@ -161,7 +161,7 @@ namespace TalriRen.Droid.Client.Activities
                     // form disabled.
                     switch (response)
                     {
-                        case LoginResponse.Succeded:
+                        case LoginResponse.Success:
                             // Credentials are saved only on success, before the activity closes.
                             _vmLogin.SaveLoginDetailsInAccount();
                             OnSuccess();

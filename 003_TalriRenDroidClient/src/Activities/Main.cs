@@ -362,7 +362,7 @@ namespace TalriRen.Droid.Client.Activities
         void GooglePlusLogin()
         {
             gManager = new GooglePlayClientManager(this);
-            gManager.SignIn(_vmMain.UpdatePasswordIfNeededAndReLogIn);
+            gManager.SignIn(_vmMain.UpdatePasswordIfNeededAndReLogIn, null, null);
         }
 
         void FacebookLogin()

@@ -204,7 +204,7 @@ namespace TalriRen.Droid.Client.Activities
 			// Skip always records HasSkipped. SetClicks or SetText then adds a second handler,
 			// depending on origin.
 			_btnSkip.Click += (object sender, EventArgs e) => {
-				CommonTaskModules.OBVANEX_Settings settings = TFMDBManager.GetSettings ();
+				var settings = TFMDBManager.GetSettings ();
 				settings.HasSkipped = true;
 				TFMDBManager.SaveSettings (settings);
 			};

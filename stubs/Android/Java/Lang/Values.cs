@@ -23,6 +23,11 @@ namespace Java.Lang
             return string.CompareOrdinal(ToString(), other?.ToString());
         }
 
+        public int CompareTo(Object other)
+        {
+            return string.CompareOrdinal(ToString(), other?.ToString());
+        }
+
         public override string ToString()
         {
             return JNIEnv.Target(Handle)?.ToString() ?? base.ToString();
@@ -116,6 +121,16 @@ namespace Java.Lang
             return new Integer(value);
         }
 
+        public static implicit operator Integer(int value)
+        {
+            return new Integer(value);
+        }
+
+        public static explicit operator int(Integer value)
+        {
+            return value.value;
+        }
+
         public override int IntValue()
         {
             return value;
@@ -140,6 +155,16 @@ namespace Java.Lang
         public static Long ValueOf(long value)
         {
             return new Long(value);
+        }
+
+        public static implicit operator Long(long value)
+        {
+            return new Long(value);
+        }
+
+        public static explicit operator long(Long value)
+        {
+            return value.value;
         }
 
         public override int IntValue()

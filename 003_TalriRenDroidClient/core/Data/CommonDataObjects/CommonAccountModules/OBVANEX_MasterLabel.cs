@@ -1,0 +1,16 @@
+using SQLite;
+
+namespace TalriRen.Data.CommonDataObjects.CommonAccountModules
+{
+    /// <summary>
+    /// A label the user defined; tasks point at it through OBVANEX_Label.MasterLabelID.
+    /// </summary>
+    [Table("OBVANEX_MasterLabel")]
+    public class OBVANEX_MasterLabel
+    {
+        [PrimaryKey, AutoIncrement]
+        public long ID { get; set; }
+
+        public string LabelText { get; set; }
+    }
+}

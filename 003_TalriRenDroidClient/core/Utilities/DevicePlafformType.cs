@@ -1,0 +1,11 @@
+namespace TalriRen.Utilities
+{
+    /// <summary>
+    /// Platform and form factor codes sent with requests.
+    /// </summary>
+    public enum DevicePlafformType
+    {
+        ANDROID,
+        TABLET
+    }
+}

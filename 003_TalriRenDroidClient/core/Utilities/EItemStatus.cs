@@ -1,0 +1,13 @@
+namespace TalriRen.Utilities
+{
+    /// <summary>
+    /// Status of a task or a note (OBVANEX_Task.Status, OBVANEX_Note.Status). Reopened is the
+    /// answer when completing all instances of a completed repeated task opens it again.
+    /// </summary>
+    public enum EItemStatus
+    {
+        Active = 1,
+        Completed = 2,
+        Reopened = 3
+    }
+}

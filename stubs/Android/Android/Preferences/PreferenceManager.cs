@@ -1,0 +1,19 @@
+// Stand-in for Mono.Android's Android.Preferences.PreferenceManager: the default preferences file.
+using Android.Content;
+using Android.Runtime;
+
+namespace Android.Preferences
+{
+    [Register("android/preference/PreferenceManager", DoNotGenerateAcw = true)]
+    public class PreferenceManager : Java.Lang.Object
+    {
+        PreferenceManager()
+        {
+        }
+
+        public static ISharedPreferences GetDefaultSharedPreferences(Context context)
+        {
+            return context.GetSharedPreferences(StandIn.DevicePackageManager.Instance.Package + "_preferences", FileCreationMode.Private);
+        }
+    }
+}
