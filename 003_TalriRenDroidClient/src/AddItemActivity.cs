@@ -16,7 +16,6 @@ using TalriRen.Core;
 using Android.Util;
 using TalriRen.Data.CommonDataObjects;
 using TalriRen.Data.CommonDataObjects.CommonTaskModules;
-using AndroidCommon;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Utilities.CustomViews;
 using TalriRen.Droid.Client.Fragments;
@@ -238,15 +237,15 @@ namespace TalriRen.Droid.Client
                 // This toggles between Important and Standard. Any priority other than Standard
                 // switches back to Standard.
                 priorityBtn.Click += (sender, e) => {
-                    if (task.Priority == (int)EPriority.Standard)
+                    if (task.Priority == (int)ETaskPriority.Normal)
 				{
                         priorityIcon.SetImageResource(Resource.Drawable.task_priority);
-                        task.Priority = (int)EPriority.Important;
+                        task.Priority = (int)ETaskPriority.High;
                     }
                     else
                     {
                         priorityIcon.SetImageResource(Resource.Drawable.notpriority);
-                        task.Priority = (int)EPriority.Standard;
+                        task.Priority = (int)ETaskPriority.Normal;
                     }
                 };
 
@@ -625,15 +624,15 @@ namespace TalriRen.Droid.Client
             // A new handler is added each time a task is loaded, and it is bound to this load's
             // task.
             priorityBtn.Click += (sender, e) => {
-                if (task.Priority == (int)EPriority.Standard)
+                if (task.Priority == (int)ETaskPriority.Normal)
 				{
                     priorityIcon.SetImageResource(Resource.Drawable.task_priority);
-                    task.Priority = (int)EPriority.Important;
+                    task.Priority = (int)ETaskPriority.High;
                 }
                 else
                 {
                     priorityIcon.SetImageResource(Resource.Drawable.notpriority);
-                    task.Priority = (int)EPriority.Standard;
+                    task.Priority = (int)ETaskPriority.Normal;
                 }
             };
 

@@ -18,7 +18,7 @@ namespace TalriRen.Droid.Client
         {
             // A missing extra yields -1. Anything other than Today is handled as a Tomorrow
             // agenda.
-            var agendaType = (AgendaType)intent.GetIntExtra(Constants.AgendaTypeKey, -1);
+            var agendaType = (AgendaType)intent.GetIntExtra(Extras.AgendaType, -1);
 
             SmartAlertsManagerCore.NotificationContent notificationContent;
 
@@ -110,12 +110,12 @@ namespace TalriRen.Droid.Client
 
             PendingIntent pendingIntent;
             if (agendaType == AgendaType.Today) {
-                i.PutExtra(Constants.AgendaTypeKey, (int)AgendaType.Today);
+                i.PutExtra(Extras.AgendaType, (int)AgendaType.Today);
                 // The request code, not the extra, keeps the two alarms apart. Extras do not count
                 // toward PendingIntent identity.
                 pendingIntent = PendingIntent.GetService(context, 1, i, 0);
             } else {
-                i.PutExtra(Constants.AgendaTypeKey, (int)AgendaType.Tomorrow);
+                i.PutExtra(Extras.AgendaType, (int)AgendaType.Tomorrow);
                 pendingIntent = PendingIntent.GetService(context, 2, i, 0);
             }
 

@@ -81,7 +81,7 @@ namespace TalriRen.Droid.Client
         /// Starts at NORMAL for every new fragment and is only changed by HandlePriorityClick, so
         /// it can disagree with the selected task's Priority.
         /// </summary>
-        int priority = (int)ETaskPriority.NORMAL;
+        int priority = (int)ETaskPriority.Normal;
         /// <summary>
         /// -1 means no attribute has been tapped yet; the first tap places the floater directly
         /// instead of animating it.
@@ -112,18 +112,18 @@ namespace TalriRen.Droid.Client
                 
                 // Cleared here for every task, then set again below; only HIGH makes the priority
                 // text visible.
-                _tvPriorityBottom.Text = task != null && task.Priority == (int)ETaskPriority.HIGH ? Catalog.GetString("High", "Priority") : string.Empty;
+                _tvPriorityBottom.Text = task != null && task.Priority == (int)ETaskPriority.High ? Catalog.GetString("High", "Priority") : string.Empty;
                 //set out task priority tool here
                 if (task != null)
                 {
                     switch ((ETaskPriority)task.Priority)
                     {
-                        case ETaskPriority.NORMAL:
+                        case ETaskPriority.Normal:
                             _tvPriorityBottom.Text = string.Empty;
                             _btnPriority.SetBackgroundResource(Resource.Drawable.priority_normal);
                             _tvPriorityBottom.Visibility = ViewStates.Invisible;
                             break;
-                        case ETaskPriority.HIGH:
+                        case ETaskPriority.High:
                             _tvPriorityBottom.SetTextColor(Resources.GetColor(Resource.Color.actionbar_yellow));
                             _btnPriority.SetBackgroundResource(Resource.Drawable.priority_high);
                             _tvPriorityBottom.Visibility = ViewStates.Visible;
@@ -451,20 +451,20 @@ namespace TalriRen.Droid.Client
             // branch.
             switch ((ETaskPriority)priority)
             {
-                case ETaskPriority.NORMAL:
+                case ETaskPriority.Normal:
                     _tvPriorityBottom.Text = Catalog.GetString("High");
                     _tvPriorityBottom.SetTextColor(Color.Red);
                     _btnPriority.SetBackgroundResource(Resource.Drawable.priority_high);
-                    _vmTasks.SelectedItem.Priority = (int)ETaskPriority.HIGH;
-                    priority = (int)ETaskPriority.HIGH;
+                    _vmTasks.SelectedItem.Priority = (int)ETaskPriority.High;
+                    priority = (int)ETaskPriority.High;
                     HandleBottom();
                     break;
-                case ETaskPriority.HIGH:
+                case ETaskPriority.High:
                     _tvPriorityBottom.Text = Catalog.GetString("Normal", "Priority");
                     _btnPriority.SetBackgroundResource(Resource.Drawable.priority_normal);
                     _tvPriorityBottom.SetTextColor(Resources.GetColor(Resource.Color.dark));
-                    _vmTasks.SelectedItem.Priority = (int)ETaskPriority.NORMAL;
-                    priority = (int)ETaskPriority.NORMAL;
+                    _vmTasks.SelectedItem.Priority = (int)ETaskPriority.Normal;
+                    priority = (int)ETaskPriority.Normal;
                     HandleBottom();
                     break;
                 default:

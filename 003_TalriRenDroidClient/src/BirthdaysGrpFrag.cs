@@ -59,13 +59,13 @@ namespace TalriRen.Droid.Client
 				var task = (OBVANEX_Task)Bdays[e.Position];
 				// Only birthdays whose status is today open the detail view; taps on other rows do
 				// nothing.
-				if(task.Status == (int)Enums.ETaskStatus.Today)
+				if(task.EndDate.HasValue && task.EndDate.Value.Date == System.DateTime.Today)
 				{
 					// Clearing the selection first keeps stale item data from showing while
 					// LoadSelectedItem runs on a background thread.
 					vmTask.SelectedItem = null;
 					Task.Run(() => vmTask.LoadSelectedItem(task.ID));
-					((Main)Activity).ShowAttributeAtPositionItemId(fromAgendaList: true, YPosition: e.View.GetY(), item: task);     
+					((Main)Activity).ShowAttributeAtPositionItemId(true, e.View.GetY(), task);     
 				}
 			};
 

@@ -26,6 +26,7 @@ using TalriRen.Droid.Client;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.ViewModels;
+using TalriRen.Data.CommonDataObjects;
 using Event = Com.Telerik.Widget.Calendar.Events.Event;
 
 namespace TalriRen.Droid.Client

@@ -11,7 +11,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using TalriRen.Core;
-using TalriRen.Actions;
 using TalriRen.Data;
 using TalriRen.ViewModels;
 using TalriRen.Droid.Client.Activities;
@@ -276,7 +275,7 @@ namespace TalriRen.Droid.Client
 			// Priority is set only for tasks. Event rows keep whatever visibility the recycled
 			// holder last had.
 			if (task != null) {
-				laHolder.Priority.Visibility = task.Priority == (int)PriorityTypes.High ? ViewStates.Visible :  ViewStates.Invisible;
+				laHolder.Priority.Visibility = task.Priority == (int)ETaskPriority.High ? ViewStates.Visible :  ViewStates.Invisible;
 			}
 
             // An item forced onto today but starting before today is overdue, so both time labels

@@ -23,7 +23,6 @@ namespace TalriRen.Droid.Client
 	using Android.Net;
 	using Java.Net;
 	using Mindscape.Raygun4Net;
-	using TalriRen.Droid.Client.Calendar;
 	using TalriRen.Droid.Client.Adapters;
 	using TalriRen.Data.CommonDataObjects;
 
@@ -287,7 +286,7 @@ namespace TalriRen.Droid.Client
 									break;
 							}
 							this.OnBackPressed();
-						}, clickToClose: true);
+						}, doesItemClickDismisses: true);
 					ppDialog.Show();
 				};
 

@@ -8,15 +8,12 @@ using System;
 using TalriRen.Data;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
-using TalriRen.Common.Data;
 using TalriRen.Droid.Client.Activities;
-using TalriRen.Droid.Client.ViewHolders;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Fragments;
 using Android.Widget;
 using Android.Text;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.ApplicationClasses;
 
 using Android.Text.Method;
 using TalriRen.Data.CommonDataObjects;

@@ -8,6 +8,7 @@ using Android.Widget;
 using TalriRen.Core;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Utilities.CustomViews;
+using TalriRen.Data;
 
 namespace TalriRen.Droid.Client
 {

@@ -23,6 +23,8 @@ namespace TalriRen.Droid.Client
     using Object = System.Object;
     using TalriRen.Data;
     using Newtonsoft.Json;
+    using TalriRen.Data.CommonDataObjects;
+    using TalriRen.Droid.Client.Utilities;
 
 	[Service]
     public class JobQueueService : IntentService
@@ -144,7 +146,7 @@ namespace TalriRen.Droid.Client
 					if (delivery.IsValidMessage (message)) {
 						delivery.AddMessage (message);
 					} else {
-						OBVANEXApp.LogException(new InvalidOperationException("mixpanel event appears to be not valid"), additionalData : new Dictionary<string, string>()
+						OBVANEXApp.LogException(new InvalidOperationException("mixpanel event appears to be not valid"), false, extraData : new Dictionary<string, string>()
 						    {
 						        {"The json event", message.ToString()}
 						    });
@@ -176,7 +178,7 @@ namespace TalriRen.Droid.Client
 			        i++;
 			    }
 
-			    OBVANEXApp.LogException(new InvalidOperationException("Mixpanel actions are of invalid type, probably due to update from earlier version", e), additionalData : dict);
+			    OBVANEXApp.LogException(new InvalidOperationException("Mixpanel actions are of invalid type, probably due to update from earlier version", e), false, extraData : dict);
                 Console.WriteLine(actions.ToString());
                 sharedPrefs = GetSharedPreferences (MixPanelActionsPrefs, FileCreationMode.Private);
                 var editor = sharedPrefs.Edit ();

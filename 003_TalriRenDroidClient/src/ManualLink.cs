@@ -161,7 +161,7 @@ namespace TalriRen.Droid.Client
                         catch (System.NullReferenceException ex)
                         {
                             var properties = new System.Collections.Generic.Dictionary<string, string> { { "task", JsonConvert.SerializeObject(item) } };
-                            OBVANEXApp.LogException(ex, true, properties: properties);
+                            OBVANEXApp.LogException(ex, true, extraData: properties);
                             // Rethrowing with "throw ex" resets the stack trace. The exception is
                             // logged with the task JSON first.
                             throw ex;

@@ -165,7 +165,7 @@ namespace TalriRen.Droid.Client
 			// which gives the dialer time to take the call.
 			FindViewById (Resource.Id.callBackBtnContainer).Click +=  async delegate
 			{
-				OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickMissedCall, doNotThrow: false);
+				OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickMissedCall);
 
 				var intent = new Intent (Intent.ActionCall);
 				intent.SetData (Android.Net.Uri.Parse ("tel:" + missedContactNumber));
@@ -206,9 +206,9 @@ namespace TalriRen.Droid.Client
                 // The list order must match the numeric values of MissedCallActionType, because
                 // the clicked position is cast straight back to that enum.
                 dialog.SetItems(new[]{
-                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.none),
-                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.silence),
-                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.disabled)
+                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.ShowNotification),
+                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.AddTaskAutomaticaly),
+                        SmartAlertActiv.GetMissedCallActionLabel(MissedCallActionType.DoNothing)
                     },
                     (int)settings.MissedCallAction,
                     (posClicked) =>
@@ -224,7 +224,7 @@ namespace TalriRen.Droid.Client
 
 		public override void OnBackPressed ()
 		{
-			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickDismissMissedCall, doNotThrow: false);
+			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickDismissMissedCall);
 			base.OnBackPressed ();
 		}
 		protected override void OnNewIntent (Intent intent)
@@ -252,7 +252,7 @@ namespace TalriRen.Droid.Client
 		[Java.Interop.Export("AddMissedCallTask")]
         public void AddMissedCallTask(Android.Views.View v)
         {
-			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ItemAdded, doNotThrow: true);
+			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ItemAdded);
 
             tasksVM.AddNewMissedCallTask(Catalog.Format(
                     Catalog.GetString("Call {0}"),
@@ -266,7 +266,7 @@ namespace TalriRen.Droid.Client
 		#region Private
 		private void Dismiss ()
 		{
-			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickDismissMissedCall, doNotThrow: false);
+			OBVANEXApp.SendHitAsync (HitCategory.MissedCall, HitAction.ClickDismissMissedCall);
 			Finish ();
 		}
 		#endregion Private
@@ -291,7 +291,7 @@ namespace TalriRen.Droid.Client
         public override void OnReceive (Android.Content.Context context, Android.Content.Intent intent)
 		{
             var settings = TFMDBManager.GetSettings();
-            if (settings.MissedCallAction == MissedCallActionType.disabled)
+            if (settings.MissedCallAction == MissedCallActionType.DoNothing)
                 return;
 
             string phone_state = intent.GetStringExtra ("state");
@@ -361,7 +361,7 @@ namespace TalriRen.Droid.Client
 
                         activityIntent.PutExtra("me.valtebex.www.MissedContactNumber", incomingNumberToShow);
                         activityIntent.PutExtra("me.valtebex.www.MissedCallTimeStamp", DateTime.Now.Ticks);
-                        if (settings.MissedCallAction == MissedCallActionType.silence)
+                        if (settings.MissedCallAction == MissedCallActionType.AddTaskAutomaticaly)
                         {
                             activityIntent.PutExtra("me.valtebex.www.MissedCallNoUI", true);
                         }

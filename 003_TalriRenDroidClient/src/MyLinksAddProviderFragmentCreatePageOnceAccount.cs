@@ -6,6 +6,7 @@ using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using TalriRen.ViewModels;
 using TalriRen.Utilities;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.CustomViews;

@@ -7,7 +7,7 @@ using Android.Widget;
 using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Utilities.CustomViews;
-using AndroidResources = TalriRen.Droid.Resource;
+using AndroidResources = TalriRen.Droid.Client.Resource;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;

@@ -9,14 +9,13 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
+using TalriRen.ViewModels;
 using TalriRen.Utilities;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.Client.Dialogs;
 using TalriRen.Droid.Client.Utilities;
 using UrlImageViewHelper;
 using Mindscape.Raygun4Net;
-using TalriRen.Utilities.Helpers;
 
 namespace TalriRen.Droid.Client
 {

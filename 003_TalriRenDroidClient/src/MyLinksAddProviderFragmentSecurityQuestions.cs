@@ -6,10 +6,10 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using RestSharp;
+using TalriRen.ViewModels;
 using TalriRen.Utilities;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.Client.Dialogs;
 
 namespace TalriRen.Droid.Client
 {

@@ -25,7 +25,6 @@ using TalriRen.Droid.Client.Utilities;
 using RestSharp;
 using TalriRen.Data.CommonDataObjects;
 using Vernacular;
-using TalriRen.Core.Preferences;
 namespace TalriRen.Droid.Client
 {
     [Activity(

@@ -86,7 +86,7 @@ namespace TalriRen.Droid.Client
             this.btnCancel = this.FindViewById<Button>(Resource.Id.bTN_SNOOZE_CANCEL);
 
             // Both buttons share one typeface object from the provider cache.
-            btnSet.Typeface = btnCancel.Typeface = TypeFaceProvider.TeltaraBold(this);
+            btnSet.Typeface = btnCancel.Typeface = TypeFaceProvider.VolkswagenBold(this);
             btnSet.Text = Vernacular.Catalog.GetString("Set");
             btnCancel.Text = Vernacular.Catalog.GetString("Cancel");
 

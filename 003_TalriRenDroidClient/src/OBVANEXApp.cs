@@ -27,7 +27,6 @@ using TalriRen.Droid.Client.CustomViews;
 using Android.OS;
 using TalriRen.Utilities;
 using Xamarin.Facebook;
-using Xamarin.Facebook.AppEvents;
 using Environment = Android.OS.Environment;
 using Exception = System.Exception;
 using System.Collections;
@@ -351,7 +350,7 @@ namespace TalriRen.Droid.Client
             AppTracker.Send(crap);
 		}
 
-	    internal static void SendHitAsync(HitCategory category, HitAction action, bool isSentToMixPanel)
+	    internal static void SendHitAsync(HitCategory category, HitAction action, bool isSentToMixPanel = true)
 	    {
 	        SendHitAsync(category,action,null,isSentToMixPanel);
 	    }

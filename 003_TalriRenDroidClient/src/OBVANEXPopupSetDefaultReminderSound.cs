@@ -14,8 +14,9 @@ using Android.Widget;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects.CommonTaskModules;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.Client.MultiSelectProfile;
 using TalriRen.Droid.Client.Utilities;
+using TalriRen.Droid.Client.Activities;
+using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Vernacular;
 

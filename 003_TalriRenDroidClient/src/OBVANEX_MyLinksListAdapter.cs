@@ -7,7 +7,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using TalriRen.Droid.Client.CustomViews;
-using AndroidResources = TalriRen.Droid.Resource;
+using AndroidResources = TalriRen.Droid.Client.Resource;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.ViewModels;
 using TalriRen.Utilities;

@@ -11,12 +11,10 @@ using Android.Views;
 using Android.Widget;
 using TalriRen.Data.CommonDataObjects.CommonTaskModules;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.Client.MultiSelectProfile;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.ViewModels;
 using TalriRen.Data;
 using Vernacular;
-using TalriRen.Data.TasksApp.ModuleRabbit;
 using TalriRen.Utilities;
 using System.Collections;
 

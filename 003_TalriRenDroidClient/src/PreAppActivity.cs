@@ -18,11 +18,7 @@ using System.Timers;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
 using TalriRen.Data.CommonDataObjects.CommonAccountModules;
-using TalriRen.Data.CommonDataObjects.CommonDateTimeModules;
 using TalriRen.Data.CommonDataObjects.CommonTaskModules;
-using TalriRen.Data.Generics;
-using TalriRen.Data.TasksApp;
-using TalriRen.Data.TasksApp.ModuleRabbit;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Droid.Client.Utilities;
@@ -35,11 +31,9 @@ using Android.Support.V4.View;
 using Xamarin.Facebook;
 using Java.Security;
 using Android.Locations;
-using TalriRen.Utilities.Api;
 using PushSharp;
 using PushSharp.Client;
 using RestSharp;
-using PushSharp.Client.MonoForAndroid;
 using TalriRen.Droid.Client.PushNotifications;
 
 namespace TalriRen.Droid.Client

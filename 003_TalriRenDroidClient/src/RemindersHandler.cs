@@ -93,22 +93,22 @@ namespace TalriRen.Droid.Client
                         {
                             switch (repeatSettings.Item1)
                             {
-                                case ETaskRecurrenceUnit.Daily:
+                                case ETaskRecurrenceUnit.Day:
                                     reminderTime = reminderTime.Value.AddDays(1);
                                     endDate = reminderTime.Value + repeatSettings.Item3.Value;
                                     break;
-                                case ETaskRecurrenceUnit.Weekly:
+                                case ETaskRecurrenceUnit.Week:
                                     reminderTime = reminderTime.Value.AddDays(7);
                                     endDate = reminderTime.Value + repeatSettings.Item3.Value;
                                     break;
-                                case ETaskRecurrenceUnit.Monthly:
+                                case ETaskRecurrenceUnit.Month:
                                     // The monthly case advances the end date and derives the
                                     // reminder from it, keeping the same day of month. A daily
                                     // case at 09:00 with a 2h span gives an end of 11:00.
                                     endDate = RepeatManager.GenerateMonthDayDate(endDate.Day, endDate.AddDays(1));
                                     reminderTime = endDate - repeatSettings.Item3.Value;
                                     break;
-                                case ETaskRecurrenceUnit.Yearly:
+                                case ETaskRecurrenceUnit.Year:
                                     reminderTime = reminderTime.Value.AddYears(1);
                                     endDate = reminderTime.Value + repeatSettings.Item3.Value;
                                     break;

@@ -66,7 +66,7 @@ namespace TalriRen.Droid.Client
 		///  AAPT generated resource class. Contains an up to date listing of all resources included in 
 		/// this project.
 		/// </summary>
-		public class Layout
+		public partial class Layout
 		{
 			
 			// aapt resource value: 0x7f030000
@@ -553,7 +553,7 @@ namespace TalriRen.Droid.Client
 		///  AAPT generated resource class. Contains an up to date listing of all resources included in 
 		/// this project.
 		/// </summary>
-		public class Raw
+		public partial class Raw
 		{
 			
 			// aapt resource value: 0x7f070000

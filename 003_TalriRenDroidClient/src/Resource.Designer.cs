@@ -5,7 +5,7 @@ namespace TalriRen.Droid.Client {
 	
 	public partial class Resource {
 		
-		public class Dimension {
+		public partial class Dimension {
 			
 			// aapt resource value: 0x7f05000d
 			public const int abc_action_bar_content_inset_material = 2131165197;

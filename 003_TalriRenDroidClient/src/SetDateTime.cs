@@ -10,6 +10,7 @@ using Android.Text.Format;
 using Vernacular;
 using TalriRen.ViewModels;
 using TalriRen.Utilities;
+using TalriRen.Droid.Client.Utilities;
 
 namespace TalriRen.Droid.Client
 {

@@ -13,7 +13,6 @@ using TalriRen.Core;
 using TalriRen.Droid.Client.Adapters;
 using TalriRen.Droid.Client.Utilities;
 using Android.Provider;
-using TalriRen.Libs.Utils;
 using TalriRen.Utilities;
 
 namespace TalriRen.Droid.Client

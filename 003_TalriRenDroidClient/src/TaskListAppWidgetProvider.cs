@@ -124,7 +124,7 @@ namespace TalriRen.Droid.Client
 
 				if (!task.IsRepeated)
 				{
-					if (task.Status == (int)ETaskStatus.Active)
+					if (task.Status == (int)EItemStatus.Active)
 					{
 						TasksViewModel.ChangeStatusToCompleted(task);
 					}
@@ -147,7 +147,7 @@ namespace TalriRen.Droid.Client
 							var newEndDate = endTime;
 							var newAlarmTime = DateUtilities.FromUnixTime(task.Reminder.AlertTime).Value;
 
-							if (res == EItemStatus.Active)
+							if (res == EItemStatus.Completed)
 							{
 								switch (unit)
                                 {

@@ -105,7 +105,7 @@ namespace TalriRen.Droid.Client
 
                     view.SetViewVisibility(Resource.Id.ButtonRedView, ViewStates.Invisible);
 
-                    if (item.Status == (int)ETaskStatus.CompletedType)
+                    if (item.Status == (int)EItemStatus.Completed)
                     {
 						view.SetInt(Resource.Id.RemoubderText, "setBackgroundResource", Resource.Drawable.CompletedTaskBackground);
 						view.SetTextColor(Resource.Id.RemoubderText, context.Resources.GetColor(Resource.Color.secondary_text_default_material_light));
@@ -181,7 +181,7 @@ namespace TalriRen.Droid.Client
 					    otherFillInIntent.SetAction("example.taskplanner.www.WidgetActionClicked");
 					    view.SetOnClickFillInIntent(Resource.Id.ButtonRedView, otherFillInIntent);
 
-                        if (item.TaskType == 666 && item.Status != (int)ETaskStatus.CompletedType)
+                        if (item.TaskType == 666 && item.Status != (int)EItemStatus.Completed)
                         {
 							view.SetTextColor(Resource.Id.RemoubderText, context.Resources.GetColor(Resource.Color.material_grey_800));
                         }

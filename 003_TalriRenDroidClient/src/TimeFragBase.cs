@@ -85,7 +85,7 @@ namespace TalriRen.Droid.Client
 		{
 			var intent = new Intent();
 			intent.SetClass(this.Activity, typeof(OBVANEX_Popup_Set_Repeated_Unit));
-			intent.PutExtra("unit", this.Item.Reccurence != null ? this.Item.Reccurence.Unit : (int)ETaskRecurrenceUnit.Never);
+			intent.PutExtra("unit", this.Item.Reccurence != null ? this.Item.Reccurence.Unit : (int)ETaskRecurrenceUnit.None);
 			this.StartActivityForResult(intent, SetRepeatedUnitRequest);
 		}
 
@@ -138,7 +138,7 @@ namespace TalriRen.Droid.Client
 					if ((int)resultCode == (int)Result.Ok)
 					{
 						// A missing "rec" extra becomes Never, which clears the repeat.
-						unit = (ETaskRecurrenceUnit)data.GetIntExtra("rec", (int)ETaskRecurrenceUnit.Never);
+						unit = (ETaskRecurrenceUnit)data.GetIntExtra("rec", (int)ETaskRecurrenceUnit.None);
 						this.SetRecurrence(unit);
 						this.repeatTV.Text = this.ProduceRecurrenceLabel();
 					}
@@ -161,7 +161,7 @@ namespace TalriRen.Droid.Client
 		/// </summary>
 		public void SetRecurrence(ETaskRecurrenceUnit recurrenceUnit)
 		{
-			if (recurrenceUnit == ETaskRecurrenceUnit.Never)
+			if (recurrenceUnit == ETaskRecurrenceUnit.None)
 			{
 				this.Item.Reccurence = null;
 				return;

@@ -15,11 +15,10 @@ using TalriRen.Data.CommonDataObjects;
 using TalriRen.Droid.Client.Fragments;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Utilities.CustomViews;
-using TalriRen.Environment;
-using TalriRen.Options;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Vernacular;
+using Android.Speech;
 using Debug = System.Diagnostics.Debug;
 
 namespace TalriRen.Droid.Client

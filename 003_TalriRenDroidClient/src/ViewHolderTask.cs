@@ -9,7 +9,6 @@ using Java.Lang;
 using System;
 using Android.App;
 using TalriRen.Droid.Client.CustomViews;
-using TalriRen.Droid.Client.Dialogs;
 
 namespace TalriRen.Droid.Client
 {

@@ -56,6 +56,34 @@ namespace TalriRen.Server
             public string GoogleEmail;
             public int SigninMethod;
             public JsonObject Profile = new JsonObject();
+            public readonly List<JsonObject> SubAccounts = new List<JsonObject>();
+            public bool TaskRabbitLinked;
+        }
+
+        /// <summary>
+        /// A bill provider of the catalogue. Type is the app's EMyLinksListResourceType (0
+        /// financial, 1 service); Fields are the labels of its log-in form, the second one the
+        /// password.
+        /// </summary>
+        sealed class Provider
+        {
+            public string Id;
+            public string Name;
+            public int Type;
+            public bool Popular;
+            public string Url;
+            public string[] Fields;
+        }
+
+        /// <summary>
+        /// An account at the bill service (PageOnce) that links providers; OwnerId is the user it
+        /// is connected to, or null.
+        /// </summary>
+        sealed class BillServiceAccount
+        {
+            public string Email;
+            public string Password;
+            public string OwnerId;
         }
 
         sealed class StoredTask
@@ -76,6 +104,22 @@ namespace TalriRen.Server
         readonly Dictionary<string, long> lastSyncOfDevice = new Dictionary<string, long>();
         readonly Dictionary<string, string> pushTokens = new Dictionary<string, string>();
         readonly Dictionary<string, JsonObject> forecasts = new Dictionary<string, JsonObject>();
+        readonly Dictionary<string, BillServiceAccount> billServiceAccounts = new Dictionary<string, BillServiceAccount>(StringComparer.OrdinalIgnoreCase);
+        readonly List<Provider> providers = new List<Provider>
+        {
+            NewProvider("101", "Chase", 0, true, "https://www.chase.com"),
+            NewProvider("102", "Bank of America", 0, true, "https://www.bankofamerica.com"),
+            NewProvider("103", "Wells Fargo", 0, true, "https://www.wellsfargo.com"),
+            NewProvider("104", "American Express", 0, false, "https://www.americanexpress.com"),
+            NewProvider("105", "Capital One", 0, false, "https://www.capitalone.com"),
+            NewProvider("106", "Discover Card", 0, false, "https://www.discover.com", "Account Number"),
+            NewProvider("201", "AT&T", 1, true, "https://www.att.com"),
+            NewProvider("202", "Verizon Wireless", 1, true, "https://www.verizon.com"),
+            NewProvider("203", "Comcast Xfinity", 1, true, "https://www.xfinity.com"),
+            NewProvider("204", "Con Edison", 1, false, "https://www.coned.com", "Account Number"),
+            NewProvider("205", "Pacific Gas and Electric", 1, false, "https://www.pge.com"),
+            NewProvider("206", "T-Mobile", 1, false, "https://www.t-mobile.com")
+        };
         long version;
 
         #region users
@@ -380,10 +424,10 @@ namespace TalriRen.Server
         #region weather
 
         /// <summary>
-        /// Sets tomorrow's forecast for a place: "latitude", "longitude", "code" (the app's weather
-        /// icon code), "high" and "low" (Celsius).
+        /// Sets tomorrow's (or today's) forecast for a place: "latitude", "longitude", "code" (the
+        /// app's weather icon code), "high" and "low" (Celsius).
         /// </summary>
-        public Reply SetForecast(JsonObject body)
+        public Reply SetForecast(JsonObject body, bool today = false)
         {
             var latitude = Number(body, "latitude");
             var longitude = Number(body, "longitude");
@@ -400,15 +444,15 @@ namespace TalriRen.Server
             };
             lock (gate)
             {
-                forecasts[PlaceKey(latitude.Value, longitude.Value)] = forecast;
+                forecasts[PlaceKey(latitude.Value, longitude.Value, today)] = forecast;
             }
             return new Reply(200, (JsonObject)forecast.DeepClone());
         }
 
         /// <summary>
-        /// Tomorrow's forecast for the place (within about 10 km), or 404.
+        /// Tomorrow's (or today's) forecast for the place (within about 10 km), or 404.
         /// </summary>
-        public Reply GetForecast(double? latitude, double? longitude)
+        public Reply GetForecast(double? latitude, double? longitude, bool today = false)
         {
             if (!latitude.HasValue || !longitude.HasValue)
             {
@@ -417,7 +461,7 @@ namespace TalriRen.Server
             lock (gate)
             {
                 JsonObject forecast;
-                if (!forecasts.TryGetValue(PlaceKey(latitude.Value, longitude.Value), out forecast))
+                if (!forecasts.TryGetValue(PlaceKey(latitude.Value, longitude.Value, today), out forecast))
                 {
                     return Error(404, "no forecast for this place");
                 }
@@ -425,10 +469,303 @@ namespace TalriRen.Server
             }
         }
 
-        static string PlaceKey(double latitude, double longitude)
+        static string PlaceKey(double latitude, double longitude, bool today)
         {
-            return Math.Round(latitude, 1).ToString("0.0", CultureInfo.InvariantCulture) + ","
+            return (today ? "today:" : "tomorrow:") + Math.Round(latitude, 1).ToString("0.0", CultureInfo.InvariantCulture) + ","
                 + Math.Round(longitude, 1).ToString("0.0", CultureInfo.InvariantCulture);
+        }
+
+        #endregion
+
+        #region my links
+
+        static Provider NewProvider(string id, string name, int type, bool popular, string url, params string[] moreFields)
+        {
+            return new Provider { Id = id, Name = name, Type = type, Popular = popular, Url = url, Fields = new[] { "User ID", "Password" }.Concat(moreFields).ToArray() };
+        }
+
+        /// <summary>
+        /// The catalogue's providers of a type, by name: the popular ones, or those whose name
+        /// holds the term (all of the type for an empty term).
+        /// </summary>
+        public Reply ListProviders(int? type, bool popular, string term)
+        {
+            term = (term ?? string.Empty).Trim();
+            var list = new JsonArray();
+            foreach (var provider in providers.Where(p => (!type.HasValue || p.Type == type.Value) && (!popular || p.Popular)
+                && p.Name.IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0).OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase))
+            {
+                list.Add(new JsonObject { ["id"] = provider.Id, ["name"] = provider.Name });
+            }
+            return new Reply(200, new JsonObject { ["providers"] = list });
+        }
+
+        /// <summary>
+        /// A provider with the fields of its log-in form.
+        /// </summary>
+        public Reply GetProvider(string providerId)
+        {
+            var provider = providers.FirstOrDefault(p => p.Id == providerId);
+            if (provider == null)
+            {
+                return Error(404, "no such provider");
+            }
+            return new Reply(200, new JsonObject
+            {
+                ["id"] = provider.Id,
+                ["name"] = provider.Name,
+                ["type"] = provider.Type,
+                ["fields"] = new JsonArray(provider.Fields.Select(f => (JsonNode)f).ToArray())
+            });
+        }
+
+        /// <summary>
+        /// Checks a provider's log-in form ("values", in the order of its fields, and "answer" to
+        /// a security question) as the provider would: an empty field or the password "wrong" is
+        /// invalid; a password holding "question" (free-text answer) or "choice" (one of the
+        /// offered answers) first asks a security question, whose answer "wrong" (or one not
+        /// offered) is invalid. Valid credentials link the provider: the user's sub-account.
+        /// </summary>
+        public Reply LinkProvider(string userId, string providerId, JsonObject body)
+        {
+            var provider = providers.FirstOrDefault(p => p.Id == providerId);
+            var values = (body["values"] as JsonArray ?? new JsonArray()).Select(v => v == null ? null : v.ToString()).ToList();
+            var answer = (Text(body, "answer") ?? string.Empty).Trim();
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                if (provider == null)
+                {
+                    return Error(404, "no such provider");
+                }
+                for (var i = 0; i < provider.Fields.Length; i++)
+                {
+                    if (i >= values.Count || string.IsNullOrWhiteSpace(values[i]))
+                    {
+                        return Invalid("Missing " + provider.Fields[i]);
+                    }
+                }
+                var password = values[1];
+                if (string.Equals(password, "wrong", StringComparison.OrdinalIgnoreCase))
+                {
+                    return Invalid("The " + provider.Fields[0] + " or " + provider.Fields[1] + " is incorrect.");
+                }
+                var choices = new JsonObject { ["1"] = "Maple Street", ["2"] = "Oak Avenue", ["3"] = "Pine Road" };
+                var byChoice = password.IndexOf("choice", StringComparison.OrdinalIgnoreCase) >= 0;
+                if (byChoice || password.IndexOf("question", StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    if (answer.Length == 0)
+                    {
+                        return new Reply(200, new JsonObject
+                        {
+                            ["result"] = "question",
+                            ["question"] = byChoice ? "Which street did you grow up on?" : "What was the name of your first school?",
+                            ["answerType"] = byChoice ? 2 : 1,
+                            ["answers"] = byChoice ? choices : new JsonObject()
+                        });
+                    }
+                    if (string.Equals(answer, "wrong", StringComparison.OrdinalIgnoreCase)
+                        || (byChoice && !choices.Any(c => string.Equals(c.Value.ToString(), answer, StringComparison.OrdinalIgnoreCase))))
+                    {
+                        return Invalid("The answer to the security question is incorrect.");
+                    }
+                }
+                user.SubAccounts.RemoveAll(s => Text(s, "providerId") == provider.Id);
+                var subAccount = new JsonObject
+                {
+                    ["_id"] = Guid.NewGuid().ToString("N"),
+                    ["type"] = provider.Type == 0 ? "2" : "3",
+                    ["providerId"] = provider.Id,
+                    ["name"] = provider.Name,
+                    ["url"] = provider.Url
+                };
+                user.SubAccounts.Add(subAccount);
+                return new Reply(200, new JsonObject { ["result"] = "valid", ["subAccount"] = subAccount.DeepClone() });
+            }
+        }
+
+        static Reply Invalid(string message)
+        {
+            return new Reply(200, new JsonObject { ["result"] = "invalid", ["error"] = message });
+        }
+
+        /// <summary>
+        /// Stand-in only: an account made at the bill service outside the app ("email",
+        /// "password").
+        /// </summary>
+        public Reply AddBillServiceAccount(JsonObject body)
+        {
+            var email = (Text(body, "email") ?? string.Empty).Trim();
+            var password = Text(body, "password");
+            if (!IsEmail(email) || string.IsNullOrEmpty(password))
+            {
+                return Error(400, "email and password are required");
+            }
+            lock (gate)
+            {
+                billServiceAccounts[email] = new BillServiceAccount { Email = email, Password = password };
+                return new Reply(200, new JsonObject { ["email"] = email });
+            }
+        }
+
+        /// <summary>
+        /// The user's bill-service account before linking a provider: "connected" when the user
+        /// has one (a new one is made for the user's address when that address has none);
+        /// "exists" with the address when it has one not connected to the user.
+        /// </summary>
+        public Reply OpenBillService(string userId)
+        {
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                BillServiceAccount account;
+                if (billServiceAccounts.Values.Any(a => a.OwnerId == user.Id))
+                {
+                    return new Reply(200, new JsonObject { ["status"] = "connected" });
+                }
+                if (billServiceAccounts.TryGetValue(user.Email, out account))
+                {
+                    return new Reply(200, new JsonObject { ["status"] = "exists", ["email"] = user.Email });
+                }
+                billServiceAccounts.Add(user.Email, new BillServiceAccount { Email = user.Email, Password = Guid.NewGuid().ToString("N"), OwnerId = user.Id });
+                return new Reply(200, new JsonObject { ["status"] = "connected" });
+            }
+        }
+
+        /// <summary>
+        /// Connects a bill-service account to the user: the existing one of the user's address
+        /// with its "password" (401 when wrong), or a new one for another "email" (409 when that
+        /// address has one already).
+        /// </summary>
+        public Reply ConnectBillService(string userId, JsonObject body)
+        {
+            var email = (Text(body, "email") ?? string.Empty).Trim();
+            var password = Text(body, "password");
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                BillServiceAccount account;
+                if (email.Length == 0)
+                {
+                    if (!billServiceAccounts.TryGetValue(user.Email, out account) || string.IsNullOrEmpty(password) || account.Password != password)
+                    {
+                        return Error(401, "wrong bill service password");
+                    }
+                }
+                else if (!IsEmail(email))
+                {
+                    return Error(400, "a valid e-mail address is required");
+                }
+                else if (billServiceAccounts.ContainsKey(email))
+                {
+                    return Error(409, "the address already has a bill service account");
+                }
+                else
+                {
+                    account = new BillServiceAccount { Email = email, Password = Guid.NewGuid().ToString("N") };
+                    billServiceAccounts.Add(email, account);
+                }
+                foreach (var other in billServiceAccounts.Values.Where(a => a.OwnerId == user.Id))
+                {
+                    other.OwnerId = null;
+                }
+                account.OwnerId = user.Id;
+                return new Reply(200, new JsonObject { ["status"] = "connected", ["email"] = account.Email });
+            }
+        }
+
+        public Reply GetSubAccounts(string userId)
+        {
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                return new Reply(200, new JsonObject { ["subAccounts"] = new JsonArray(user.SubAccounts.Select(s => s.DeepClone()).ToArray()) });
+            }
+        }
+
+        /// <summary>
+        /// Adds a sub-account made by hand ("type", "name", "url", "dueDay"), keeping the id
+        /// ("_id") the app gave it.
+        /// </summary>
+        public Reply AddSubAccount(string userId, JsonObject body)
+        {
+            var name = (Text(body, "name") ?? string.Empty).Trim();
+            var type = Text(body, "type");
+            if (name.Length == 0 || (type != "2" && type != "3"))
+            {
+                return Error(400, "a name and a type (2 or 3) are required");
+            }
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                var id = Text(body, "_id");
+                id = string.IsNullOrEmpty(id) ? Guid.NewGuid().ToString("N") : id;
+                user.SubAccounts.RemoveAll(s => Text(s, "_id") == id);
+                var subAccount = new JsonObject
+                {
+                    ["_id"] = id,
+                    ["type"] = type,
+                    ["name"] = name,
+                    ["url"] = Text(body, "url"),
+                    ["dueDay"] = (int)(Number(body, "dueDay") ?? 0)
+                };
+                user.SubAccounts.Add(subAccount);
+                return new Reply(200, new JsonObject { ["subAccount"] = subAccount.DeepClone() });
+            }
+        }
+
+        /// <summary>
+        /// Removes the user's sub-account with this id, or else the one of this provider; 404
+        /// when there is none.
+        /// </summary>
+        public Reply RemoveSubAccount(string userId, string id, string providerId)
+        {
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                var removed = user.SubAccounts.RemoveAll(s => string.IsNullOrEmpty(id)
+                    ? !string.IsNullOrEmpty(providerId) && Text(s, "providerId") == providerId
+                    : Text(s, "_id") == id);
+                return removed == 0 ? Error(404, "no such sub-account") : new Reply(200, new JsonObject());
+            }
+        }
+
+        public Reply SetTaskRabbitLink(string userId, JsonObject body)
+        {
+            lock (gate)
+            {
+                var user = Find(userId);
+                if (user == null)
+                {
+                    return Error(401, "unknown user");
+                }
+                user.TaskRabbitLinked = Flag(body, "linked");
+                return new Reply(200, new JsonObject { ["linked"] = user.TaskRabbitLinked });
+            }
         }
 
         #endregion

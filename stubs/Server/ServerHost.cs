@@ -49,9 +49,26 @@ namespace TalriRen.Server
             app.MapGet("/api/changes", (HttpRequest request) => Answer(backend.GetChanges(UserId(request), DeviceId(request))));
             app.MapPost("/api/tasks/{id}/share", (HttpRequest request, string id, JsonObject body) =>
                 Answer(backend.ShareTask(UserId(request), DeviceId(request), id, body)));
+            app.MapGet("/api/providers", (string type = null, string popular = null, string term = null) =>
+                Answer(backend.ListProviders((int?)ParseNumber(type), popular == "true", term)));
+            app.MapGet("/api/providers/{id}", (string id) => Answer(backend.GetProvider(id)));
+            app.MapPost("/api/providers/{id}/link", (HttpRequest request, string id, JsonObject body) =>
+                Answer(backend.LinkProvider(UserId(request), id, body)));
+            app.MapPut("/api/billservice/accounts", (JsonObject body) => Answer(backend.AddBillServiceAccount(body)));
+            app.MapPost("/api/billservice", (HttpRequest request) => Answer(backend.OpenBillService(UserId(request))));
+            app.MapPost("/api/billservice/connect", (HttpRequest request, JsonObject body) =>
+                Answer(backend.ConnectBillService(UserId(request), body)));
+            app.MapGet("/api/subaccounts", (HttpRequest request) => Answer(backend.GetSubAccounts(UserId(request))));
+            app.MapPost("/api/subaccounts", (HttpRequest request, JsonObject body) => Answer(backend.AddSubAccount(UserId(request), body)));
+            app.MapDelete("/api/subaccounts", (HttpRequest request, string id = null, string providerId = null) =>
+                Answer(backend.RemoveSubAccount(UserId(request), id, providerId)));
+            app.MapPut("/api/taskrabbit", (HttpRequest request, JsonObject body) => Answer(backend.SetTaskRabbitLink(UserId(request), body)));
             app.MapPut("/api/weather/tomorrow", (JsonObject body) => Answer(backend.SetForecast(body)));
             app.MapGet("/api/weather/tomorrow", (string latitude, string longitude) =>
                 Answer(backend.GetForecast(ParseNumber(latitude), ParseNumber(longitude))));
+            app.MapPut("/api/weather/today", (JsonObject body) => Answer(backend.SetForecast(body, true)));
+            app.MapGet("/api/weather/today", (string latitude, string longitude) =>
+                Answer(backend.GetForecast(ParseNumber(latitude), ParseNumber(longitude), true)));
         }
 
         static IResult Answer(Backend.Reply reply)

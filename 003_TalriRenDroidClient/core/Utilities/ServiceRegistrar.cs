@@ -23,6 +23,14 @@ namespace TalriRen.Utilities
             typeof(TalriRen.ViewModels.MenuViewModel),
             typeof(TalriRen.ViewModels.TopBarViewModel),
             typeof(TalriRen.ViewModels.PostOnWallViewModel),
+            typeof(TalriRen.ViewModels.TasksViewModel),
+            typeof(TalriRen.ViewModels.TimeViewModel),
+            typeof(TalriRen.ViewModels.NotesViewModel),
+            typeof(TalriRen.ViewModels.LabelsViewModel),
+            typeof(TalriRen.ViewModels.SharedViewModel),
+            typeof(TalriRen.ViewModels.AttributesViewModel),
+            typeof(TalriRen.ViewModels.MyLinksViewModel),
+            typeof(TalriRen.ViewModels.MyLinksListViewModel),
             // The app part's ApplicationServices (src/), found by name so that core builds alone.
             Type.GetType("TalriRen.Droid.Client.ApplicationServices"),
         };

@@ -169,15 +169,21 @@ namespace TalriRen.Utilities
         #region tasks
 
         /// <summary>
-        /// Uploads tasks (new ones, and stored ones by their server id). The answer's "tasks" pairs
-        /// each task's "guid" with the server id ("_id") it has.
+        /// Uploads tasks (new ones, and stored ones by their server id; with deleted, stored ones
+        /// to be removed). The answer's "tasks" pairs each task's "guid" with the server id ("_id")
+        /// it has.
         /// </summary>
-        public static Task<IRestResponse> UploadTasksAsync(OBVANEX_Account account, IEnumerable<OBVANEX_Task> tasks)
+        public static Task<IRestResponse> UploadTasksAsync(OBVANEX_Account account, IEnumerable<OBVANEX_Task> tasks, bool deleted = false)
         {
             var list = new JArray();
             foreach (var task in tasks)
             {
-                list.Add(GetChangesParserService.TaskToJson(task));
+                var json = GetChangesParserService.TaskToJson(task);
+                if (deleted)
+                {
+                    json["deleted"] = true;
+                }
+                list.Add(json);
             }
             return ExecuteAsync(CreateRequest("api/tasks", Method.POST, new JObject { ["tasks"] = list }, account));
         }
@@ -206,6 +212,138 @@ namespace TalriRen.Utilities
         }
 
         #endregion
+
+        #region my links
+
+        /// <summary>
+        /// The bill providers of a type (an EMyLinksListResourceType value): the popular ones, or
+        /// those whose name holds the term. The answer's "providers" hold "id" and "name".
+        /// </summary>
+        public static Task<IRestResponse> GetProvidersAsync(int type, bool popular, string term)
+        {
+            var request = CreateRequest("api/providers", Method.GET, null, null);
+            request.AddQueryParameter("type", type.ToString(CultureInfo.InvariantCulture));
+            if (popular)
+            {
+                request.AddQueryParameter("popular", "true");
+            }
+            if (!string.IsNullOrEmpty(term))
+            {
+                request.AddQueryParameter("term", term);
+            }
+            return ExecuteAsync(request);
+        }
+
+        /// <summary>
+        /// A provider with "fields", the labels of its log-in form.
+        /// </summary>
+        public static Task<IRestResponse> GetProviderAsync(string providerId)
+        {
+            return ExecuteAsync(CreateRequest("api/providers/" + Uri.EscapeDataString(providerId), Method.GET, null, null));
+        }
+
+        /// <summary>
+        /// Links a provider to the signed-in user with its log-in form's values (and the answer to
+        /// its security question): "result" is "valid" (with "subAccount"), "invalid" (with
+        /// "error") or "question" (with "question", "answerType" and "answers").
+        /// </summary>
+        public static Task<IRestResponse> LinkProviderAsync(string providerId, IEnumerable<string> values, string answer)
+        {
+            var body = new JObject
+            {
+                ["values"] = new JArray(values),
+                ["answer"] = answer
+            };
+            return ExecuteAsync(CreateRequest("api/providers/" + Uri.EscapeDataString(providerId) + "/link", Method.POST, body, TFMDBManager.TryGetAccount()));
+        }
+
+        /// <summary>
+        /// The signed-in user's bill-service (PageOnce) account: "status" is "connected", or
+        /// "exists" with the "email" that has one not connected to the user.
+        /// </summary>
+        public static Task<IRestResponse> OpenBillServiceAsync()
+        {
+            return ExecuteAsync(CreateRequest("api/billservice", Method.POST, null, TFMDBManager.TryGetAccount()));
+        }
+
+        /// <summary>
+        /// Connects the existing bill-service account (its password) or a new one for another
+        /// e-mail address: 200 when connected, 409 when that address has one already.
+        /// </summary>
+        public static Task<IRestResponse> ConnectBillServiceAsync(string newEmail, string existingPassword)
+        {
+            var body = new JObject
+            {
+                ["email"] = newEmail,
+                ["password"] = existingPassword
+            };
+            return ExecuteAsync(CreateRequest("api/billservice/connect", Method.POST, body, TFMDBManager.TryGetAccount()));
+        }
+
+        /// <summary>
+        /// The signed-in user's linked providers and hand-made sub-accounts ("subAccounts").
+        /// </summary>
+        public static Task<IRestResponse> GetSubAccountsAsync()
+        {
+            return ExecuteAsync(CreateRequest("api/subaccounts", Method.GET, null, TFMDBManager.TryGetAccount()));
+        }
+
+        /// <summary>
+        /// Stores a sub-account made by hand under its id (SubNonProviderID), with its bill's due
+        /// day.
+        /// </summary>
+        public static async Task AddSubAccountAsync(OBVANEX_SubAccount subAccount, int dueDay)
+        {
+            var body = new JObject
+            {
+                ["_id"] = subAccount.SubNonProviderID,
+                ["type"] = subAccount.SubAccountType,
+                ["name"] = subAccount.SubAccountName,
+                ["url"] = subAccount.SubAccountURL,
+                ["dueDay"] = dueDay
+            };
+            EnsureSuccess(await ExecuteAsync(CreateRequest("api/subaccounts", Method.POST, body, TFMDBManager.TryGetAccount())));
+        }
+
+        /// <summary>
+        /// Removes a sub-account: a hand-made one by its id, a linked provider by the provider's
+        /// id. 404 when the server has none.
+        /// </summary>
+        public static Task<IRestResponse> RemoveSubAccountAsync(OBVANEX_SubAccount subAccount)
+        {
+            var request = CreateRequest("api/subaccounts", Method.DELETE, null, TFMDBManager.TryGetAccount());
+            if (!string.IsNullOrEmpty(subAccount.SubNonProviderID))
+            {
+                request.AddQueryParameter("id", subAccount.SubNonProviderID);
+            }
+            else
+            {
+                request.AddQueryParameter("providerId", subAccount.ProviderID ?? string.Empty);
+            }
+            return ExecuteAsync(request);
+        }
+
+        /// <summary>
+        /// Tells the server whether TaskRabbit is linked to the signed-in user.
+        /// </summary>
+        public static async Task SetTaskRabbitLinkAsync(bool linked)
+        {
+            EnsureSuccess(await ExecuteAsync(CreateRequest("api/taskrabbit", Method.PUT, new JObject { ["linked"] = linked }, TFMDBManager.TryGetAccount())));
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The forecast of day ("today" or "tomorrow") for a place: "code", "high", "low"; 404
+        /// when the server has none.
+        /// </summary>
+        public static Task<IRestResponse> GetForecastAsync(string day, string latitude, string longitude)
+        {
+            var request = CreateRequest("api/weather/" + day, Method.GET, null, null);
+            request.AddQueryParameter("latitude", latitude);
+            request.AddQueryParameter("longitude", longitude);
+            return ExecuteAsync(request);
+        }
 
         static RestRequest CreateRequest(string resource, Method method, JObject body, OBVANEX_Account account, string deviceUuid = null)
         {

@@ -4,7 +4,7 @@ using System;
 using Android.Gms.Analytics;
 using Android.Views;
 using Android.Content;
-using Xamarin.Facebook.AppEvents;
+using Xamarin.Facebook;
 namespace TalriRen.Droid.Client.Activities
 {
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait,ConfigurationChanges = Android.Content.PM.ConfigChanges.Locale|Android.Content.PM.ConfigChanges.LayoutDirection)]

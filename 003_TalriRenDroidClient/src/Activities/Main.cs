@@ -25,27 +25,19 @@ using Android.Widget;
 using TalriRen.Core;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
-using TalriRen.JSON_Models;
 using TalriRen.ViewModels;
-using OBVANEX.Utils;
 using Android.Animation;
 using Java.Lang;
 using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Droid.Client.Fragments;
-using TalriRen.Service;
 using TalriRen.Utilities;
 using Object = Java.Lang.Object;
 using String = System.String;
 using Android.Net;
 using Android.Locations;
-using TalriRen.Droid.Client.ContainersObjects;
 using TalriRen.Droid.Client.Utilities.CustomViews;
 using TalriRen.Droid.Client.Utilities.WebRequests;
-using TalriRen.Droid.Client.Receivers;
-using TalriRen.Droid.Client.Fragments.Settings;
 using Android.Appwidget;
-using TalriRen.Droid.Client.Providers;
-using TalriRen.Droid.Client.Delegates;
 using Android.Views.InputMethods;
 using TalriRen.Droid.Client.Utilities;
 using Vernacular;
@@ -434,7 +426,7 @@ namespace TalriRen.Droid.Client.Activities
                                     break;
                                 case 1:
                                       var intent = new Intent(this, typeof(PostOnWall));
-                                      intent.PutExtra("post_type", (int)Constants.EPostType.ePost_Google);
+                                      intent.PutExtra("post_type", (int)EPostType.GoogleShare);
                                       intent.PutExtra("header", Catalog.GetString("Spread The Love"));
                                       this.StartActivity(intent);
                                     break;
@@ -609,7 +601,7 @@ namespace TalriRen.Droid.Client.Activities
 
             var iconSortBy = topBarFrag.View.FindViewById<ImageView>(Resource.Id.menu_sortby_icon);
             iconSortBy.Click += (sender, e) => {
-                topBarFrag.ToggleViewBy(TasksService.GetSortingType() == EGroupBy.ByTime);
+                topBarFrag.ToggleViewBy(TasksService.GetSortingType() == EGroupBy.Date);
                 HandleSortByClick();
             };
         }
@@ -1368,7 +1360,7 @@ namespace TalriRen.Droid.Client.Activities
         {
             // Toggles between manual order and time order, then rebuilds the list and tells
             // home-screen widgets to reload their task list.
-            vmTasks.SortBy = vmTasks.SortBy == EGroupBy.BySortID ? EGroupBy.ByTime : EGroupBy.BySortID;
+            vmTasks.SortBy = vmTasks.SortBy == EGroupBy.Label ? EGroupBy.Date : EGroupBy.Label;
             vmTasks.InitGroups();
             tasksFrag.tasksAdapter.NotifyDataSetChanged();
             var manager = AppWidgetManager.GetInstance(this);

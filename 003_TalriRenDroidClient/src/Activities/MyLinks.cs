@@ -13,7 +13,6 @@ using TalriRen.Utilities;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.Utilities.CustomViews;
 using TalriRen.Droid.Client.Adapters;
-using TalriRen.Droid.Client.Listeners;
 using Vernacular;
 using Android.OS;
 using Android.Provider;

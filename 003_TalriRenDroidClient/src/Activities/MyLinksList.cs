@@ -8,7 +8,7 @@ using Android.Views;
 using Android.Widget;
 using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Droid.Client.Utilities;
-using AndroidResources = TalriRen.Droid.Resource;
+using AndroidResources = TalriRen.Droid.Client.Resource;
 using System;
 using TalriRen.ViewModels;
 using TalriRen.Utilities;

@@ -11,7 +11,7 @@ using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Droid.Client.Utilities;
-using AndroidResources = TalriRen.Droid.Resource;
+using AndroidResources = TalriRen.Droid.Client.Resource;
 using Vernacular;
 
 namespace TalriRen.Droid.Client.Activities

@@ -7,6 +7,7 @@ using TalriRen.Droid.Client.CustomViews;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Vernacular;
+using TalriRen.Droid.Client.Utilities;
 
 namespace TalriRen.Droid.Client.Activities
 {

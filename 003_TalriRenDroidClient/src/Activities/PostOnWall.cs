@@ -9,8 +9,6 @@ using UrlImageViewHelper;
 using TalriRen.Utilities;
 
 using TalriRen.ViewModels;
-using Facebook.LoginKit;
-using Facebook;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
@@ -19,7 +17,6 @@ using Android.Graphics;
 using Android.Animation;
 using TalriRen.Droid.Client.CustomViews;
 using Vernacular;
-using TalriRen.Droid.Client.Listeners;
 using Android.Views;
 using RestSharp;
 using Java.Sql;

@@ -345,6 +345,15 @@ namespace TalriRen.Droid.Client.Activities
 		#region Subclasses
 
 		/// <summary>
+		/// Where the screen was opened from (the "origin" extra). 0 is the start of the app and 1 the
+		/// share and invite flows; any value but 0 turns Skip into Cancel.
+		/// </summary>
+		public enum SignInMode
+		{
+			EVENT_FROM_EDIT_FRAG = 2
+		}
+
+		/// <summary>
 		/// The prepared player is set to mute and to loop. If it is already playing, it is stopped
 		/// and released, and a new, unprepared MediaPlayer is started instead. Any exception is
 		/// swallowed, so a failure in the video never interrupts sign-in.

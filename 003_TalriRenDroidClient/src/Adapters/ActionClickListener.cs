@@ -41,7 +41,7 @@ namespace TalriRen.Droid.Client.Adapters
       {
         // Only a NullReferenceException is caught and logged, recording whether the clicked view
         // was null; other exceptions still propagate.
-        OBVANEXApp.LogException(e, customData: new Dictionary<string, string>{ {"v", v==null? "is null":v.ToString()}});
+        OBVANEXApp.LogException(e, false, extraData: new Dictionary<string, string>{ {"v", v==null? "is null":v.ToString()}});
       }
     }
   }

@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics;
 using TalriRen.Data.CommonDataObjects;
+using TalriRen.Data;
 using Android.Content;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
@@ -16,7 +17,8 @@ using Android.Text.Format;
 using Java.Text;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Droid.Client.CustomViews;
-using Com.Mobeta.Android.Dslv.DragSortListView;
+using Com.Mobeta.Android.Dslv;
+using Android.Util;
 using Object = Java.Lang.Object;
 using Exception = System.Exception;
 
@@ -347,7 +349,7 @@ namespace TalriRen.Droid.Client.Adapters
 					// from the recycled row as they were.
 					switch ((EItemStatus)((OBVANEX_Task) item).Status)
 					{
-						case EItemStatus.NotDone:
+						case EItemStatus.Active:
 				            if (SpecialTypesList.Contains((ETaskType)((OBVANEX_Task) item).TaskType))
 				            {
 				                holder.Title.SetTextColor (colorOrange);
@@ -360,7 +362,7 @@ namespace TalriRen.Droid.Client.Adapters
 							// have belonged to a finished task.
 							holder.Title.PaintFlags &= ~PaintFlags.StrikeThruText;
 							break;
-						case EItemStatus.Done:
+						case EItemStatus.Completed:
 							holder.Title.PaintFlags |= PaintFlags.StrikeThruText;
 							holder.Title.SetTextColor (_context.Resources.GetColor (Resource.Color.OBVANEX_grey));
 							break;
@@ -379,7 +381,7 @@ namespace TalriRen.Droid.Client.Adapters
                         holder.Title.Text = items[position].Text;
                     }
 
-					if (task.Status == (int) EItemStatus.Done)
+					if (task.Status == (int) EItemStatus.Completed)
 					{
 						holder.BtnTrash.Visibility = ViewStates.Visible;
 						holder.Action.Visibility = ViewStates.Gone;
@@ -407,7 +409,7 @@ namespace TalriRen.Droid.Client.Adapters
 											//If it had reminders, cancel them
 											if (vmTask.SelectedItem.Reminder != null)
 											{
-												new RemindersHandler(v.Context).SetNotification(vmTask.SelectedItem.ID);
+												new RemindersHandler(v.Context).SetNotification(vmTask.SelectedItem.ID, null);
 											}
 											// The recycled row gets back its old X position and
 											// full alpha before it is hidden, or a later task

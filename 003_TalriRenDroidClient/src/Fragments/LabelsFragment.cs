@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using TalriRen.Data;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
-using TalriRen.Data.CommonDataObjects.Service;
 using Mindscape.Raygun4Net;
-using MixpanelXBinding;
 using JSON = Newtonsoft.Json.JsonConvert;
 using Android.Views.InputMethods;
 using Formatting = Newtonsoft.Json.Formatting;
@@ -20,7 +18,7 @@ using Android.Widget;
 using Android.Content;
 using Android.Graphics;
 using Android.Text;
-using AndroidResources = TalriRen.Droid.Resource;
+using AndroidResources = TalriRen.Droid.Client.Resource;
 using Android.Runtime;
 using System.Linq;
 

@@ -7,18 +7,13 @@ using Android.Content;
 using TalriRen.Data;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
-using TalriRen.Common.Data;
-using TalriRen.Core.Utilities;
 using TalriRen.Droid.Client.Activities;
-using TalriRen.Droid.Client.ViewHolders;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Droid.Client.CustomViews;
 using Android.Widget;
 using Vernacular;
 using Android.Graphics;
 using RestSharp;
-using TalriRen.Utilities.Helpers;
-using TalriRen.Droid.ApplicationClasses;
 
 namespace TalriRen.Droid.Client.Fragments
 {
@@ -159,12 +154,12 @@ namespace TalriRen.Droid.Client.Fragments
             // the address for the user to fill in.
             var emailIntent = new Intent(Intent.ActionSendto, Android.Net.Uri.FromParts("mailto", string.Empty, null));
             emailIntent.PutExtra(Intent.ExtraSubject, "Check out a great app - calrotro");
-            // {0} is replaced with Environment.NewLine and {1} with the user's first name from the
+            // {0} is replaced with System.Environment.NewLine and {1} with the user's first name from the
             // view model.
             emailIntent.PutExtra(Intent.ExtraText,
                 Catalog.Format(Catalog.GetString(
                     "Hi, I've started using a great app called calrotro on my phone. It automates my calendar and tasks. I was thinking about you and thought you would enjoy an app that helps automatically organize the day and prepare for what’s next. {0}Check it out - http://bit.ly/1fK8sxV{0}{1}",
-                    "{0} is a new line symbol, {1} is the person's name"), Environment.NewLine, _vm.GetFirstName()));
+                    "{0} is a new line symbol, {1} is the person's name"), System.Environment.NewLine, _vm.GetFirstName()));
             StartActivity(Intent.CreateChooser(emailIntent, string.Empty));
         }
 

@@ -331,7 +331,7 @@ namespace TalriRen.Droid.Client.Fragments
 			// Swiping toggles Pending and Completed; any other status throws.
 			switch ((EItemStatus)tmpItem.Status)
 			{
-				case EItemStatus.Pending:
+				case EItemStatus.Active:
 					viewHolder.Title.PaintFlags = PaintFlags.StrikeThruText;
 					viewHolder.Title.SetTextColor(Activity.Resources.GetColor(Resource.Color.OBVANEX_Gray));
 					tmpItem.Status = (long)EItemStatus.Completed;
@@ -339,7 +339,7 @@ namespace TalriRen.Droid.Client.Fragments
 				case EItemStatus.Completed:
 					viewHolder.Title.SetTextColor(Color.Black);
 					viewHolder.Title.PaintFlags = viewHolder.Title.PaintFlags & ~PaintFlags.StrikeThruText;
-					tmpItem.Status = (long)EItemStatus.Pending;
+					tmpItem.Status = (long)EItemStatus.Active;
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -10,7 +10,6 @@ using TalriRen.ViewModels;
 using TalriRen.Droid.Client.Adapters;
 using TalriRen.Droid.Client.Activities;
 using TalriRen.Data;
-using TalriRen.Data.RemindersData;
 using TalriRen.Utilities;
 using TalriRen.Core;
 using Android.Views.Animations;

@@ -10,7 +10,6 @@ using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using TalriRen.Data;
 using TalriRen.Core;
-using TalriRen.Core.DataTypes;
 using Vernacular;
 
 namespace TalriRen.Droid.Client.Fragments

@@ -2,22 +2,18 @@ using System;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using TalriRen.Androids.Core.Activities;
 using TalriRen.Data;
 using TalriRen.Droid.Client.Adapters;
-using TalriRen.Droid.Client.Localization;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Utilities;
 using Android.App;
 using Android.Content;
 using TalriRen.ViewModels;
 using Vernacular;
-using TalriRen.Androids.Core;
 using Android.Graphics;
 using Android.Text.Format;
 using Android.Views.Animations;
 using System.ComponentModel;
-using TalriRen.Interfaces;
 using TalriRen.Droid.Client.Activities;
 using Newtonsoft.Json;
 using TalriRen.Core;
@@ -398,7 +394,7 @@ namespace TalriRen.Droid.Client.Fragments
 
 			if (requestCode == 543 && resultCode == Result.Ok) {
 				var value = (ETaskRecurrenceUnit)data.GetIntExtra ("rec", 0);
-				if (value == ETaskRecurrenceUnit.RecurrenceType_None) {
+				if (value == ETaskRecurrenceUnit.None) {
 					_vmTask.SelectedItem.Reccurence = null;
                     
 				} else {
@@ -407,7 +403,7 @@ namespace TalriRen.Droid.Client.Fragments
 					// one is created only when none existed yet.
 					if(_vmTask.SelectedItem.Reccurence != null) _vmTask.SelectedItem.Reccurence.Unit = (int)value; else
 						_vmTask.SelectedItem.Reccurence = new OBVANEX_Recurrence((int)value);
-					if(value == ETaskRecurrenceUnit.RecurrenceType_Monthly){
+					if(value == ETaskRecurrenceUnit.Month){
 						// EndDate is read with .Value. This branch is reached only from the repeat
 						// picker, which _tvSetRepeat_Click opens only when EndDate is set.
 						if(_vmTask.SelectedItem.EndDate.Value.Day > 28){
@@ -448,7 +444,7 @@ namespace TalriRen.Droid.Client.Fragments
 
 					// The warning is shown before SetDate, using the picked day rather than the
 					// stored one. It needs Reccurence to be non-null whenever IsRepeated is true.
-					if (day > 28 && _vmTask.SelectedItem.IsRepeated && _vmTask.SelectedItem.Reccurence.Unit == (int)ETaskRecurrenceUnit.RecurrenceType_Monthly) {
+					if (day > 28 && _vmTask.SelectedItem.IsRepeated && _vmTask.SelectedItem.Reccurence.Unit == (int)ETaskRecurrenceUnit.Month) {
 							ShowRepeatAfter28Warning(day);
 					}
 					_vmTask.SetDate (_vmTask.SelectedItem, year, month, day);

@@ -16,7 +16,7 @@ using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Java.Util;
 using Newtonsoft.Json;
-using RecurrenceType = TalriRen.Data.RecurrenceType;
+using RecurrenceType = TalriRen.Utilities.ETaskRecurrenceUnit;
 
 
 namespace TalriRen.Droid.Client.Fragments
@@ -305,7 +305,7 @@ namespace TalriRen.Droid.Client.Fragments
                 Intent i = new Intent ();
                 i.SetClass (Activity, typeof (OBVANEX_Popup_Set_Repeated_Unit));
                 if (_vmTask.SelectedItem.ID != 0)
-                    i.PutExtra ("unit", _vmTask.SelectedItem.Reccurence != null ? _vmTask.SelectedItem.Reccurence.Unit : (int) RecurrenceType.DoesNotRepeat);
+                    i.PutExtra ("unit", _vmTask.SelectedItem.Reccurence != null ? _vmTask.SelectedItem.Reccurence.Unit : (int) RecurrenceType.None);
                 StartActivityForResult (i, 543);
             } else {
                 PopupDialog pd = new PopupDialog (Activity);
@@ -384,8 +384,8 @@ namespace TalriRen.Droid.Client.Fragments
             if (requestCode == 543 && resultCode == (Result)Android.App.Result.Ok) {
                 // Choosing DoesNotRepeat removes the recurrence object rather than storing that
                 // unit.
-                var rec = (ETaskRecurrenceUnit) data.GetIntExtra ("rec", (int) RecurrenceType.DoesNotRepeat);
-                if (rec == ETaskRecurrenceUnit.DoesNotRepeat)
+                var rec = (ETaskRecurrenceUnit) data.GetIntExtra ("rec", (int) RecurrenceType.None);
+                if (rec == ETaskRecurrenceUnit.None)
                     _vmTask.SelectedItem.Reccurence = null;
                 else {
                     if ( _vmTask.SelectedItem.Reccurence != null) {
@@ -393,7 +393,7 @@ namespace TalriRen.Droid.Client.Fragments
                     } else {
                         _vmTask.SelectedItem.Reccurence = new OBVANEX_Recurrence ((int) rec);
                     }
-                    if (rec == ETaskRecurrenceUnit.EveryMonth) {
+                    if (rec == ETaskRecurrenceUnit.Month) {
                         // Monthly repeats on day 29, 30 or 31 skip shorter months, so the user is
                         // warned. This reads EndDate.Value, so it relies on a due date being set,
                         // which the repeat click handler only allows when one exists.
@@ -434,7 +434,7 @@ namespace TalriRen.Droid.Client.Fragments
 
 
                         // The warning is based on the newly picked day, before SetDate applies it.
-                        if (day > 28 && _vmTask.SelectedItem.IsRepeated && _vmTask.SelectedItem.Reccurence.Unit == (int) RecurrenceType.EveryMonth) {
+                        if (day > 28 && _vmTask.SelectedItem.IsRepeated && _vmTask.SelectedItem.Reccurence.Unit == (int) RecurrenceType.Month) {
                             ShowRepeatAfter28Warning (day);
                         }
 

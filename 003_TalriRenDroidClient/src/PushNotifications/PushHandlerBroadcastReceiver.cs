@@ -122,7 +122,7 @@ namespace TalriRen.Droid.Client.PushNotifications
 			                                var mainLoop = new Handler(Looper.MainLooper);
 			                                mainLoop.Post(() =>
 			                                {
-			                                    Toast.MakeText(context, "24me - Updating tasks".Translate(),
+			                                    Toast.MakeText(context, "24me - Updating tasks".t(),
 			                                        ToastLength.Short).Show();
 			                                    ApplicationServices.ExecuteGetChangesAsync(OBVANEXConfiguration.DeviceUuid);
 			                                    TalriRen.Utilities.ServiceContainer.Resolve<TalriRen.ViewModels.TasksViewModel>().DownloadingBirthdays = true;

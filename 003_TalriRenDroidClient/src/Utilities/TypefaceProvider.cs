@@ -44,17 +44,17 @@ namespace TalriRen.Droid.Client.Utilities
             return GetTypeFace(context, "Roboto-Light.ttf", style);
         }
 
-        public static Typeface TeltaraNormal(Context context)
+        public static Typeface VolkswagenNormal(Context context)
         {
             return GetTypeFace(context, "Teltara Regular.ttf");
         }
 
-        public static Typeface TeltaraBold(Context context)
+        public static Typeface VolkswagenBold(Context context)
         {
             return GetTypeFace(context, "Teltara Bold.ttf");
         }
 
-        public static Typeface TeltaraMedium(Context context)
+        public static Typeface VolkswagenMedium(Context context)
         {
             return GetTypeFace(context, "Teltara-Serial-Medium-Regular.ttf");
         }

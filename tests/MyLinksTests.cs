@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
+using TalriRen.Data;
+using TalriRen.Data.CommonDataObjects;
+using TalriRen.Droid.Client;
+using TalriRen.Server;
+using TalriRen.Utilities;
+using TalriRen.ViewModels;
+using Xunit;
+
+namespace TalriRen.Tests
+{
+    /// <summary>
+    /// My Links through its view models as the screens call them, against the server stand-in
+    /// started in-process, for a signed-in user on a fresh database.
+    /// </summary>
+    [Collection("TFMDBManager")]
+    public class MyLinksTests : IDisposable
+    {
+        readonly string folder;
+        readonly WebApplication server;
+        readonly string previousServerUrl;
+        readonly List<string> raised = new List<string>();
+
+        public MyLinksTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "talriren-mylinks-" + Guid.NewGuid().ToString("N"));
+            server = ServerHost.Start("http://127.0.0.1:0");
+            previousServerUrl = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
+            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
+            OBVANEX_JobQueue.Start();
+            TFMDBManager.DatabaseFolder = folder;
+            TFMAPI.DeviceUuid = "device-1";
+            PreAppViewModel.InitDB(false, false);
+            SignUpAsync("ann@example.com").GetAwaiter().GetResult();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previousServerUrl);
+            server.StopAsync().GetAwaiter().GetResult();
+            ((IDisposable)server).Dispose();
+            TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
+            Directory.Delete(folder, true);
+        }
+
+        static async Task SignUpAsync(string email)
+        {
+            var response = await SignInViewModel.SignUp((int)Origin.Email, email, "Ann", "Tester", "secret12", TFMAPI.DeviceUuid, "en_US");
+            TFMDBManager.SaveAccount(new OBVANEX_Account { _id = (string)JObject.Parse(response.Content)["userId"], Email = email, Password = "secret12" });
+        }
+
+        MyLinksListViewModel NewWizard(EMyLinksListResourceType type)
+        {
+            var vm = new MyLinksListViewModel { CurrentType = type, ProvidersToShow = new List<OBVANEX_MyLinksListItem>() };
+            vm.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            return vm;
+        }
+
+        /// <summary>
+        /// Waits until the jobs queued so far (uploads to the server) have run.
+        /// </summary>
+        static Task JobsDoneAsync()
+        {
+            return OBVANEX_JobQueue.Enqueue(() => Task.CompletedTask);
+        }
+
+        static async Task<JArray> ServerSubAccountsAsync()
+        {
+            return (JArray)JObject.Parse((await TFMAPI.GetSubAccountsAsync()).Content)["subAccounts"];
+        }
+
+        [Fact]
+        public async Task CredentialsAreInvalidAskASecurityQuestionOrLinkTheProvider()
+        {
+            var vm = NewWizard(EMyLinksListResourceType.Financial);
+            Assert.True(vm.GetPopularListFromServer());
+            vm.LoadPopuplarsList();
+            Assert.Contains(vm.ProvidersToShow, p => p.Name == "Chase");
+            Assert.DoesNotContain(vm.ProvidersToShow, p => p.Name == "AT&T" || p.Name == "Capital One");
+            var chase = vm.ProvidersToShow.Single(p => p.Name == "Chase");
+
+            Assert.Equal(CreatePageOnceStatus.AccountConnected, await vm.SelectProviderToAddAsync(chase.ServerID, chase.Name));
+            vm.PopulateCredentials();
+            Assert.Equal(new[] { "User ID", "Password" }, vm.FormValuesForLogin);
+
+            await vm.SendFormToServerAsync(new List<string> { "ann", "wrong" });
+            Assert.Equal("Invalid Credentials", raised.Last());
+            Assert.Contains("incorrect", vm.ErrorMessage);
+
+            await vm.SendFormToServerAsync(new List<string> { "ann", "my-question" });
+            Assert.Equal("securityQuestions", raised.Last());
+            Assert.Equal(1, vm.AddionalSequrityType);
+            Assert.False(string.IsNullOrEmpty(vm.Question));
+
+            vm.CurrentAnswer = "Lincoln High";
+            await vm.SendFormToServerAsync(new List<string> { "ann", "my-question" });
+            Assert.Equal("Valid Credentials", raised.Last());
+            var linked = TFMDBManager.GetSubAccounts().Single();
+            Assert.Equal(chase.ServerID, linked.ProviderID);
+            Assert.Equal("2", linked.SubAccountType);
+            Assert.Equal(new[] { "GetCredentials", "Invalid Credentials", "securityQuestions", "Valid Credentials" }, raised);
+        }
+
+        [Fact]
+        public async Task ManualLinkStoresTheAccountAndItsMonthlyBillTaskPointsAtIt()
+        {
+            var vm = new MyLinksViewModel();
+            Assert.Null(vm.IsBillDateValid("31"));
+            Assert.NotNull(vm.IsBillDateValidForTask("31"));
+            Assert.NotNull(vm.IsBillDateValidForTask(""));
+            Assert.Null(vm.IsBillDateValidForTask("15"));
+            Assert.NotNull(vm.IsAccountValid(" "));
+            Assert.NotNull(vm.IsUrlValid("not a url"));
+
+            var subAccount = vm.AddSubAccount((int)EMyLinksListResourceType.Service, "Water bill", "www.water.example", 15);
+            var end = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 15).AddMonths(DateTime.Now.Day > 15 ? 1 : 0);
+            var task = new OBVANEX_Task
+            {
+                Text = "Pay bill - Water bill",
+                Reccurence = new OBVANEX_Recurrence(3),
+                Reminder = new OBVANEX_Reminder(end, 12 * 3600),
+                AllDay = true,
+                EndDate = end,
+                Status = 1,
+                TaskType = 11,
+                ThirdPartyId = subAccount.SubNonProviderID
+            };
+            TFMDBManager.SaveTask(task);
+
+            var stored = TFMDBManager.GetSubAccounts().Single();
+            Assert.Equal("3", stored.SubAccountType);
+            Assert.Equal("http://www.water.example/", stored.SubAccountURL);
+            var billTask = TFMDBManager.GetTasks().Single();
+            Assert.Equal(stored.SubNonProviderID, billTask.ThirdPartyId);
+            Assert.Equal(3, billTask.Reccurence.Unit);
+            await JobsDoneAsync();
+            var onServer = (JObject)(await ServerSubAccountsAsync()).Single();
+            Assert.Equal(stored.SubNonProviderID, (string)onServer["_id"]);
+            Assert.Equal(15, (int)onServer["dueDay"]);
+        }
+
+        [Fact]
+        public async Task AnAddressWithABillServiceAccountConnectsItWithItsPasswordFirst()
+        {
+            using (var http = new HttpClient())
+            {
+                var seeded = await http.PutAsync(server.Urls.First() + "/api/billservice/accounts",
+                    new StringContent("{\"email\":\"ann@example.com\",\"password\":\"bills1\"}", System.Text.Encoding.UTF8, "application/json"));
+                seeded.EnsureSuccessStatusCode();
+            }
+            var vm = NewWizard(EMyLinksListResourceType.Service);
+
+            Assert.Equal(CreatePageOnceStatus.CredentialsAlreadyInUseError, await vm.SelectProviderToAddAsync("201", "AT&T"));
+            Assert.Equal("GetPageOnceDetails", raised.Single());
+            Assert.Equal("ann@example.com", vm.EmailAccount);
+            Assert.Equal(CreatePageOnceStatus.SignupError, await vm.ConnectPageOnce(null, "other"));
+            Assert.Equal(CreatePageOnceStatus.CredentialsAlreadyInUseError, await vm.ConnectPageOnce("ann@example.com", null));
+            Assert.Equal(CreatePageOnceStatus.AccountConnected, await vm.ConnectPageOnce(null, "bills1"));
+            Assert.Equal(CreatePageOnceStatus.AccountConnected, await vm.SelectProviderToAddAsync("201", "AT&T"));
+            Assert.Equal("GetCredentials", raised.Last());
+        }
+
+        [Fact]
+        public async Task RemoveProviderRemovesItOnTheServerAndHere()
+        {
+            var links = new MyLinksViewModel();
+            links.AddSubAccount((int)EMyLinksListResourceType.Financial, "Rent", null, 1);
+            var wizard = NewWizard(EMyLinksListResourceType.Service);
+            Assert.Equal(CreatePageOnceStatus.AccountConnected, await wizard.SelectProviderToAddAsync("201", "AT&T"));
+            await wizard.SendFormToServerAsync(new List<string> { "ann", "secret" });
+            await JobsDoneAsync();
+            Assert.Equal(2, (await ServerSubAccountsAsync()).Count);
+
+            var provider = TFMDBManager.GetSubAccounts().Single(s => s.ProviderID == "201");
+            var result = await links.RemoveProviderAsync(provider);
+
+            Assert.Equal(1, (int)result[0]);
+            Assert.Equal("Rent", TFMDBManager.GetSubAccounts().Single().SubAccountName);
+            Assert.Equal("Rent", (string)(await ServerSubAccountsAsync()).Single()["name"]);
+        }
+    }
+}
