@@ -42,9 +42,8 @@ namespace TalriRen.Data
         };
 
         /// <summary>
-        /// Folder of the database file: the app's files folder, set by the app at start. Unset, it
-        /// is the personal folder, where Xamarin puts the app's files. Setting it closes the file
-        /// in use, so the next call opens the one in the new folder.
+        /// Folder of the database file: unset, the app's files folder. Setting it closes the file in
+        /// use, so the next call opens the one in the new folder.
         /// </summary>
         public static string DatabaseFolder
         {
@@ -52,7 +51,7 @@ namespace TalriRen.Data
             {
                 lock (Gate)
                 {
-                    return databaseFolder ?? System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                    return databaseFolder ?? Android.App.Application.Context.FilesDir.AbsolutePath;
                 }
             }
             set
@@ -78,7 +77,7 @@ namespace TalriRen.Data
                 {
                     if (connection == null)
                     {
-                        var folder = databaseFolder ?? System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                        var folder = DatabaseFolder;
                         System.IO.Directory.CreateDirectory(folder);
                         var db = new SQLiteConnection(System.IO.Path.Combine(folder, DatabaseFileName),
                             SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex);
