@@ -745,7 +745,7 @@ namespace Android.Widget
 
         public void SetImageResource(int resId)
         {
-            Drawable = resId == 0 ? null : new StandIn.Views.ResourceDrawable(resId);
+            Drawable = resId == 0 ? null : StandIn.Views.ResourceDrawable.For(resId);
             ImageResource = resId;
         }
 

@@ -145,6 +145,15 @@ namespace StandIn.Views
         }
 
         public int ResId { get; }
+
+        /// <summary>The drawable of a resource: an AnimationDrawable for an animation-list XML, else a placeholder.</summary>
+        public static Drawable For(int resId)
+        {
+            var xml = AppResources.Xml("Resources/" + AppResources.NameOf(resId) + ".xml");
+            if (xml?.Root?.Name.LocalName == "animation-list")
+                return new AnimationDrawable();
+            return new ResourceDrawable(resId);
+        }
     }
 
     /// <summary>A managed value handed out where Java would give an object (adapter items).</summary>
