@@ -38,7 +38,14 @@ namespace TalriRen.Tests
         public void Dispose()
         {
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
-            Directory.Delete(folder, true);
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+                // A background job of the test may still be writing there.
+            }
         }
 
         static readonly DateTime SeriesStart = new DateTime(2031, 3, 3, 10, 0, 0);

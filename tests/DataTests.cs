@@ -27,7 +27,14 @@ namespace TalriRen.Tests
         public void Dispose()
         {
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
-            Directory.Delete(folder, true);
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+                // A background job of the test may still be writing there.
+            }
         }
 
         [Fact]

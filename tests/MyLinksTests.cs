@@ -47,7 +47,14 @@ namespace TalriRen.Tests
             server.StopAsync().GetAwaiter().GetResult();
             ((IDisposable)server).Dispose();
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
-            Directory.Delete(folder, true);
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+                // A background job of the test may still be writing there.
+            }
         }
 
         static async Task SignUpAsync(string email)

@@ -64,7 +64,14 @@ namespace TalriRen.Tests
         {
             TasksViewModel.AlarmHandler = null;
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
-            Directory.Delete(folder, true);
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+                // A background job of the test may still be writing there.
+            }
         }
 
         OBVANEX_Task Add(string text, DateTime? due, bool allDay = false, Action<OBVANEX_Task> more = null)
