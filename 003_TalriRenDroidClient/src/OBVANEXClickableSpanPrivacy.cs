@@ -18,8 +18,7 @@ namespace TalriRen.Droid.Client
             {
                 Intent intent = new Intent(widget.Context, typeof(OBVANEX_WebViewActivity));
                 intent.PutExtra("wvType", (int)TalriRen.Utilities.EWebViewType.Privacy);
-                // The key here is "task name" with a space, while the terms span uses "task_name".
-                intent.PutExtra("task name", "Privacy Policy");
+                intent.PutExtra("task_name", "Privacy Policy");
                 widget.Context.StartActivity(intent);
             }
             else

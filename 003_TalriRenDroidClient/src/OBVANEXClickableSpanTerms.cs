@@ -19,8 +19,6 @@ namespace TalriRen.Droid.Client
             {
                 Intent intent = new Intent(widget.Context, typeof(OBVANEX_WebViewActivity));
                 intent.PutExtra("wvType", (int)TalriRen.Utilities.EWebViewType.Terms);
-                // The key here is "task_name" with an underscore, while the privacy span uses
-                // "task name".
                 intent.PutExtra("task_name", "Terms Of Use");
                 widget.Context.StartActivity(intent);
             }

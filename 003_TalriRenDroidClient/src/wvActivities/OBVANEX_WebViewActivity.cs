@@ -48,6 +48,28 @@ namespace TalriRen.Droid.Client.wvActivities
             _vmMyLinks = ServiceContainer.Resolve<MyLinksViewModel>();
         }
 
+        protected override void OnCreate(Android.OS.Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            SetContentView(Resource.Layout.Layout_OBVANEX_WV);
+            _wvType = (EWebViewType)Intent.GetIntExtra("wvType", (int)EWebViewType.Terms);
+            _taskRabbitTaskName = Intent.GetStringExtra("task_name");
+            InitView();
+            SetClicks();
+            _vmMyLinks.PropertyChanged += _vmMyLinks_PropertyChanged;
+            wv.Settings.JavaScriptEnabled = true;
+            wv.SetWebViewClient(new MonkeyWebViewClient(this));
+            wv.SetWebChromeClient(new MonkeyWebChromeClient());
+            relURL = _wvType == EWebViewType.TaskRabbit ? relURLTaskRabbit : "/" + _wvType.ToString().ToLowerInvariant();
+            wv.LoadUrl(TFMAPI.ServerAddress.TrimEnd('/') + relURL);
+        }
+
+        protected override void OnDestroy()
+        {
+            _vmMyLinks.PropertyChanged -= _vmMyLinks_PropertyChanged;
+            base.OnDestroy();
+        }
+
         void HandleTaskRabbitWV()
         {
             FindViewById<OBVANEX_VW_BOLD_TV>(Resource.Id.tvTask).Text = _taskRabbitTaskName;
