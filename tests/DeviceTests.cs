@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
+using TalriRen.Server;
+using TalriRen.Utilities;
 using Xunit;
 
 namespace TalriRen.Tests
@@ -32,6 +35,15 @@ namespace TalriRen.Tests
             }
         }
 
+        StandIn.Device SkippedToMain()
+        {
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+            string main = device.Execute("tap SkipBtn");
+            Assert.Contains("== Main ==", main);
+            return device;
+        }
+
         [Fact]
         public void FreshDeviceShowsSignInAndSkipShowsTheTaskList()
         {
@@ -46,6 +58,80 @@ namespace TalriRen.Tests
             Assert.Contains("== Main ==", main);
             Assert.Contains("DragSortListView lv_Tasks", main);
             Assert.DoesNotContain("CRASH", main);
+        }
+
+        [Fact]
+        public void SigningUpWithEmailShowsMain()
+        {
+            var server = ServerHost.Start("http://127.0.0.1:0");
+            string previous = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
+            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
+            try
+            {
+                var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+                device.Start();
+                device.Execute("tap btnSignup");
+                device.Execute("result cancel");
+                device.Execute("type etFirstName Ann");
+                device.Execute("type etLastName Lee");
+                device.Execute("type etEmail ann@example.com");
+                device.Execute("type etPassword secret12");
+
+                Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
+                Assert.Equal("ann@example.com", TFMDBManager.TryGetAccount().Email);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previous);
+                server.StopAsync().GetAwaiter().GetResult();
+            }
+        }
+
+        [Fact]
+        public void ATaskAddedOnTheAddScreenIsListedToday()
+        {
+            var device = SkippedToMain();
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput Buy milk");
+            device.Execute("tap taskBtn");
+
+            string main = device.Execute("tap btnDone");
+            Assert.Contains("== Main ==", main);
+            int today = main.IndexOf("txtGroupTitle \"TODAY\"", StringComparison.Ordinal);
+            int tomorrow = main.IndexOf("txtGroupTitle \"TOMORROW\"", StringComparison.Ordinal);
+            int task = main.IndexOf("tvTaskName \"Buy milk\"", StringComparison.Ordinal);
+            Assert.True(today >= 0 && today < task && task < tomorrow, main);
+        }
+
+        [Fact]
+        public void AnEventAddedOnTheAddScreenShowsOnTheCalendarAndOpensInTheEditor()
+        {
+            var device = SkippedToMain();
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput Dentist");
+            device.Execute("tap eventBtn");
+
+            Assert.Contains("ItemTitle \"Dentist\"", device.Execute("tap btnDone"));
+            Assert.Contains("titleTextView \"Dentist\"", device.Execute("item events 0"));
+        }
+
+        [Fact]
+        public void AMissedCallOpensTheMissedCallScreen()
+        {
+            var device = SkippedToMain();
+
+            Assert.Contains("== MissedCallActiv ==", device.Execute("call 5551234"));
+        }
+
+        [Fact]
+        public void DrawerItemsOpenTheirScreens()
+        {
+            var device = SkippedToMain();
+            foreach (var (item, screen) in new[] { ("menuFeatureSmartAlerts", "MyLinks"), ("menu_smart_alerts", "SmartAlertActiv"), ("menu_options", "SettingsAdvanced"), ("menu_removed", "SettingsRemovedTasks"), ("menu_feedback", "SettingsFeedback") })
+            {
+                Assert.Contains("== " + screen + " ==", device.Execute("menu " + item));
+                Assert.Contains("== Main ==", device.Execute("back"));
+            }
         }
     }
 }

@@ -35,6 +35,27 @@ namespace StandIn
         }
     }
 
+    /// <summary>
+    /// The app's own process: the app and its libraries (sqlite-net, Json.NET ...) load afresh, while
+    /// the stand-in Android and the bindings, whose state is the phone's, stay shared.
+    /// </summary>
+    sealed class AppLoadContext : System.Runtime.Loader.AssemblyLoadContext
+    {
+        static readonly HashSet<string> shared = new HashSet<string> { "Mono.Android", "Xamarin.Facebook", "Xamarin.Facebook.Sdk", "Com.Mixpanel.Mixpanelapi" };
+        readonly string folder;
+
+        public AppLoadContext(string folder) : base("app " + Guid.NewGuid().ToString("N"))
+        {
+            this.folder = folder;
+        }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            string path = Path.Combine(folder, name.Name + ".dll");
+            return shared.Contains(name.Name) || !File.Exists(path) ? null : LoadFromAssemblyPath(path);
+        }
+    }
+
     public sealed class Device
     {
         readonly Assembly app;
@@ -43,10 +64,14 @@ namespace StandIn
 
         public Device(Assembly app, string dataDir)
         {
-            this.app = app ?? throw new ArgumentNullException(nameof(app));
+            if (app == null)
+                throw new ArgumentNullException(nameof(app));
+            // A new phone runs a new app process: the app's classes, and so their static state,
+            // are loaded afresh for each device.
+            this.app = new AppLoadContext(Path.GetDirectoryName(app.Location)).LoadFromAssemblyPath(app.Location);
             if (!string.IsNullOrEmpty(dataDir))
                 DeviceState.DataDir = Path.GetFullPath(dataDir);
-            AppResources.App = app;
+            AppResources.App = this.app;
             // A new phone: network on, no sign-in identities, no position.
             DeviceState.NetworkOn = true;
             DeviceState.Accounts.Clear();
@@ -63,7 +88,11 @@ namespace StandIn
         {
             if (http == null)
                 http = HttpWatcher.Start();
-            UiThread.Run(() => AppHost.Reset());
+            UiThread.Run(() =>
+            {
+                UiThread.Clear();
+                AppHost.Reset();
+            });
             LoadReferences(app, new HashSet<string>());
             RegisterPackages();
             Platform.ExitHandler = code =>

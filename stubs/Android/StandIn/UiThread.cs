@@ -109,6 +109,16 @@ namespace StandIn
             }
         }
 
+        /// <summary>Drops every queued and delayed action (a new phone has no work left from another app).</summary>
+        internal static void Clear()
+        {
+            lock (gate)
+            {
+                queue.Clear();
+                pendingAsync = 0;
+            }
+        }
+
         public static void RemoveCallbacks(Action action)
         {
             lock (gate)

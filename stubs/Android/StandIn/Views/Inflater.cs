@@ -366,6 +366,9 @@ namespace StandIn.Views
                         continue;
                     if (assembly != typeof(View).Assembly && !assembly.GetReferencedAssemblies().Any(n => n.Name == "Mono.Android"))
                         continue;
+                    // Only the running copy of the app (each device loads its own).
+                    if (AppResources.App != null && assembly != AppResources.App && assembly.FullName == AppResources.App.FullName)
+                        continue;
                     Type[] all;
                     try
                     {
