@@ -459,18 +459,6 @@ namespace StandIn
             UiThread.Post(() => Finish(activity));
         }
 
-        internal static void FinishAll()
-        {
-            UiThread.Post(() =>
-            {
-                foreach (var activity in Stack.ToList())
-                {
-                    activity.FinishRequested = true;
-                    Destroy(activity, false);
-                }
-            });
-        }
-
         static void Finish(Activity activity)
         {
             if (!Stack.Contains(activity))

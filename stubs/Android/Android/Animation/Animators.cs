@@ -40,21 +40,6 @@ namespace Android.Animation
         {
         }
 
-        public void AddListener(IAnimatorListener listener)
-        {
-            listeners.Add(listener);
-        }
-
-        public void RemoveListener(IAnimatorListener listener)
-        {
-            listeners.Remove(listener);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
         public event EventHandler AnimationCancel;
@@ -266,12 +251,6 @@ namespace Android.Animation
         }
 
         public void PlayTogether(params Animator[] items)
-        {
-            if (items != null)
-                children.AddRange(items);
-        }
-
-        public void PlaySequentially(params Animator[] items)
         {
             if (items != null)
                 children.AddRange(items);

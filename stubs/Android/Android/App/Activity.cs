@@ -62,8 +62,6 @@ namespace Android.App
 
         public bool IsFinishing => FinishRequested;
 
-        public bool IsDestroyed => LifeState == State.Destroyed;
-
         public Window Window => window ?? (window = new Window(this));
 
         public IWindowManager WindowManager => GetSystemService(WindowService) as IWindowManager;
@@ -94,11 +92,6 @@ namespace Android.App
                 return;
             FinishRequested = true;
             StandIn.AppHost.FinishActivity(this);
-        }
-
-        public void FinishAffinity()
-        {
-            StandIn.AppHost.FinishAll();
         }
 
         public ISharedPreferences GetPreferences(FileCreationMode mode)

@@ -33,14 +33,6 @@ namespace Android.App
         public virtual void OnCreate()
         {
         }
-
-        public virtual void OnTerminate()
-        {
-        }
-
-        public virtual void OnLowMemory()
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
@@ -50,11 +42,9 @@ namespace Android.App
         {
         }
 
-        public bool AllowBackup { get; set; }
         public bool Debuggable { get; set; }
         public string Icon { get; set; }
         public string Label { get; set; }
-        public bool LargeHeap { get; set; }
         public string Name { get; set; }
         public string Theme { get; set; }
     }
@@ -66,7 +56,6 @@ namespace Android.App
         {
         }
 
-        public bool AlwaysRetainTaskState { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public bool Enabled { get; set; } = true;
         public bool ExcludeFromRecents { get; set; }
@@ -78,7 +67,6 @@ namespace Android.App
         public bool MainLauncher { get; set; }
         public string Name { get; set; }
         public bool NoHistory { get; set; }
-        public string ParentActivity { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
         public string TaskAffinity { get; set; }
         public string Theme { get; set; }
@@ -111,10 +99,6 @@ namespace Android.App
         public string[] Actions { get; }
         public string[] Categories { get; set; }
         public string DataHost { get; set; }
-        public string DataMimeType { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataPort { get; set; }
         public string DataScheme { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
@@ -296,11 +280,6 @@ namespace Android.App
             StandIn.AppHost.Alarms.Set(type, triggerAtMillis, interval, operation, "inexact-repeating");
         }
 
-        public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
-        {
-            StandIn.AppHost.Alarms.Set(type, triggerAtMillis, intervalMillis, operation, "repeating");
-        }
-
         public void SetWindow(AlarmType type, long windowStartMillis, long windowLengthMillis, PendingIntent operation)
         {
             StandIn.AppHost.Alarms.Set(type, windowStartMillis, 0, operation, "window " + windowLengthMillis + "ms");
@@ -321,7 +300,6 @@ namespace Android.App
     {
         None = 0,
         ShowLights = 1,
-        OngoingEvent = 2,
         Insistent = 4,
         OnlyAlertOnce = 8,
         AutoCancel = 16,
@@ -413,12 +391,6 @@ namespace Android.App
                 return this;
             }
 
-            public Builder SetDeleteIntent(PendingIntent intent)
-            {
-                notification.DeleteIntent = intent;
-                return this;
-            }
-
             public Builder SetContentText(string text)
             {
                 notification.Extras.PutString(ExtraText, text);
@@ -434,12 +406,6 @@ namespace Android.App
             public Builder SetSubText(string text)
             {
                 notification.Extras.PutString(ExtraSubText, text);
-                return this;
-            }
-
-            public Builder SetTicker(string text)
-            {
-                notification.TickerText = text;
                 return this;
             }
 
@@ -474,13 +440,6 @@ namespace Android.App
 
             public Builder SetColor(int argb)
             {
-                return this;
-            }
-
-            public Builder SetOngoing(bool ongoing)
-            {
-                if (ongoing)
-                    notification.Flags |= NotificationFlags.OngoingEvent;
                 return this;
             }
         }
@@ -555,8 +514,6 @@ namespace Android.App
         internal int RequestCode { get; }
         internal Intent Intent { get; private set; }
         internal bool Cancelled { get; private set; }
-
-        public string CreatorPackage => StandIn.DevicePackageManager.Instance.Package;
 
         public IntentSender IntentSender => new IntentSender();
 

@@ -47,8 +47,6 @@ namespace Android.App
 
         internal string TitleText { get; set; }
 
-        public Activity OwnerActivity => Context as Activity;
-
         public event EventHandler CancelEvent;
         public event EventHandler DismissEvent;
         public event EventHandler ShowEvent;
@@ -149,11 +147,6 @@ namespace Android.App
         public virtual void SetTitle(int titleId)
         {
             TitleText = Context.GetString(titleId);
-        }
-
-        public bool RequestWindowFeature(int featureId)
-        {
-            return true;
         }
 
         public virtual void Show()
@@ -405,12 +398,6 @@ namespace Android.App
                 return SetItems(context.Resources.GetStringArray(itemsId), handler);
             }
 
-            public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
-            {
-                this.checkedItem = checkedItem;
-                return SetItems(items, handler);
-            }
-
             public Builder SetOnDismissListener(IDialogInterfaceOnDismissListener listener)
             {
                 dismissHandler = (s, e) => listener?.OnDismiss(s as IDialogInterface);
@@ -468,10 +455,6 @@ namespace Android.App
         public int Max { get; set; } = 100;
 
         public int Progress { get; set; }
-
-        public void SetProgressStyle(int style)
-        {
-        }
 
         public new void SetMessage(string message)
         {

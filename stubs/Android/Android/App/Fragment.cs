@@ -52,8 +52,6 @@ namespace Android.App
 
         public FragmentManager FragmentManager => Manager;
 
-        public FragmentManager ChildFragmentManager => Manager;
-
         public Bundle Arguments { get; set; }
 
         public int Id { get; internal set; }
@@ -62,26 +60,11 @@ namespace Android.App
 
         public bool IsAdded => Activity != null && LifeState != State.Detached;
 
-        public bool IsDetached => LifeState == State.Detached;
-
-        public bool IsHidden => HiddenState;
-
-        public bool IsResumed => LifeState == State.Resumed;
-
         public bool IsVisible => IsAdded && !HiddenState && ViewState != null && ViewState.Visibility == ViewStates.Visible;
 
         public Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
 
         public View View => ViewState;
-
-        public bool RetainInstance { get; set; }
-
-        public bool HasOptionsMenu { get; set; }
-
-        public void SetHasOptionsMenu(bool hasMenu)
-        {
-            HasOptionsMenu = hasMenu;
-        }
 
         public string GetString(int resId)
         {
@@ -240,11 +223,6 @@ namespace Android.App
             StandIn.UiThread.Post(() => PopBackStackImmediateInternal());
         }
 
-        public bool PopBackStackImmediate()
-        {
-            return PopBackStackImmediateInternal();
-        }
-
         internal bool PopBackStackImmediateInternal()
         {
             if (backStack.Count == 0)
@@ -329,12 +307,6 @@ namespace Android.App
                         break;
                     case "hide":
                         SetHidden(op.Fragment, true);
-                        break;
-                    case "detach":
-                        RemoveFragment(op.Fragment);
-                        break;
-                    case "attach":
-                        AddFragment(op.Fragment, op.Fragment.ContainerId, op.Fragment.Tag);
                         break;
                 }
             }
@@ -552,10 +524,6 @@ namespace Android.App
 
         public FragmentTransaction Hide(Fragment fragment) => Op("hide", 0, fragment, null);
 
-        public FragmentTransaction Attach(Fragment fragment) => Op("attach", 0, fragment, null);
-
-        public FragmentTransaction Detach(Fragment fragment) => Op("detach", 0, fragment, null);
-
         public FragmentTransaction AddToBackStack(string name)
         {
             toBackStack = true;
@@ -563,11 +531,6 @@ namespace Android.App
         }
 
         public FragmentTransaction SetTransition(FragmentTransit transit)
-        {
-            return this;
-        }
-
-        public FragmentTransaction SetCustomAnimations(int enter, int exit)
         {
             return this;
         }

@@ -189,33 +189,6 @@ namespace Android.Content
             return StandIn.Providers.JavaValues.ToJavaString(Raw(key));
         }
 
-        public Java.Lang.Integer GetAsInteger(string key)
-        {
-            object value = Raw(key);
-            long? n = StandIn.Providers.JavaValues.ToLong(value);
-            return n == null ? null : new Java.Lang.Integer((int)n.Value);
-        }
-
-        public Java.Lang.Long GetAsLong(string key)
-        {
-            object value = Raw(key);
-            long? n = StandIn.Providers.JavaValues.ToLong(value);
-            return n == null ? null : new Java.Lang.Long(n.Value);
-        }
-
-        public Java.Lang.Boolean GetAsBoolean(string key)
-        {
-            object value = Raw(key);
-            if (value == null)
-                return null;
-            if (value is bool b)
-                return new Java.Lang.Boolean(b);
-            if (value is string s)
-                return new Java.Lang.Boolean(s == "true" || s == "1");
-            long? n = StandIn.Providers.JavaValues.ToLong(value);
-            return new Java.Lang.Boolean(n.HasValue && n.Value != 0);
-        }
-
         /// <summary>The keys and values in the order they were put (for the providers).</summary>
         internal IReadOnlyList<KeyValuePair<string, object>> Entries => values;
 
@@ -243,15 +216,6 @@ namespace Android.Content
         public static Android.Net.Uri WithAppendedId(Android.Net.Uri contentUri, long id)
         {
             return AppendId(contentUri.BuildUpon(), id).Build();
-        }
-
-        /// <summary>The number in the URI's last path segment (-1 when there is none).</summary>
-        public static long ParseId(Android.Net.Uri contentUri)
-        {
-            string last = contentUri.LastPathSegment;
-            if (last == null)
-                return -1;
-            return long.Parse(last, CultureInfo.InvariantCulture);
         }
     }
 }

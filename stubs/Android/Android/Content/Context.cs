@@ -39,8 +39,6 @@ namespace Android.Content
 
         public virtual Java.IO.File FilesDir => StandIn.AppHost.Folder("files");
 
-        public virtual Java.IO.File CacheDir => StandIn.AppHost.Folder("cache");
-
         public virtual Android.OS.Looper MainLooper => Android.OS.Looper.MainLooper;
 
         public virtual Android.Content.PM.PackageManager PackageManager => StandIn.DevicePackageManager.Instance;
@@ -48,21 +46,6 @@ namespace Android.Content
         public virtual string PackageName => StandIn.DevicePackageManager.Instance.Package;
 
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
-
-        public virtual Java.IO.File GetExternalFilesDir(string type)
-        {
-            return StandIn.AppHost.Folder(type == null ? "external/files" : "external/files/" + type);
-        }
-
-        public virtual Java.IO.File GetDatabasePath(string name)
-        {
-            return new Java.IO.File(StandIn.AppHost.Folder("databases"), name);
-        }
-
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode)
-        {
-            return StandIn.AppHost.Folder("app_" + name);
-        }
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {

@@ -109,8 +109,6 @@ namespace Android.Content
 
         public Android.Net.Uri Data { get; set; }
 
-        public string DataString => Data?.ToString();
-
         public string Type { get; set; }
 
         public ActivityFlags Flags { get; set; }
@@ -206,8 +204,6 @@ namespace Android.Content
 
         public IList<string> GetStringArrayListExtra(string name) => Get(name) as IList<string>;
 
-        public string[] GetStringArrayExtra(string name) => Get(name) as string[];
-
         public string GetStringExtra(string name)
         {
             var value = Get(name);
@@ -226,7 +222,6 @@ namespace Android.Content
         public Intent PutExtra(string name, double value) { ExtrasOrCreate.Put(name, value); return this; }
         public Intent PutExtra(string name, float value) { ExtrasOrCreate.Put(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { ExtrasOrCreate.Put(name, value); return this; }
-        public Intent PutStringArrayListExtra(string name, IList<string> value) { ExtrasOrCreate.Put(name, value); return this; }
 
         public Intent PutExtras(Bundle extras)
         {
@@ -241,11 +236,6 @@ namespace Android.Content
         public Intent PutExtras(Intent src)
         {
             return PutExtras(src?.extras);
-        }
-
-        public void RemoveExtra(string name)
-        {
-            extras?.Remove(name);
         }
 
         public ComponentName ResolveActivity(Android.Content.PM.PackageManager pm)
@@ -268,12 +258,6 @@ namespace Android.Content
         public Intent SetClass(Context packageContext, Type cls)
         {
             Component = cls == null ? null : new ComponentName(StandIn.DevicePackageManager.Instance.Package, cls.FullName) { ManagedType = cls };
-            return this;
-        }
-
-        public Intent SetClassName(string packageName, string className)
-        {
-            Component = new ComponentName(packageName, className);
             return this;
         }
 
@@ -374,17 +358,6 @@ namespace Android.Content
             categories.Add(category);
         }
 
-        public void AddDataScheme(string scheme)
-        {
-            schemes.Add(scheme);
-        }
-
-        public int CountActions() => actions.Count;
-
-        public string GetAction(int index) => actions[index];
-
-        public bool HasAction(string action) => actions.Contains(action);
-
         internal bool Matches(Intent intent)
         {
             if (intent?.Action == null || !actions.Contains(intent.Action))
@@ -424,8 +397,6 @@ namespace Android.Content
 
         public string PackageName { get; }
 
-        public string ShortClassName => ClassName;
-
         /// <summary>The app class this component names, when known.</summary>
         internal Type ManagedType { get; set; }
 
@@ -457,12 +428,6 @@ namespace Android.Content
         public int ResultCode { get; set; }
 
         public string ResultData { get; set; }
-
-        public bool IsOrderedBroadcast => false;
-
-        public void AbortBroadcast()
-        {
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]

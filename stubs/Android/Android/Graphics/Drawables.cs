@@ -19,23 +19,13 @@ namespace Android.Graphics.Drawables
         public virtual int IntrinsicWidth => -1;
         public virtual int IntrinsicHeight => -1;
         public int Alpha { get; private set; } = 255;
-        public Rect Bounds { get; private set; } = new Rect();
 
         public virtual void SetAlpha(int alpha)
         {
             Alpha = alpha;
         }
 
-        public void SetBounds(int left, int top, int right, int bottom)
-        {
-            Bounds = new Rect(left, top, right, bottom);
-        }
-
         public virtual void SetColorFilter(Color color, PorterDuff.Mode mode)
-        {
-        }
-
-        public virtual void Draw(Canvas canvas)
         {
         }
 

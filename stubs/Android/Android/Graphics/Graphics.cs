@@ -36,7 +36,6 @@ namespace Android.Graphics
         public byte A => (byte)(argb >> 24);
         public byte R => (byte)(argb >> 16);
         public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
 
         public int ToArgb() => argb;
 
@@ -48,13 +47,6 @@ namespace Android.Graphics
         public override bool Equals(object obj) => obj is Color other && other.argb == argb;
         public override int GetHashCode() => argb;
         public override string ToString() => "#" + argb.ToString("X8", CultureInfo.InvariantCulture);
-
-        public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
-        public static int GetAlphaComponent(int color) => (color >> 24) & 0xFF;
-        public static int GetRedComponent(int color) => (color >> 16) & 0xFF;
-        public static int GetGreenComponent(int color) => (color >> 8) & 0xFF;
-        public static int GetBlueComponent(int color) => color & 0xFF;
 
         public static Color ParseColor(string colorString)
         {
@@ -101,10 +93,8 @@ namespace Android.Graphics
         public static Color Blue => Of(0xFF0000FF);
         public static Color Yellow => Of(0xFFFFFF00);
         public static Color Gray => Of(0xFF808080);
-        public static Color DarkGray => Of(0xFFA9A9A9);
         public static Color LightGray => Of(0xFFD3D3D3);
         public static Color ForestGreen => Of(0xFF228B22);
-        public static Color Orange => Of(0xFFFFA500);
     }
 
     [Register("android/graphics/Bitmap", DoNotGenerateAcw = true)]
@@ -147,10 +137,8 @@ namespace Android.Graphics
                 this.name = name;
             }
 
-            public static Config Alpha8 { get; } = new Config("ALPHA_8");
             public static Config Argb4444 { get; } = new Config("ARGB_4444");
             public static Config Argb8888 { get; } = new Config("ARGB_8888");
-            public static Config Rgb565 { get; } = new Config("RGB_565");
 
             public override string ToString() => name;
         }
@@ -165,9 +153,6 @@ namespace Android.Graphics
                 this.name = name;
             }
 
-            public static CompressFormat Jpeg { get; } = new CompressFormat("JPEG");
-            public static CompressFormat Png { get; } = new CompressFormat("PNG");
-
             public override string ToString() => name;
         }
     }
@@ -175,11 +160,6 @@ namespace Android.Graphics
     [Register("android/graphics/BitmapFactory", DoNotGenerateAcw = true)]
     public class BitmapFactory : Java.Lang.Object
     {
-        public static Bitmap DecodeResource(Resources res, int id)
-        {
-            return Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888);
-        }
-
         public static Bitmap DecodeFile(string pathName)
         {
             return System.IO.File.Exists(pathName) ? Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888) : null;
@@ -207,10 +187,6 @@ namespace Android.Graphics
         {
         }
 
-        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint)
-        {
-        }
-
         public void DrawText(string text, float x, float y, Paint paint)
         {
         }
@@ -224,14 +200,6 @@ namespace Android.Graphics
         }
 
         public void DrawRect(RectF rect, Paint paint)
-        {
-        }
-
-        public void DrawCircle(float cx, float cy, float radius, Paint paint)
-        {
-        }
-
-        public void DrawColor(Color color)
         {
         }
 
@@ -260,7 +228,6 @@ namespace Android.Graphics
         public bool SubpixelText { get; set; }
         public Align TextAlign { get; set; }
         public float TextSize { get; set; }
-        public float StrokeWidth { get; set; }
         public PaintFlags Flags { get; set; }
         public int Alpha { get; set; } = 255;
         public Typeface Typeface => typeface;
@@ -270,17 +237,10 @@ namespace Android.Graphics
             this.style = style;
         }
 
-        public Style GetStyle() => style;
-
         public Typeface SetTypeface(Typeface typeface)
         {
             this.typeface = typeface;
             return typeface;
-        }
-
-        public float MeasureText(string text)
-        {
-            return (text?.Length ?? 0) * TextSize * 0.5f;
         }
 
         [Register("android/graphics/Paint$Align", DoNotGenerateAcw = true)]
@@ -311,8 +271,6 @@ namespace Android.Graphics
             }
 
             public static Style Fill { get; } = new Style("FILL");
-            public static Style Stroke { get; } = new Style("STROKE");
-            public static Style FillAndStroke { get; } = new Style("FILL_AND_STROKE");
 
             public override string ToString() => name;
         }
@@ -405,14 +363,8 @@ namespace Android.Graphics
 
         internal string Name { get; }
         public TypefaceStyle Style { get; }
-        public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-        public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
 
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-        public static Typeface SansSerif { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface Serif { get; } = new Typeface("serif", TypefaceStyle.Normal);
-        public static Typeface Monospace { get; } = new Typeface("monospace", TypefaceStyle.Normal);
 
         public static Typeface Create(Typeface family, TypefaceStyle style)
         {
@@ -426,11 +378,6 @@ namespace Android.Graphics
 
         // Fonts are not loaded: any asset path gives a typeface of that name.
         public static Typeface CreateFromAsset(AssetManager mgr, string path)
-        {
-            return new Typeface(path, TypefaceStyle.Normal);
-        }
-
-        public static Typeface CreateFromFile(string path)
         {
             return new Typeface(path, TypefaceStyle.Normal);
         }
@@ -457,10 +404,6 @@ namespace Android.Graphics
             {
                 this.name = name;
             }
-
-            public static Mode SrcAtop { get; } = new Mode("SRC_ATOP");
-            public static Mode SrcIn { get; } = new Mode("SRC_IN");
-            public static Mode Multiply { get; } = new Mode("MULTIPLY");
 
             public override string ToString() => name;
         }

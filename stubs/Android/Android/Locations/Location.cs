@@ -53,19 +53,5 @@ namespace Android.Locations
         {
             this.context = context;
         }
-
-        /// <summary>The device's location (null while the device has none).</summary>
-        public Location GetLastKnownLocation(string provider)
-        {
-            var fix = StandIn.DeviceState.Location;
-            if (fix == null)
-                return null;
-            return new Location(provider) { Latitude = fix.Latitude, Longitude = fix.Longitude, Accuracy = 10 };
-        }
-
-        public bool IsProviderEnabled(string provider)
-        {
-            return true;
-        }
     }
 }

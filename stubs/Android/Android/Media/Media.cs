@@ -21,7 +21,6 @@ namespace Android.Media
         VoiceCall = 0,
         System = 1,
         Ring = 2,
-        Music = 3,
         Alarm = 4,
         Notification = 5,
     }
@@ -72,10 +71,6 @@ namespace Android.Media
         public virtual void SetDataSource(string path)
         {
             DataSource = path;
-        }
-
-        public virtual void SetAudioStreamType(Stream streamtype)
-        {
         }
 
         public virtual void Prepare()
@@ -270,16 +265,6 @@ namespace Android.Media
     {
         internal AudioManager(Context context)
         {
-        }
-
-        public int GetStreamVolume(Stream streamType)
-        {
-            return 5;
-        }
-
-        public int GetStreamMaxVolume(Stream streamType)
-        {
-            return 7;
         }
     }
 }

@@ -24,11 +24,6 @@ namespace Android.Net
 
         /// <summary>A connected Wi-Fi network while the device's network is on; null (no network) while it is off.</summary>
         public NetworkInfo ActiveNetworkInfo => StandIn.DeviceState.NetworkOn ? new NetworkInfo(true) : null;
-
-        public NetworkInfo GetNetworkInfo(ConnectivityType networkType)
-        {
-            return new NetworkInfo(StandIn.DeviceState.NetworkOn && networkType == ConnectivityType.Wifi);
-        }
     }
 
     [Register("android/net/NetworkInfo", DoNotGenerateAcw = true)]
@@ -42,10 +37,6 @@ namespace Android.Net
         }
 
         public bool IsConnected => connected;
-
-        public bool IsConnectedOrConnecting => connected;
-
-        public bool IsAvailable => connected;
 
         public ConnectivityType Type => ConnectivityType.Wifi;
 

@@ -41,12 +41,6 @@ namespace Android.Net
 
         public abstract bool IsHierarchical { get; }
 
-        public bool IsOpaque => !IsHierarchical;
-
-        public bool IsAbsolute => Scheme != null;
-
-        public bool IsRelative => Scheme == null;
-
         public string Host
         {
             get
@@ -85,21 +79,6 @@ namespace Android.Net
                 var segments = PathSegments;
                 return segments.Count == 0 ? null : segments[segments.Count - 1];
             }
-        }
-
-        public string GetQueryParameter(string key)
-        {
-            string query = EncodedQuery;
-            if (query == null)
-                return null;
-            foreach (string pair in query.Split('&'))
-            {
-                int eq = pair.IndexOf('=');
-                string name = Decode(eq >= 0 ? pair.Substring(0, eq) : pair);
-                if (name == key)
-                    return eq >= 0 ? Decode(pair.Substring(eq + 1).Replace('+', ' ')) : "";
-            }
-            return null;
         }
 
         public abstract Builder BuildUpon();
@@ -213,18 +192,6 @@ namespace Android.Net
                 return this;
             }
 
-            public Builder OpaquePart(string opaquePart)
-            {
-                this.opaquePart = Encode(opaquePart);
-                return this;
-            }
-
-            public Builder EncodedOpaquePart(string opaquePart)
-            {
-                this.opaquePart = opaquePart;
-                return this;
-            }
-
             public Builder Authority(string authority)
             {
                 opaquePart = null;
@@ -253,11 +220,6 @@ namespace Android.Net
                 return this;
             }
 
-            public Builder AppendPath(string newSegment)
-            {
-                return AppendEncodedPath(Encode(newSegment));
-            }
-
             public Builder AppendEncodedPath(string newSegment)
             {
                 opaquePart = null;
@@ -281,20 +243,6 @@ namespace Android.Net
             {
                 opaquePart = null;
                 this.query = query;
-                return this;
-            }
-
-            public Builder AppendQueryParameter(string key, string value)
-            {
-                opaquePart = null;
-                string pair = Encode(key) + "=" + Encode(value);
-                query = string.IsNullOrEmpty(query) ? pair : query + "&" + pair;
-                return this;
-            }
-
-            public Builder ClearQuery()
-            {
-                query = null;
                 return this;
             }
 

@@ -41,23 +41,15 @@ namespace Android.OS
         }
 
         internal void Put(string key, object value) => values[key] = value;
-        public void PutBundle(string key, Bundle value) => values[key] = value;
-        public void PutDouble(string key, double value) => values[key] = value;
         public void PutFloat(string key, float value) => values[key] = value;
-        public void PutIntArray(string key, int[] value) => values[key] = value;
-        public void PutStringArray(string key, string[] value) => values[key] = value;
-        public void PutStringArrayList(string key, IList<string> value) => values[key] = value;
-        public void PutParcelable(string key, IParcelable value) => values[key] = value;
         public bool GetBoolean(string key) => Get(key) is bool value && value;
         public bool GetBoolean(string key, bool defaultValue) => Get(key) is bool value ? value : defaultValue;
         public int GetInt(string key, int defaultValue) => Get(key) is int value ? value : defaultValue;
         public long GetLong(string key, long defaultValue) => Get(key) is long value ? value : defaultValue;
         public double GetDouble(string key) => Get(key) is double value ? value : 0.0;
         public string GetString(string key, string defaultValue) => Get(key) as string ?? defaultValue;
-        public Bundle GetBundle(string key) => Get(key) as Bundle;
         public int[] GetIntArray(string key) => Get(key) as int[];
         public string[] GetStringArray(string key) => Get(key) as string[];
-        public IList<string> GetStringArrayList(string key) => Get(key) as IList<string>;
 
         public ICollection<string> KeySet()
         {

@@ -40,7 +40,6 @@ namespace Android.OS
         public static string Device => "standin";
         public static string Manufacturer => "StandIn";
         public static string Model => "StandIn Phone";
-        public static string Product => "standin";
         public static string Serial => "0123456789ABCDEF";
 
         [Register("android/os/Build$VERSION", DoNotGenerateAcw = true)]
@@ -56,14 +55,9 @@ namespace Android.OS
     public class Environment : Java.Lang.Object
     {
         public static string DirectoryPictures => "Pictures";
-        public static string DirectoryDownloads => "Download";
-        public static string DirectoryDcim => "DCIM";
-        public static string DirectoryMusic => "Music";
         public static string MediaMounted => "mounted";
 
         public static Java.IO.File ExternalStorageDirectory => StandIn.AppHost.Folder("sdcard");
-
-        public static Java.IO.File DataDirectory => StandIn.AppHost.Folder("");
 
         public static string ExternalStorageState => MediaMounted;
 
@@ -83,11 +77,6 @@ namespace Android.OS
         }
 
         public static Looper MainLooper => main;
-
-        public static Looper MyLooper()
-        {
-            return StandIn.UiThread.IsCurrent ? main : null;
-        }
 
         public static void Prepare()
         {
@@ -177,43 +166,12 @@ namespace Android.OS
             foreach (var item in list)
                 StandIn.UiThread.RemoveCallbacks(item);
         }
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token)
-        {
-            List<Action> all;
-            lock (posted)
-            {
-                all = posted.Values.SelectMany(l => l).ToList();
-                posted.Clear();
-            }
-            foreach (var item in all)
-                StandIn.UiThread.RemoveCallbacks(item);
-        }
-
-        public virtual void HandleMessage(Message msg)
-        {
-            handler?.Invoke(msg);
-        }
-
-        public bool SendEmptyMessage(int what)
-        {
-            var message = new Message { What = what };
-            return Post(() => HandleMessage(message));
-        }
-
-        public bool SendMessage(Message msg)
-        {
-            return msg != null && Post(() => HandleMessage(msg));
-        }
     }
 
     [Register("android/os/Message", DoNotGenerateAcw = true)]
     public sealed class Message : Java.Lang.Object, IParcelable
     {
         public int What { get; set; }
-        public int Arg1 { get; set; }
-        public int Arg2 { get; set; }
-        public Java.Lang.Object Obj { get; set; }
     }
 
     [Register("android/os/SystemClock", DoNotGenerateAcw = true)]
@@ -229,16 +187,6 @@ namespace Android.OS
             return BootOffset + sinceBoot.ElapsedMilliseconds;
         }
 
-        public static long UptimeMillis()
-        {
-            return ElapsedRealtime();
-        }
-
-        public static long CurrentThreadTimeMillis()
-        {
-            return ElapsedRealtime();
-        }
-
         public static void Sleep(long ms)
         {
             System.Threading.Thread.Sleep((int)ms);
@@ -251,8 +199,6 @@ namespace Android.OS
         internal Vibrator(Android.Content.Context context)
         {
         }
-
-        public bool HasVibrator => true;
 
         public void Vibrate(long milliseconds)
         {

@@ -10,10 +10,5 @@ namespace Android.Preferences
         PreferenceManager()
         {
         }
-
-        public static ISharedPreferences GetDefaultSharedPreferences(Context context)
-        {
-            return context.GetSharedPreferences(StandIn.DevicePackageManager.Instance.Package + "_preferences", FileCreationMode.Private);
-        }
     }
 }

@@ -39,13 +39,6 @@ namespace Android.Provider
         Alarm = 4,
     }
 
-    public enum EventsStatus
-    {
-        Tentative = 0,
-        Confirmed = 1,
-        Canceled = 2,
-    }
-
     [Register("android/provider/CalendarContract", DoNotGenerateAcw = true)]
     public sealed class CalendarContract : Java.Lang.Object
     {
@@ -175,9 +168,6 @@ namespace Android.Provider
 
             /// <summary>content://com.android.calendar/instances/when — append BEGIN and END (epoch millis).</summary>
             public static Uri ContentUri => Uri.Parse("content://" + Authority + "/instances/when");
-
-            /// <summary>content://com.android.calendar/instances/whenbyday — append the first and last Julian day.</summary>
-            public static Uri ContentByDayUri => Uri.Parse("content://" + Authority + "/instances/whenbyday");
 
             public const string Begin = "begin";
             public const string End = "end";

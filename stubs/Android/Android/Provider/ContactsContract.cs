@@ -15,8 +15,6 @@ namespace Android.Provider
         {
         }
 
-        public static Uri AuthorityUri => Uri.Parse("content://" + Authority);
-
         [Register("android/provider/ContactsContract$Contacts", DoNotGenerateAcw = true)]
         public class Contacts : Java.Lang.Object
         {
@@ -30,8 +28,6 @@ namespace Android.Provider
             public static Uri ContentUri => Uri.Parse("content://" + Authority + "/contacts");
 
             public static Uri ContentFilterUri => Uri.Parse("content://" + Authority + "/contacts/filter");
-
-            public static Uri ContentLookupUri => Uri.Parse("content://" + Authority + "/contacts/lookup");
 
             [Register("android/provider/ContactsContract$Contacts$Photo", DoNotGenerateAcw = true)]
             public sealed class Photo : Java.Lang.Object

@@ -68,8 +68,6 @@ namespace Android.Provider
                 {
                 }
 
-                public static Uri ExternalContentUri => Uri.Parse("content://media/external/images/media");
-
                 /// <summary>The stand-in device keeps no images (contact photos...): Android's FileNotFoundException.</summary>
                 public static Android.Graphics.Bitmap GetBitmap(ContentResolver cr, Uri url)
                 {

@@ -37,11 +37,5 @@ namespace Android.Telephony
         public string DeviceId => "358240051111110";
 
         public string SimSerialNumber => "89014103211118510720";
-
-        public string Line1Number => "+15555215554";
-
-        public string NetworkCountryIso => "us";
-
-        public string SimCountryIso => "us";
     }
 }

@@ -227,27 +227,11 @@ namespace Android.Text
         public static bool IsEmpty(ICharSequence str) => str == null || str.ToString().Length == 0;
 
         public static string Join(string delimiter, IEnumerable<string> tokens) => string.Join(delimiter, tokens);
-
-        public enum TruncateAt
-        {
-            Start = 0,
-            Middle = 1,
-            End = 2,
-            Marquee = 3,
-        }
     }
 
     [Register("android/text/Html", DoNotGenerateAcw = true)]
     public class Html : Java.Lang.Object
     {
-        // Tags are dropped and the common entities decoded; spans are not kept.
-        public static ISpanned FromHtml(string source)
-        {
-            string text = System.Text.RegularExpressions.Regex.Replace(source ?? "", "<br\\s*/?>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]+>", "");
-            text = System.Net.WebUtility.HtmlDecode(text);
-            return new SpannableString(text);
-        }
     }
 }
 
@@ -345,10 +329,6 @@ namespace Android.Text.Style
         }
 
         public abstract void OnClick(Android.Views.View widget);
-
-        public virtual void UpdateDrawState(TextPaint ds)
-        {
-        }
     }
 
     [Register("android/text/style/ForegroundColorSpan", DoNotGenerateAcw = true)]

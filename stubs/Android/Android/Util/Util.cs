@@ -61,19 +61,6 @@ namespace Android.Util
         public int HeightPixels { get; set; } = 1920;
 
         public float Xdpi { get; set; } = 480f;
-
-        public float Ydpi { get; set; } = 480f;
-
-        public void SetTo(DisplayMetrics o)
-        {
-            DensityDpi = o.DensityDpi;
-            Density = o.Density;
-            ScaledDensity = o.ScaledDensity;
-            WidthPixels = o.WidthPixels;
-            HeightPixels = o.HeightPixels;
-            Xdpi = o.Xdpi;
-            Ydpi = o.Ydpi;
-        }
     }
 
     [Register("android/util/TypedValue", DoNotGenerateAcw = true)]
@@ -125,11 +112,6 @@ namespace Android.Util
             return line.Length;
         }
 
-        public static int Verbose(string tag, string msg)
-        {
-            return Print('V', tag, msg);
-        }
-
         public static int Debug(string tag, string msg)
         {
             return Print('D', tag, msg);
@@ -138,11 +120,6 @@ namespace Android.Util
         public static int Info(string tag, string msg)
         {
             return Print('I', tag, msg);
-        }
-
-        public static int Warn(string tag, string msg)
-        {
-            return Print('W', tag, msg);
         }
 
         public static int Error(string tag, string msg)

@@ -111,18 +111,11 @@ namespace Android.Views.Animations
 
         public long Duration { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; }
-        public bool FillEnabled { get; set; }
         public IInterpolator Interpolator { get; set; }
         public long StartOffset { get; set; }
         public int RepeatCount { get; set; }
         public bool HasStarted { get; private set; }
         public bool HasEnded { get; private set; }
-
-        public void SetAnimationListener(IAnimationListener listener)
-        {
-            this.listener = listener;
-        }
 
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
@@ -136,8 +129,6 @@ namespace Android.Views.Animations
         }
 
         public virtual bool WillChangeBounds() => true;
-
-        public virtual bool WillChangeTransformationMatrix() => true;
 
         public void Start()
         {
@@ -254,11 +245,6 @@ namespace Android.Views.Animations
         public AnimationSet(bool shareInterpolator)
         {
         }
-
-        public void AddAnimation(Animation a)
-        {
-            animations.Add(a);
-        }
     }
 
     /// <summary>An animation loaded from a resource id (the stand-in reads no animation files).</summary>
@@ -272,16 +258,6 @@ namespace Android.Views.Animations
         public static Animation LoadAnimation(Context context, int id)
         {
             return new ResourceAnimation();
-        }
-
-        public static IInterpolator LoadInterpolator(Context context, int id)
-        {
-            return new LinearInterpolator();
-        }
-
-        public static long CurrentAnimationTimeMillis()
-        {
-            return Environment.TickCount64;
         }
     }
 }

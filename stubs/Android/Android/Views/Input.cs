@@ -44,11 +44,9 @@ namespace Android.Views
         }
 
         public MotionEventActions Action { get; set; }
-        public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
         public long DownTime { get; }
         public long EventTime { get; }
         public MetaKeyStates MetaState { get; }
-        public int PointerCount => 1;
         public float RawX { get; private set; }
         public float RawY { get; private set; }
 
@@ -56,13 +54,6 @@ namespace Android.Views
         public float GetY() => y;
         public float GetX(int pointerIndex) => x;
         public float GetY(int pointerIndex) => y;
-        public int GetPointerId(int pointerIndex) => 0;
-
-        public void SetLocation(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
 
         public void OffsetLocation(float deltaX, float deltaY)
         {
@@ -183,13 +174,6 @@ namespace Android.Views
 
         public GestureDetector(Context context, IOnGestureListener listener) : this(listener)
         {
-        }
-
-        public bool IsLongpressEnabled { get; set; } = true;
-
-        public void SetOnDoubleTapListener(IOnDoubleTapListener onDoubleTapListener)
-        {
-            doubleTapListener = onDoubleTapListener;
         }
 
         public virtual bool OnTouchEvent(MotionEvent ev)

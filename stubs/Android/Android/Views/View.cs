@@ -64,18 +64,6 @@ namespace Android.Views
 
         public Java.Lang.Object Tag { get; set; }
 
-        readonly Dictionary<int, Java.Lang.Object> keyedTags = new Dictionary<int, Java.Lang.Object>();
-
-        public Java.Lang.Object GetTag(int key)
-        {
-            return keyedTags.TryGetValue(key, out var value) ? value : null;
-        }
-
-        public void SetTag(int key, Java.Lang.Object tag)
-        {
-            keyedTags[key] = tag;
-        }
-
         public virtual ViewStates Visibility
         {
             get => visibility;
@@ -93,12 +81,10 @@ namespace Android.Views
         public bool Focusable { get; set; }
         public bool FocusableInTouchMode { get; set; }
         public virtual bool Selected { get; set; }
-        public bool Activated { get; set; }
         public bool DrawingCacheEnabled { get; set; }
         public bool SaveEnabled { get; set; } = true;
         public bool SaveFromParentEnabled { get; set; } = true;
         public bool SoundEffectsEnabled { get; set; } = true;
-        public bool HapticFeedbackEnabled { get; set; } = true;
         public float Alpha { get; set; } = 1f;
         public float ScaleX { get; set; } = 1f;
         public float ScaleY { get; set; } = 1f;
@@ -112,10 +98,7 @@ namespace Android.Views
 
         public int Width { get; internal set; }
         public int Height { get; internal set; }
-        public int MeasuredWidth => Width;
-        public int MeasuredHeight => Height;
         public int MeasuredHeightAndState => Height;
-        public int MeasuredWidthAndState => Width;
         public int Top => (int)y;
         public int Left => (int)x;
         public int Bottom => (int)y + Height;
@@ -225,10 +208,6 @@ namespace Android.Views
         {
         }
 
-        public void PostInvalidate()
-        {
-        }
-
         public void SetBackgroundColor(Color color)
         {
             Background = new ColorDrawable(color);
@@ -245,10 +224,6 @@ namespace Android.Views
         }
 
         public void SetLayerType(LayerType layerType, Paint paint)
-        {
-        }
-
-        public void BringToFront()
         {
         }
 
@@ -411,20 +386,6 @@ namespace Android.Views
             longClickHandler = null;
             if (l != null)
                 LongClickable = true;
-        }
-
-        public event EventHandler<LongClickEventArgs> LongClick
-        {
-            add
-            {
-                longClickListener = null;
-                longClickHandler += value;
-                LongClickable = true;
-            }
-            remove
-            {
-                longClickHandler -= value;
-            }
         }
 
         public void SetOnTouchListener(IOnTouchListener l)
@@ -625,26 +586,6 @@ namespace Android.Views
             public Keycode KeyCode { get; }
             public KeyEvent Event { get; }
         }
-
-        public static class MeasureSpec
-        {
-            public static int MakeMeasureSpec(int size, MeasureSpecMode mode)
-            {
-                return size | (int)mode;
-            }
-
-            public static int GetSize(int measureSpec)
-            {
-                return measureSpec & 0x3FFFFFFF;
-            }
-        }
-    }
-
-    public enum MeasureSpecMode
-    {
-        Unspecified = 0,
-        Exactly = 1073741824,
-        AtMost = -2147483648,
     }
 
     [Flags]

@@ -41,8 +41,6 @@ namespace Android.Views
         }
 
         public bool AnimationCacheEnabled { get; set; }
-        public bool ClipChildren { get; set; } = true;
-        public bool ClipToPadding { get; set; } = true;
         public DescendantFocusability DescendantFocusability { get; set; }
 
         public int ChildCount => children.Count;
@@ -137,20 +135,10 @@ namespace Android.Views
             OnViewAdded(child);
         }
 
-        public virtual void RemoveViewAt(int index)
-        {
-            RemoveView(GetChildAt(index));
-        }
-
         public virtual void RemoveAllViews()
         {
             foreach (var child in children.ToArray())
                 RemoveView(child);
-        }
-
-        public void RemoveAllViewsInLayout()
-        {
-            RemoveAllViews();
         }
 
         public virtual void UpdateViewLayout(View view, LayoutParams @params)
@@ -199,10 +187,6 @@ namespace Android.Views
         public virtual bool OnInterceptTouchEvent(MotionEvent ev)
         {
             return false;
-        }
-
-        public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
-        {
         }
 
         public override bool DispatchTouchEvent(MotionEvent e)

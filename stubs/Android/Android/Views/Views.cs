@@ -74,12 +74,6 @@ namespace Android.Views
             HasContent = true;
         }
 
-        public void AddContentView(View view, ViewGroup.LayoutParams @params)
-        {
-            decor.AddView(view, @params);
-            HasContent = true;
-        }
-
         public View FindViewById(int id)
         {
             return decor.FindViewById(id);
@@ -98,10 +92,6 @@ namespace Android.Views
         public void SetBackgroundDrawable(Drawable drawable)
         {
             BackgroundDrawable = drawable;
-        }
-
-        public void SetBackgroundDrawableResource(int resId)
-        {
         }
 
         public void SetLayout(int width, int height)
@@ -123,11 +113,6 @@ namespace Android.Views
         public void AddFlags(WindowManagerFlags flags)
         {
             attributes.Flags |= flags;
-        }
-
-        public void ClearFlags(WindowManagerFlags flags)
-        {
-            attributes.Flags &= ~flags;
         }
 
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask)
@@ -239,7 +224,6 @@ namespace Android.Views
 
         public int Width => WidthPixels;
         public int Height => HeightPixels;
-        public int DisplayId => 0;
         public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
 
         public void GetSize(Point outSize)
@@ -298,26 +282,17 @@ namespace Android.Views
         {
             return StandIn.Views.Inflater.Inflate(context, this, resource, root, attachToRoot);
         }
-
-        public virtual LayoutInflater CloneInContext(Context newContext)
-        {
-            return new LayoutInflater(newContext);
-        }
     }
 
     [Register("android/view/ViewTreeObserver", DoNotGenerateAcw = true)]
     public sealed class ViewTreeObserver : Java.Lang.Object
     {
         readonly List<IOnPreDrawListener> preDrawListeners = new List<IOnPreDrawListener>();
-        readonly List<IOnGlobalLayoutListener> globalLayoutListeners = new List<IOnGlobalLayoutListener>();
         EventHandler globalLayout;
-        EventHandler<PreDrawEventArgs> preDraw;
 
         internal ViewTreeObserver()
         {
         }
-
-        public bool IsAlive => true;
 
         // There is no layout pass: listeners hear one "pass" posted to the UI thread after they are added.
         public void AddOnPreDrawListener(IOnPreDrawListener listener)
@@ -333,26 +308,6 @@ namespace Android.Views
         public void RemoveOnPreDrawListener(IOnPreDrawListener victim)
         {
             preDrawListeners.Remove(victim);
-        }
-
-        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
-        {
-            globalLayoutListeners.Add(listener);
-            StandIn.UiThread.Post(() =>
-            {
-                if (globalLayoutListeners.Contains(listener))
-                    listener.OnGlobalLayout();
-            });
-        }
-
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim)
-        {
-            globalLayoutListeners.Remove(victim);
-        }
-
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener victim)
-        {
-            globalLayoutListeners.Remove(victim);
         }
 
         public event EventHandler GlobalLayout
@@ -372,23 +327,6 @@ namespace Android.Views
             }
         }
 
-        public event EventHandler<PreDrawEventArgs> PreDraw
-        {
-            add
-            {
-                preDraw += value;
-                StandIn.UiThread.Post(() =>
-                {
-                    if (preDraw != null && Array.IndexOf(preDraw.GetInvocationList(), value) >= 0)
-                        value(this, new PreDrawEventArgs(true));
-                });
-            }
-            remove
-            {
-                preDraw -= value;
-            }
-        }
-
         public class PreDrawEventArgs : EventArgs
         {
             public PreDrawEventArgs(bool handled)
@@ -403,12 +341,6 @@ namespace Android.Views
         public interface IOnPreDrawListener : IJavaObject
         {
             bool OnPreDraw();
-        }
-
-        [Register("android/view/ViewTreeObserver$OnGlobalLayoutListener", "", "Android.Views.ViewTreeObserver/IOnGlobalLayoutListenerInvoker")]
-        public interface IOnGlobalLayoutListener : IJavaObject
-        {
-            void OnGlobalLayout();
         }
     }
 
@@ -453,17 +385,14 @@ namespace Android.Views
         public long StartDelay { get; private set; }
 
         public ViewPropertyAnimator Alpha(float value) => Change(() => view.Alpha = value);
-        public ViewPropertyAnimator AlphaBy(float value) => Change(() => view.Alpha += value);
         public ViewPropertyAnimator ScaleX(float value) => Change(() => view.ScaleX = value);
         public ViewPropertyAnimator ScaleY(float value) => Change(() => view.ScaleY = value);
         public ViewPropertyAnimator Rotation(float value) => Change(() => view.Rotation = value);
-        public ViewPropertyAnimator RotationBy(float value) => Change(() => view.Rotation += value);
         public ViewPropertyAnimator X(float value) => Change(() => view.SetX(value));
         public ViewPropertyAnimator XBy(float value) => Change(() => view.SetX(view.GetX() + value));
         public ViewPropertyAnimator Y(float value) => Change(() => view.SetY(value));
         public ViewPropertyAnimator YBy(float value) => Change(() => view.SetY(view.GetY() + value));
         public ViewPropertyAnimator TranslationX(float value) => Change(() => view.TranslationX = value);
-        public ViewPropertyAnimator TranslationXBy(float value) => Change(() => view.TranslationX += value);
         public ViewPropertyAnimator TranslationY(float value) => Change(() => view.TranslationY = value);
         public ViewPropertyAnimator TranslationYBy(float value) => Change(() => view.TranslationY += value);
 
@@ -488,18 +417,6 @@ namespace Android.Views
         {
             this.listener = listener;
             Schedule();
-            return this;
-        }
-
-        public ViewPropertyAnimator WithEndAction(Action runnable)
-        {
-            endAction = runnable;
-            Schedule();
-            return this;
-        }
-
-        public ViewPropertyAnimator WithLayer()
-        {
             return this;
         }
 

@@ -24,8 +24,6 @@ namespace Android.Webkit
         }
 
         public string Message() => message;
-        public string SourceId() => sourceId;
-        public int LineNumber() => lineNumber;
 
         public enum MessageLevel
         {
@@ -49,10 +47,6 @@ namespace Android.Webkit
         public virtual void OnProgressChanged(WebView view, int newProgress)
         {
         }
-
-        public virtual void OnReceivedTitle(WebView view, string title)
-        {
-        }
     }
 
     [Register("android/webkit/WebViewClient", DoNotGenerateAcw = true)]
@@ -69,20 +63,6 @@ namespace Android.Webkit
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon)
         {
         }
-
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
-
-        public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl)
-        {
-        }
-    }
-
-    public enum ClientError
-    {
-        Unknown = -1,
-        HostLookup = -2,
-        Connect = -6,
-        Timeout = -8,
     }
 
     [Register("android/webkit/WebSettings", DoNotGenerateAcw = true)]
@@ -93,11 +73,6 @@ namespace Android.Webkit
         }
 
         public bool JavaScriptEnabled { get; set; }
-        public bool DomStorageEnabled { get; set; }
-        public bool BuiltInZoomControls { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android; stand-in)";
     }
 
     [Register("android/webkit/WebView", DoNotGenerateAcw = true)]
@@ -137,18 +112,6 @@ namespace Android.Webkit
             Finished(url);
         }
 
-        public void LoadData(string data, string mimeType, string encoding)
-        {
-            history.Add("data:" + mimeType);
-            Finished("data:" + mimeType);
-        }
-
-        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
-        {
-            history.Add(baseUrl ?? "about:blank");
-            Finished(baseUrl ?? "about:blank");
-        }
-
         void Finished(string url)
         {
             var current = client;
@@ -171,30 +134,6 @@ namespace Android.Webkit
                 history.RemoveAt(history.Count - 1);
                 Finished(Url);
             }
-        }
-
-        public void Reload()
-        {
-            if (Url != null)
-                Finished(Url);
-        }
-
-        public void StopLoading()
-        {
-        }
-
-        public void ClearHistory()
-        {
-            if (history.Count > 1)
-                history.RemoveRange(0, history.Count - 1);
-        }
-
-        public void ClearCache(bool includeDiskFiles)
-        {
-        }
-
-        public void AddJavascriptInterface(Java.Lang.Object @object, string name)
-        {
         }
     }
 }

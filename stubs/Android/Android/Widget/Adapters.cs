@@ -163,11 +163,6 @@ namespace Android.Widget
             dropDownResource = resource;
         }
 
-        public void SetNotifyOnChange(bool notifyOnChange)
-        {
-            this.notifyOnChange = notifyOnChange;
-        }
-
         public override void NotifyDataSetChanged()
         {
             base.NotifyDataSetChanged();
@@ -269,21 +264,9 @@ namespace Android.Widget
             return (T)Items[position];
         }
 
-        public int GetPosition(T item)
-        {
-            return Items.IndexOf(item);
-        }
-
         public void Add(T @object)
         {
             Items.Add(@object);
-            Changed();
-        }
-
-        public void AddAll(ICollection<T> collection)
-        {
-            foreach (var item in collection)
-                Items.Add(item);
             Changed();
         }
 
@@ -418,15 +401,9 @@ namespace Android.Widget
 
         public int FirstVisiblePosition => 0;
 
-        public int LastVisiblePosition => BuiltRowCount - 1;
-
         public virtual int SelectedItemPosition { get; internal set; } = InvalidPosition;
 
-        public virtual long SelectedItemId => SelectedItemPosition < 0 ? long.MinValue : GetItemIdAtPosition(SelectedItemPosition);
-
         public virtual Java.Lang.Object SelectedItem => SelectedItemPosition < 0 ? null : GetItemAtPosition(SelectedItemPosition);
-
-        public virtual View SelectedView => SelectedItemPosition < 0 ? null : RowAt(SelectedItemPosition);
 
         public abstract void SetSelection(int position);
 
@@ -698,23 +675,6 @@ namespace Android.Widget
             }
         }
 
-        public void SetOnItemClickListener(IOnItemClickListener listener)
-        {
-            OnItemClickListener = listener;
-        }
-
-        public void SetOnItemLongClickListener(IOnItemLongClickListener listener)
-        {
-            itemLongClickListener = listener;
-            itemLongClickHandler = null;
-        }
-
-        public void SetOnItemSelectedListener(IOnItemSelectedListener listener)
-        {
-            itemSelectedListener = listener;
-            itemSelectedHandler = null;
-        }
-
         public event EventHandler<ItemClickEventArgs> ItemClick
         {
             add
@@ -752,12 +712,6 @@ namespace Android.Widget
             {
                 itemSelectedHandler -= value;
             }
-        }
-
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected
-        {
-            add => nothingSelectedHandler += value;
-            remove => nothingSelectedHandler -= value;
         }
 
         [Register("android/widget/AdapterView$OnItemClickListener", "", "Android.Widget.AdapterView/IOnItemClickListenerInvoker")]
@@ -960,22 +914,12 @@ namespace Android.Widget
         }
 
         public ChoiceMode ChoiceMode { get; set; }
-        public bool FastScrollEnabled { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; } = true;
-        public bool StackFromBottom { get; set; }
         public bool ScrollingCacheEnabled { get; set; }
         public TranscriptMode TranscriptMode { get; set; }
-        public int CacheColorHint { get; set; }
-        public bool TextFilterEnabled { get; set; }
 
         public int CheckedItemCount => checkedPositions.Count;
 
         public int CheckedItemPosition => ChoiceMode == ChoiceMode.Single && checkedPositions.Count == 1 ? checkedPositions.Min : InvalidPosition;
-
-        public long[] GetCheckedItemIds()
-        {
-            return checkedPositions.Select(p => GetItemIdAtPosition(p)).ToArray();
-        }
 
         public bool IsItemChecked(int position) => checkedPositions.Contains(position);
 
@@ -1008,12 +952,6 @@ namespace Android.Widget
             }
         }
 
-        public void ClearChoices()
-        {
-            checkedPositions.Clear();
-            SyncCheckedRows();
-        }
-
         public override bool PerformItemClick(View view, int position, long id)
         {
             if (ChoiceMode == ChoiceMode.Single)
@@ -1037,30 +975,14 @@ namespace Android.Widget
         {
         }
 
-        public void SmoothScrollToPositionFromTop(int position, int offset)
-        {
-        }
-
         public void SmoothScrollBy(int distance, int duration)
         {
-        }
-
-        public void SetOnScrollListener(IOnScrollListener l)
-        {
-            scrollListener = l;
-            OnRowsBuilt();
         }
 
         public event EventHandler<ScrollEventArgs> Scroll
         {
             add => scrollHandler += value;
             remove => scrollHandler -= value;
-        }
-
-        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged
-        {
-            add => scrollStateHandler += value;
-            remove => scrollStateHandler -= value;
         }
 
         // Every row counts as visible: after each layout the scroll listener hears where the list stands.
@@ -1160,10 +1082,6 @@ namespace Android.Widget
         }
 
         public int HeaderViewsCount => headers.Count;
-        public int FooterViewsCount => footers.Count;
-        public int DividerHeight { get; set; }
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
-        public bool ItemsCanFocus { get; set; }
 
         internal override int HeaderCountInternal => headers.Count;
         internal override IReadOnlyList<View> HeaderViews => headers;
@@ -1180,13 +1098,6 @@ namespace Android.Widget
             AddHeaderView(v);
         }
 
-        public bool RemoveHeaderView(View v)
-        {
-            bool removed = headers.Remove(v);
-            AdapterChanged(Adapter);
-            return removed;
-        }
-
         public void AddFooterView(View v)
         {
             footers.Add(v);
@@ -1196,13 +1107,6 @@ namespace Android.Widget
         public void AddFooterView(View v, Java.Lang.Object data, bool isSelectable)
         {
             AddFooterView(v);
-        }
-
-        public bool RemoveFooterView(View v)
-        {
-            bool removed = footers.Remove(v);
-            AdapterChanged(Adapter);
-            return removed;
         }
     }
 
@@ -1215,19 +1119,6 @@ namespace Android.Widget
 
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-        }
-
-        public int NumColumns { get; set; } = 1;
-        public int ColumnWidth { get; set; }
-
-        public void SetNumColumns(int numColumns)
-        {
-            NumColumns = numColumns;
-        }
-
-        public void SetColumnWidth(int columnWidth)
-        {
-            ColumnWidth = columnWidth;
         }
     }
 
@@ -1372,10 +1263,6 @@ namespace Android.Widget
             return true;
         }
 
-        public void SetGroupIndicator(Android.Graphics.Drawables.Drawable groupIndicator)
-        {
-        }
-
         public override bool PerformItemClick(View view, int position, long id)
         {
             int index = position - HeaderViewsCount;
@@ -1411,24 +1298,6 @@ namespace Android.Widget
         {
             add => childClickHandler += value;
             remove => childClickHandler -= value;
-        }
-
-        public event EventHandler<GroupClickEventArgs> GroupClick
-        {
-            add => groupClickHandler += value;
-            remove => groupClickHandler -= value;
-        }
-
-        public event EventHandler<GroupExpandEventArgs> GroupExpand
-        {
-            add => groupExpandHandler += value;
-            remove => groupExpandHandler -= value;
-        }
-
-        public event EventHandler<GroupCollapseEventArgs> GroupCollapse
-        {
-            add => groupCollapseHandler += value;
-            remove => groupCollapseHandler -= value;
         }
 
         public class ChildClickEventArgs : EventArgs
@@ -1569,13 +1438,6 @@ namespace Android.Widget
 
         protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-        }
-
-        public string Prompt { get; set; }
-
-        public void SetPromptId(int promptId)
-        {
-            Prompt = StandIn.Views.ResourceText.String(promptId);
         }
 
         internal override IReadOnlyList<View> DeviceRows

@@ -29,8 +29,6 @@ namespace Android.Widget
         {
         }
 
-        public bool MeasureAllChildren { get; set; }
-
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
         {
             return new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
@@ -75,7 +73,6 @@ namespace Android.Widget
         }
 
         public Orientation Orientation { get; set; }
-        public float WeightSum { get; set; }
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
         {
@@ -163,20 +160,6 @@ namespace Android.Widget
             {
                 rules[verb] = anchor;
             }
-
-            public void RemoveRule(LayoutRules verb)
-            {
-                rules.Remove(verb);
-            }
-
-            public int[] GetRules()
-            {
-                var result = new int[22];
-                foreach (var rule in rules)
-                    if ((int)rule.Key < result.Length)
-                        result[(int)rule.Key] = rule.Value;
-                return result;
-            }
         }
     }
 
@@ -229,12 +212,6 @@ namespace Android.Widget
         public TableLayout(Context context, IAttributeSet attrs) : this(context)
         {
         }
-
-        public void SetColumnStretchable(int columnIndex, bool isStretchable)
-        {
-        }
-
-        public bool StretchAllColumns { get; set; }
     }
 
     [Register("android/widget/TableRow", DoNotGenerateAcw = true)]
@@ -359,8 +336,6 @@ namespace Android.Widget
         {
         }
 
-        public int CheckedRadioButtonId => checkedId;
-
         public override void OnViewAdded(View child)
         {
             base.OnViewAdded(child);
@@ -374,13 +349,6 @@ namespace Android.Widget
                 button.Checked = true;
             else
                 SetChecked(id);
-        }
-
-        public void ClearCheck()
-        {
-            foreach (var button in Buttons())
-                button.Checked = false;
-            SetChecked(NoId);
         }
 
         internal void OnChildChecked(RadioButton button)
@@ -466,7 +434,6 @@ namespace Android.Widget
 
         public Android.Views.Animations.Animation InAnimation { get; set; }
         public Android.Views.Animations.Animation OutAnimation { get; set; }
-        public bool AnimateFirstView { get; set; }
 
         public int DisplayedChild
         {
@@ -487,21 +454,6 @@ namespace Android.Widget
         public virtual void ShowNext()
         {
             DisplayedChild = displayed + 1;
-        }
-
-        public virtual void ShowPrevious()
-        {
-            DisplayedChild = displayed - 1;
-        }
-
-        public void SetInAnimation(Context context, int resourceID)
-        {
-            InAnimation = AnimationUtils.LoadAnimation(context, resourceID);
-        }
-
-        public void SetOutAnimation(Context context, int resourceID)
-        {
-            OutAnimation = AnimationUtils.LoadAnimation(context, resourceID);
         }
 
         internal override IEnumerable<View> ShownChildren
@@ -542,18 +494,6 @@ namespace Android.Widget
 
         public ViewFlipper(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-        }
-
-        public bool IsFlipping { get; private set; }
-
-        public void StartFlipping()
-        {
-            IsFlipping = true;
-        }
-
-        public void StopFlipping()
-        {
-            IsFlipping = false;
         }
     }
 }

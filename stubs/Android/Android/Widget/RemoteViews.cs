@@ -72,11 +72,6 @@ namespace Android.Widget
             Touch(viewId);
         }
 
-        public void SetBoolean(int viewId, string methodName, bool value)
-        {
-            Touch(viewId);
-        }
-
         public void SetOnClickFillInIntent(int viewId, Intent fillInIntent)
         {
             FillInIntents[viewId] = fillInIntent;

@@ -146,17 +146,6 @@ namespace Android.Widget
 
         public string Hint { get; set; }
 
-        public ICharSequence HintFormatted
-        {
-            get => Hint == null ? null : new Java.Lang.String(Hint);
-            set => Hint = value?.ToString();
-        }
-
-        public void SetHint(int resid)
-        {
-            Hint = StandIn.Views.ResourceText.String(resid);
-        }
-
         public string Error { get; set; }
         public GravityFlags Gravity { get; set; }
         public ImeAction ImeOptions { get; set; }
@@ -174,9 +163,6 @@ namespace Android.Widget
         }
         public Typeface Typeface { get; set; }
         public int CurrentTextColor { get; private set; } = Color.Black;
-        public bool LinksClickable { get; set; } = true;
-        public int LineCount => text.Split('\n').Length;
-        public TextUtils.TruncateAt Ellipsize { get; set; }
         public IKeyListener KeyListener { get; set; }
         public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
@@ -207,30 +193,9 @@ namespace Android.Widget
         {
         }
 
-        public void SetMinWidth(int minpixels)
-        {
-        }
-
         public void SetWidth(int pixels)
         {
             Width = pixels;
-        }
-
-        public void SetHeight(int pixels)
-        {
-            Height = pixels;
-        }
-
-        public void SetLines(int lines)
-        {
-        }
-
-        public void SetMaxLines(int maxlines)
-        {
-        }
-
-        public void SetMinLines(int minlines)
-        {
         }
 
         public void SetSingleLine()
@@ -244,15 +209,6 @@ namespace Android.Widget
         public void SetTextColor(Color color)
         {
             CurrentTextColor = color;
-        }
-
-        public void SetHintTextColor(Color color)
-        {
-        }
-
-        public void SetTextSize(ComplexUnitType unit, float size)
-        {
-            textSizePx = unit == ComplexUnitType.Px ? size : size * Display.Density;
         }
 
         public void SetTypeface(Typeface tf, TypefaceStyle style)
@@ -271,37 +227,6 @@ namespace Android.Widget
 
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom)
         {
-        }
-
-        public void SetCompoundDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom)
-        {
-        }
-
-        public void SetTextAppearance(Context context, int resId)
-        {
-        }
-
-        public void SetLineSpacing(float add, float mult)
-        {
-        }
-
-        public void SetHorizontallyScrolling(bool whether)
-        {
-        }
-
-        public void SetRawInputType(InputTypes type)
-        {
-            InputType = type;
-        }
-
-        public void AddTextChangedListener(ITextWatcher watcher)
-        {
-            watchers.Add(watcher);
-        }
-
-        public void RemoveTextChangedListener(ITextWatcher watcher)
-        {
-            watchers.Remove(watcher);
         }
 
         EventHandler<TextChangedEventArgs> beforeTextChanged;
@@ -324,12 +249,6 @@ namespace Android.Widget
         {
             add => afterTextChanged += value;
             remove => afterTextChanged -= value;
-        }
-
-        public void SetOnEditorActionListener(IOnEditorActionListener l)
-        {
-            editorActionListener = l;
-            editorActionHandler = null;
         }
 
         public event EventHandler<EditorActionEventArgs> EditorAction
@@ -423,11 +342,6 @@ namespace Android.Widget
         {
             SetSelectionInternal(start, stop);
         }
-
-        public void SelectAll()
-        {
-            SetSelectionInternal(0, Length());
-        }
     }
 
     [Register("android/widget/AutoCompleteTextView", DoNotGenerateAcw = true)]
@@ -440,8 +354,6 @@ namespace Android.Widget
         public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public int Threshold { get; set; }
 
         public void SetAdapter(IListAdapter adapter)
         {
@@ -749,15 +661,6 @@ namespace Android.Widget
             ImageResource = resId;
         }
 
-        public void SetImageURI(Android.Net.Uri uri)
-        {
-            Drawable = uri == null ? null : new ColorDrawable(Color.Transparent);
-        }
-
-        public void SetScaleType(ScaleType scaleType)
-        {
-        }
-
         public void SetColorFilter(Color color)
         {
         }
@@ -769,8 +672,6 @@ namespace Android.Widget
         public void SetAlpha(int alpha)
         {
         }
-
-        public bool AdjustViewBounds { get; set; }
 
         [Register("android/widget/ImageView$ScaleType", DoNotGenerateAcw = true)]
         public sealed class ScaleType : Java.Lang.Enum
@@ -784,10 +685,6 @@ namespace Android.Widget
 
             public static ScaleType Center { get; } = new ScaleType("CENTER");
             public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
-            public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
-            public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
-            public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
 
             public override string ToString() => name;
         }

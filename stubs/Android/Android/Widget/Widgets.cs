@@ -88,7 +88,6 @@ namespace Android.Widget
 
         public bool Indeterminate { get; set; }
         public int Max { get; set; } = 100;
-        public int SecondaryProgress { get; set; }
 
         public int Progress
         {
@@ -112,11 +111,6 @@ namespace Android.Widget
 
         internal virtual void OnProgressChangedInternal(int value, bool fromUser)
         {
-        }
-
-        public void IncrementProgressBy(int diff)
-        {
-            Progress = progress + diff;
         }
     }
 
@@ -143,11 +137,6 @@ namespace Android.Widget
 
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-        }
-
-        public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l)
-        {
-            listener = l;
         }
 
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
@@ -193,7 +182,6 @@ namespace Android.Widget
         }
 
         public float Rating { get; set; }
-        public int NumStars { get; set; } = 5;
     }
 
     [Register("android/widget/NumberPicker", DoNotGenerateAcw = true)]
@@ -211,7 +199,6 @@ namespace Android.Widget
 
         public int MinValue { get; set; }
         public int MaxValue { get; set; }
-        public bool WrapSelectorWheel { get; set; }
 
         public int Value
         {
@@ -223,10 +210,6 @@ namespace Android.Widget
                 if (old != value)
                     ValueChanged?.Invoke(this, new ValueChangeEventArgs(this, old, value));
             }
-        }
-
-        public void SetDisplayedValues(string[] displayedValues)
-        {
         }
 
         public event EventHandler<ValueChangeEventArgs> ValueChanged;
@@ -267,10 +250,6 @@ namespace Android.Widget
         public int Year { get; private set; }
         public int Month { get; private set; }
         public int DayOfMonth { get; private set; }
-        public long MinDate { get; set; }
-        public long MaxDate { get; set; }
-        public bool CalendarViewShown { get; set; }
-        public bool SpinnersShown { get; set; } = true;
 
         public System.DateTime DateTime => new System.DateTime(Year, Month + 1, Math.Min(DayOfMonth, System.DateTime.DaysInMonth(Year, Month + 1)));
 
@@ -374,11 +353,6 @@ namespace Android.Widget
             minute = m;
             listener?.OnTimeChanged(this, h, m);
             timeChanged?.Invoke(this, new TimeChangedEventArgs(h, m));
-        }
-
-        public void SetOnTimeChangedListener(IOnTimeChangedListener onTimeChangedListener)
-        {
-            listener = onTimeChangedListener;
         }
 
         public event EventHandler<TimeChangedEventArgs> TimeChanged
@@ -494,11 +468,6 @@ namespace Android.Widget
             prepared = false;
         }
 
-        public void SetVideoURI(Android.Net.Uri uri)
-        {
-            SetVideoPath(uri?.ToString());
-        }
-
         public void Start()
         {
             IsPlaying = true;
@@ -516,16 +485,7 @@ namespace Android.Widget
             IsPlaying = false;
         }
 
-        public void StopPlayback()
-        {
-            IsPlaying = false;
-        }
-
         public void SeekTo(int msec)
-        {
-        }
-
-        public void Resume()
         {
         }
     }
@@ -554,9 +514,7 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
         public bool IsShowing { get; private set; }
-        public int AnimationStyle { get; set; }
 
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable background)
         {
@@ -568,11 +526,6 @@ namespace Android.Widget
         }
 
         public void ShowAsDropDown(View anchor, int xoff, int yoff)
-        {
-            IsShowing = true;
-        }
-
-        public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y)
         {
             IsShowing = true;
         }

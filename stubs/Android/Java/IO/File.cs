@@ -55,12 +55,6 @@ namespace Java.IO
 
         public string Parent => System.IO.Path.GetDirectoryName(Path);
 
-        public File ParentFile => Parent == null ? null : new File(Parent);
-
-        public bool IsDirectory => Directory.Exists(Path);
-
-        public bool IsFile => System.IO.File.Exists(Path);
-
         public bool Exists()
         {
             return System.IO.File.Exists(Path) || Directory.Exists(Path);

@@ -29,8 +29,6 @@ namespace Java.Lang
 
         public string Name => ManagedType.FullName;
 
-        public string SimpleName => ManagedType.Name;
-
         public static Class FromType(Type type)
         {
             if (type == null)
@@ -59,11 +57,6 @@ namespace Java.Lang
     {
         JavaSystem()
         {
-        }
-
-        public static long CurrentTimeMillis()
-        {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
 
         public static void Exit(int status)

@@ -46,11 +46,6 @@ namespace Java.Text
             this.locale = locale ?? Locale.Default;
         }
 
-        public virtual string ToPattern()
-        {
-            return pattern;
-        }
-
         Java.Util.TimeZone Zone => TimeZone ?? Java.Util.TimeZone.Default;
 
         public override string Format(Date date)

@@ -433,18 +433,6 @@ namespace Java.Util
             set { defaultZone = value; }
         }
 
-        public static TimeZone GetTimeZone(string id)
-        {
-            try
-            {
-                return new ZoneInfoTimeZone(TimeZoneInfo.FindSystemTimeZoneById(id));
-            }
-            catch (System.Exception)
-            {
-                return new ZoneInfoTimeZone(TimeZoneInfo.Utc, "GMT");
-            }
-        }
-
         public virtual string ID => Info.Id;
 
         public virtual string DisplayName => Info.StandardName;
@@ -456,11 +444,6 @@ namespace Java.Util
         public virtual int GetOffset(long date)
         {
             return (int)Info.GetUtcOffset(DateTimeOffset.FromUnixTimeMilliseconds(date)).TotalMilliseconds;
-        }
-
-        public virtual bool InDaylightTime(Date time)
-        {
-            return Info.IsDaylightSavingTime(DateTimeOffset.FromUnixTimeMilliseconds(time.Time));
         }
 
         public virtual Java.Lang.Object Clone()
@@ -535,14 +518,6 @@ namespace Java.Util
         public long MostSignificantBits { get; }
 
         public long LeastSignificantBits { get; }
-
-        public static UUID RandomUUID()
-        {
-            var bytes = Guid.NewGuid().ToByteArray();
-            bytes[6] = (byte)((bytes[6] & 0x0f) | 0x40);
-            bytes[8] = (byte)((bytes[8] & 0x3f) | 0x80);
-            return new UUID(BitConverter.ToInt64(bytes, 0), BitConverter.ToInt64(bytes, 8));
-        }
 
         public int CompareTo(Java.Lang.Object another)
         {

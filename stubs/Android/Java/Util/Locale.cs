@@ -36,8 +36,6 @@ namespace Java.Util
 
         public static Locale Us => new Locale("en", "US");
 
-        public static Locale Uk => new Locale("en", "GB");
-
         public string Language { get; }
 
         public string Country { get; }

@@ -75,10 +75,6 @@ namespace Android.Content.PM
         public int VersionCode { get; set; }
 
         public string VersionName { get; set; }
-
-        public long FirstInstallTime { get; set; }
-
-        public long LastUpdateTime { get; set; }
     }
 
     [Register("android/content/pm/ResolveInfo", DoNotGenerateAcw = true)]

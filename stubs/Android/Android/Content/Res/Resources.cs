@@ -110,11 +110,6 @@ namespace Android.Content.Res
             return StandIn.AppResources.FormatJava(GetString(id), formatArgs);
         }
 
-        public Java.Lang.ICharSequence GetText(int id)
-        {
-            return new Java.Lang.String(GetString(id));
-        }
-
         public string[] GetStringArray(int id)
         {
             string name = Name(id);
@@ -132,11 +127,6 @@ namespace Android.Content.Res
             for (int i = 0; i < items.Length; i++)
                 int.TryParse(items[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out result[i]);
             return result;
-        }
-
-        public string GetQuantityString(int id, int quantity)
-        {
-            return GetString(id);
         }
 
         public Android.Graphics.Color GetColor(int id)
@@ -206,11 +196,6 @@ namespace Android.Content.Res
             return size == 0 && value > 0 ? 1 : size;
         }
 
-        public int GetDimensionPixelOffset(int id)
-        {
-            return (int)GetDimension(id);
-        }
-
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)
         {
             // Art is not drawn here: a colour value gives its colour, anything else a blank placeholder.
@@ -241,22 +226,6 @@ namespace Android.Content.Res
                 entry = entry.Substring(slash + 1);
             }
             return StandIn.AppResources.IdOf(type, entry);
-        }
-
-        public string GetResourceEntryName(int id)
-        {
-            string name = Name(id);
-            if (name == null)
-                throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
-            return name.Substring(name.IndexOf('/') + 1);
-        }
-
-        public string GetResourceName(int id)
-        {
-            string name = Name(id);
-            if (name == null)
-                throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
-            return StandIn.DevicePackageManager.Instance.Package + ":" + name;
         }
 
         public int GetInteger(int id)

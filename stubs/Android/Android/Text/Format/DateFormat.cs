@@ -29,11 +29,6 @@ namespace Android.Text.Format
             return new Java.Text.SimpleDateFormat("MMM d, yyyy");
         }
 
-        public static Java.Text.DateFormat GetLongDateFormat(Android.Content.Context context)
-        {
-            return new Java.Text.SimpleDateFormat("MMMM d, yyyy");
-        }
-
         public static Java.Text.DateFormat GetTimeFormat(Android.Content.Context context)
         {
             return new Java.Text.SimpleDateFormat(Is24HourFormat(context) ? "HH:mm" : "h:mm a");
@@ -137,12 +132,6 @@ namespace Android.Text.Format
 
         public DateUtils()
         {
-        }
-
-        public static bool IsToday(long when)
-        {
-            var zone = Java.Util.TimeZone.Default;
-            return zone.ToLocal(when).Date == zone.ToLocal(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Date;
         }
     }
 }

@@ -52,8 +52,6 @@ namespace Android.Views.InputMethods
         /// <summary>Whether the soft keyboard is up (as asked by the app).</summary>
         internal static bool KeyboardShown { get; private set; }
 
-        public bool IsActive => KeyboardShown;
-
         public bool ShowSoftInput(View view, ShowFlags flags)
         {
             KeyboardShown = true;
@@ -70,12 +68,5 @@ namespace Android.Views.InputMethods
         {
             KeyboardShown = false;
         }
-
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
-        {
-            KeyboardShown = !KeyboardShown;
-        }
-
-        public bool IsAcceptingText => KeyboardShown;
     }
 }
