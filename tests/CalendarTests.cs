@@ -13,18 +13,14 @@ namespace TalriRen.Tests
 {
     /// <summary>
     /// Rules of the calendar core: deleting one occurrence, this and the following ones, or a whole
-    /// series; tasks and events merged per day; the daily agenda texts. The app's
-    /// CalendarEventsProvider needs the stand-in Android calendar provider and the app's
-    /// DateUtilities, which are not in the build yet, so the tests hand CalendarManager
-    /// MemoryCalendarEventsProvider: events kept in memory with CalendarEventsProvider's semantics
-    /// (occurrences expanded from the frequency, a cancelled occurrence left out, a series ended by
-    /// UNTIL, reminders in minutes before the start, hidden calendars left out).
+    /// series; tasks and events merged per day; the daily agenda texts. CalendarManager works
+    /// through the app's CalendarEventsProvider over the device's calendar provider.
     /// </summary>
     [Collection("TFMDBManager")]
     public class CalendarTests : IDisposable
     {
         readonly string folder;
-        readonly MemoryCalendarEventsProvider provider = new MemoryCalendarEventsProvider();
+        readonly ICalendarEventsProvider provider;
         readonly CalendarManager manager;
 
         public CalendarTests()
@@ -32,6 +28,8 @@ namespace TalriRen.Tests
             folder = Path.Combine(Path.GetTempPath(), "talriren-calendar-" + Guid.NewGuid().ToString("N"));
             TFMDBManager.DatabaseFolder = folder;
             TFMDBManager.InitDB(false);
+            StandIn.DeviceState.DataDir = Path.Combine(folder, "device");
+            provider = new TalriRen.Droid.Client.CalendarEventsProvider(new Android.App.Activity());
             manager = new CalendarManager(provider);
         }
 
@@ -274,229 +272,6 @@ namespace TalriRen.Tests
             edited.Location = "Park";
             EditItemViewModel.SetReminder(edited, ClientConstants.ReminderNotificationValues["30 minutes before"]);
             Assert.False(initial.Equals(edited));
-        }
-    }
-
-    /// <summary>
-    /// ICalendarEventsProvider over events kept in memory, with the semantics of the app's
-    /// CalendarEventsProvider and Android's calendar provider behind it.
-    /// </summary>
-    sealed class MemoryCalendarEventsProvider : ICalendarEventsProvider
-    {
-        sealed class StoredEvent
-        {
-            public long Id;
-            public long CalendarId;
-            public string Title;
-            public string Location;
-            public string Description;
-            public DateTime Start;
-            public TimeSpan Duration;
-            public bool AllDay;
-            public int? Unit;
-            public DateTime? Until;
-            public readonly HashSet<DateTime> Cancelled = new HashSet<DateTime>();
-            public readonly Dictionary<long, int> ReminderMinutes = new Dictionary<long, int>();
-            public readonly Dictionary<long, OBVANEX_Shared> Attendees = new Dictionary<long, OBVANEX_Shared>();
-        }
-
-        readonly Dictionary<long, StoredEvent> events = new Dictionary<long, StoredEvent>();
-        readonly List<CalendarEntity> calendars = new List<CalendarEntity>
-        {
-            new CalendarEntity { ID = 1, DisplayName = "Me", AccountName = "me@example.com", AccountType = "com.google", AccessLevel = 700, IsVisible = true }
-        };
-        long nextId = 1;
-
-        public HashSet<long> HiddenCalendarIds { get; } = new HashSet<long>();
-
-        public OBVANEX_EventInstance GetEventInstance(DateTime date, long eventId)
-        {
-            StoredEvent stored;
-            if (!events.TryGetValue(eventId, out stored))
-            {
-                return null;
-            }
-            var start = Occurrences(stored, date.Date, date.Date.AddDays(1)).Cast<DateTime?>().FirstOrDefault();
-            return start.HasValue ? ToInstance(stored, start.Value) : null;
-        }
-
-        public List<OBVANEX_CalendarItemHolder> GetEvents(DateTime fromDate, DateTime toDate)
-        {
-            var list = new List<OBVANEX_CalendarItemHolder>();
-            foreach (var stored in events.Values.Where(e => !HiddenCalendarIds.Contains(e.CalendarId)).OrderBy(e => e.Id))
-            {
-                foreach (var start in Occurrences(stored, fromDate, toDate))
-                {
-                    list.Add(new OBVANEX_CalendarItemHolder(ToInstance(stored, start), false));
-                }
-            }
-            return list;
-        }
-
-        /// <summary>
-        /// Starts of the occurrences overlapping from..to that are not cancelled, a series ending
-        /// before UNTIL; an occurrence only touching an end of the range is left out.
-        /// </summary>
-        static IEnumerable<DateTime> Occurrences(StoredEvent stored, DateTime from, DateTime to)
-        {
-            for (int k = 0; k < 2000; k++)
-            {
-                DateTime start;
-                if (!stored.Unit.HasValue)
-                {
-                    if (k > 0)
-                    {
-                        yield break;
-                    }
-                    start = stored.Start;
-                }
-                else
-                {
-                    switch ((ETaskRecurrenceUnit)stored.Unit.Value)
-                    {
-                        case ETaskRecurrenceUnit.Day: start = stored.Start.AddDays(k); break;
-                        case ETaskRecurrenceUnit.Week: start = stored.Start.AddDays(7 * k); break;
-                        case ETaskRecurrenceUnit.Month: start = stored.Start.AddMonths(k); break;
-                        default: start = stored.Start.AddYears(k); break;
-                    }
-                }
-                if (start >= to || (stored.Until.HasValue && start > stored.Until.Value))
-                {
-                    yield break;
-                }
-                var end = start + stored.Duration;
-                if (start < to && end > from && start != to && end != from && !stored.Cancelled.Contains(start))
-                {
-                    yield return start;
-                }
-            }
-        }
-
-        static OBVANEX_EventInstance ToInstance(StoredEvent stored, DateTime start)
-        {
-            var instance = new OBVANEX_EventInstance
-            {
-                EventId = stored.Id,
-                CalendarId = stored.CalendarId,
-                Text = stored.Title,
-                Location = stored.Location,
-                AllDay = stored.AllDay,
-                StartDate = start,
-                EndDate = start + stored.Duration,
-                Reccurence = stored.Unit.HasValue ? new OBVANEX_Recurrence(stored.Unit.Value) : null
-            };
-            instance.Notes.Add(new OBVANEX_Note { NoteText = stored.Description });
-            foreach (var reminder in stored.ReminderMinutes.OrderBy(r => r.Key))
-            {
-                instance.Reminders.Add(new OBVANEX_Reminder(reminder.Key, start, reminder.Value * 60) { IsRelativeReminder = !stored.AllDay });
-            }
-            foreach (var attendee in stored.Attendees.OrderBy(a => a.Key))
-            {
-                instance.ShareParticipants.Add(new OBVANEX_Shared(attendee.Key)
-                {
-                    Name = attendee.Value.Name,
-                    Email = attendee.Value.Email,
-                    ShareID = attendee.Value.Email,
-                    Status = attendee.Value.Status
-                });
-            }
-            return instance;
-        }
-
-        static void WriteFields(StoredEvent stored, OBVANEX_EventInstance instance)
-        {
-            stored.CalendarId = instance.CalendarId;
-            stored.Title = instance.Text;
-            stored.Location = instance.Location;
-            stored.AllDay = instance.AllDay;
-            stored.Start = instance.StartDate;
-            stored.Duration = instance.EndDate.Value - instance.StartDate;
-            stored.Unit = instance.Reccurence == null ? (int?)null : instance.Reccurence.Unit;
-            if (instance.Notes.Count > 0)
-            {
-                stored.Description = instance.Notes[0].NoteText;
-            }
-        }
-
-        static int MinutesBefore(OBVANEX_EventInstance instance, OBVANEX_Reminder reminder)
-        {
-            var alert = DateTimeOffset.FromUnixTimeSeconds(long.Parse(reminder.AlertTime)).LocalDateTime;
-            return (int)(instance.StartDate - alert).TotalMinutes;
-        }
-
-        public void AddEvent(OBVANEX_EventInstance obvanexEvent)
-        {
-            var stored = new StoredEvent { Id = nextId++ };
-            WriteFields(stored, obvanexEvent);
-            events.Add(stored.Id, stored);
-            obvanexEvent.EventId = stored.Id;
-            foreach (var reminder in obvanexEvent.Reminders.Where(r => r.IsOn))
-            {
-                reminder.LongId = nextId++;
-                stored.ReminderMinutes[reminder.LongId] = MinutesBefore(obvanexEvent, reminder);
-            }
-            foreach (var attendee in obvanexEvent.ShareParticipants)
-            {
-                attendee.LongId = nextId++;
-                stored.Attendees[attendee.LongId] = attendee;
-            }
-        }
-
-        public void UpdateEvent(OBVANEX_EventInstance eventInstance)
-        {
-            var stored = events[eventInstance.EventId];
-            WriteFields(stored, eventInstance);
-            foreach (var reminder in eventInstance.Reminders)
-            {
-                if (!reminder.IsOn)
-                {
-                    stored.ReminderMinutes.Remove(reminder.LongId);
-                    continue;
-                }
-                if (reminder.LongId == 0)
-                {
-                    reminder.LongId = nextId++;
-                }
-                stored.ReminderMinutes[reminder.LongId] = MinutesBefore(eventInstance, reminder);
-            }
-            foreach (var attendee in eventInstance.ShareParticipants)
-            {
-                int.Parse(attendee.Status);
-                if (attendee.LongId == 0)
-                {
-                    attendee.LongId = nextId++;
-                }
-                stored.Attendees[attendee.LongId] = attendee;
-            }
-        }
-
-        public void DeleteFutureEventInstances(OBVANEX_EventInstance eventInstance, DateTime date)
-        {
-            if (eventInstance.Reccurence == null)
-            {
-                throw new ArgumentException("event is not recurring");
-            }
-            // UNTIL=<date>T000000Z: occurrences from the day of date on are gone.
-            events[eventInstance.EventId].Until = date.Date.AddTicks(-1);
-        }
-
-        public void DeleteEventInstance(OBVANEX_EventInstance obvanexEventInstance)
-        {
-            if (obvanexEventInstance.Reccurence == null)
-            {
-                throw new ArgumentException("Event must be recurring", "obvanexEventInstance");
-            }
-            events[obvanexEventInstance.EventId].Cancelled.Add(obvanexEventInstance.StartDate);
-        }
-
-        public void DeleteEvent(OBVANEX_EventInstance eventInstance)
-        {
-            events.Remove(eventInstance.EventId);
-        }
-
-        public List<CalendarEntity> GetCalendars()
-        {
-            return calendars.ToList();
         }
     }
 }
