@@ -90,12 +90,7 @@ namespace TalriRen.Tests
         [Fact]
         public void ATaskAddedOnTheAddScreenIsListedToday()
         {
-            var device = SkippedToMain();
-            device.Execute("tap btnAddItem");
-            device.Execute("type taskInput Buy milk");
-            device.Execute("tap taskBtn");
-
-            string main = device.Execute("tap btnDone");
+            string main = MainWithTask("Buy milk").Execute("screen");
             Assert.Contains("== Main ==", main);
             int today = main.IndexOf("txtGroupTitle \"TODAY\"", StringComparison.Ordinal);
             int tomorrow = main.IndexOf("txtGroupTitle \"TOMORROW\"", StringComparison.Ordinal);
@@ -132,6 +127,38 @@ namespace TalriRen.Tests
                 Assert.Contains("== " + screen + " ==", device.Execute("menu " + item));
                 Assert.Contains("== Main ==", device.Execute("back"));
             }
+        }
+
+        StandIn.Device MainWithTask(string text)
+        {
+            var device = SkippedToMain();
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput " + text);
+            device.Execute("tap taskBtn");
+            device.Execute("tap btnDone");
+            return device;
+        }
+
+        [Fact]
+        public void TheTodayAgendaAlarmNotifiesTodaysTasks()
+        {
+            var device = MainWithTask("Buy milk");
+            string alarms = device.Execute("alarms");
+            string today = alarms.Split('\n').Single(l => l.Contains("AgendaAlertService") && l.Contains("AgendaType=0"));
+
+            device.Execute("fire " + today.Substring(0, today.IndexOf('.')));
+
+            string notifications = device.Execute("notifications");
+            Assert.Contains("Today's agenda", notifications);
+            Assert.Contains("Buy milk", notifications);
+        }
+
+        [Fact]
+        public void TheWidgetListsTheTasks()
+        {
+            var device = MainWithTask("Buy milk");
+
+            Assert.Contains("RemoubderText \"Buy milk\"", device.Execute("widget"));
         }
     }
 }
