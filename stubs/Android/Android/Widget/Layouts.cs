@@ -255,30 +255,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
         }
-
-        public bool FillViewport { get; set; }
-        public bool SmoothScrollingEnabled { get; set; } = true;
-
-        public bool FullScroll(FocusSearchDirection direction)
-        {
-            return true;
-        }
-
-        public void ScrollTo(int x, int y)
-        {
-            ScrollX = x;
-            ScrollY = y;
-        }
-
-        public void SmoothScrollTo(int x, int y)
-        {
-            ScrollTo(x, y);
-        }
-
-        public void SmoothScrollBy(int dx, int dy)
-        {
-            ScrollTo(ScrollX + dx, ScrollY + dy);
-        }
     }
 
     [Register("android/widget/HorizontalScrollView", DoNotGenerateAcw = true)]
@@ -294,30 +270,6 @@ namespace Android.Widget
 
         public HorizontalScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
-        }
-
-        public bool FillViewport { get; set; }
-        public bool SmoothScrollingEnabled { get; set; } = true;
-
-        public bool FullScroll(FocusSearchDirection direction)
-        {
-            return true;
-        }
-
-        public void ScrollTo(int x, int y)
-        {
-            ScrollX = x;
-            ScrollY = y;
-        }
-
-        public void SmoothScrollTo(int x, int y)
-        {
-            ScrollTo(x, y);
-        }
-
-        public void SmoothScrollBy(int dx, int dy)
-        {
-            ScrollTo(ScrollX + dx, ScrollY + dy);
         }
     }
 
