@@ -2,12 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
 using TalriRen.Droid.Client;
-using TalriRen.Server;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Xunit;
@@ -24,24 +22,19 @@ namespace TalriRen.Tests
         const string Password = "secret12";
 
         readonly string folder;
-        readonly WebApplication server;
-        readonly string previousServerUrl;
+        readonly ServerScope server;
 
         public AccountTests()
         {
             folder = Path.Combine(Path.GetTempPath(), "talriren-accounts-" + Guid.NewGuid().ToString("N"));
-            server = ServerHost.Start("http://127.0.0.1:0");
-            previousServerUrl = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
-            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
+            server = new ServerScope();
             OBVANEX_JobQueue.Start();
             UseDevice("device-1");
         }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previousServerUrl);
-            server.StopAsync().GetAwaiter().GetResult();
-            ((IDisposable)server).Dispose();
+            server.Dispose();
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
             try
             {
@@ -138,7 +131,7 @@ namespace TalriRen.Tests
         [Fact]
         public async Task LogInWithTheServerDownIsAServerError()
         {
-            await server.StopAsync();
+            await server.App.StopAsync();
             var login = new LoginViewModel { Email = "bob@example.com", Password = Password };
             Assert.Equal(LoginResponse.ServerError, await login.LoginAsync());
         }

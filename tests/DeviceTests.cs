@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
-using TalriRen.Server;
 using TalriRen.Utilities;
 using Xunit;
 
@@ -63,10 +62,7 @@ namespace TalriRen.Tests
         [Fact]
         public void SigningUpWithEmailShowsMain()
         {
-            var server = ServerHost.Start("http://127.0.0.1:0");
-            string previous = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
-            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
-            try
+            using (new ServerScope())
             {
                 var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
                 device.Start();
@@ -79,11 +75,6 @@ namespace TalriRen.Tests
 
                 Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
                 Assert.Equal("ann@example.com", TFMDBManager.TryGetAccount().Email);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previous);
-                server.StopAsync().GetAwaiter().GetResult();
             }
         }
 

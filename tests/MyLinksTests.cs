@@ -4,12 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
 using TalriRen.Droid.Client;
-using TalriRen.Server;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Xunit;
@@ -24,16 +22,13 @@ namespace TalriRen.Tests
     public class MyLinksTests : IDisposable
     {
         readonly string folder;
-        readonly WebApplication server;
-        readonly string previousServerUrl;
+        readonly ServerScope server;
         readonly List<string> raised = new List<string>();
 
         public MyLinksTests()
         {
             folder = Path.Combine(Path.GetTempPath(), "talriren-mylinks-" + Guid.NewGuid().ToString("N"));
-            server = ServerHost.Start("http://127.0.0.1:0");
-            previousServerUrl = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
-            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
+            server = new ServerScope();
             OBVANEX_JobQueue.Start();
             TFMDBManager.DatabaseFolder = folder;
             TFMAPI.DeviceUuid = "device-1";
@@ -43,9 +38,7 @@ namespace TalriRen.Tests
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previousServerUrl);
-            server.StopAsync().GetAwaiter().GetResult();
-            ((IDisposable)server).Dispose();
+            server.Dispose();
             TFMDBManager.DatabaseFolder = Path.Combine(folder, "closed");
             try
             {
@@ -158,7 +151,7 @@ namespace TalriRen.Tests
         {
             using (var http = new HttpClient())
             {
-                var seeded = await http.PutAsync(server.Urls.First() + "/api/billservice/accounts",
+                var seeded = await http.PutAsync(server.Url + "/api/billservice/accounts",
                     new StringContent("{\"email\":\"ann@example.com\",\"password\":\"bills1\"}", System.Text.Encoding.UTF8, "application/json"));
                 seeded.EnsureSuccessStatusCode();
             }

@@ -5,11 +5,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
-using TalriRen.Server;
 using TalriRen.Utilities;
 using TalriRen.ViewModels;
 using Xunit;
@@ -244,11 +242,8 @@ namespace TalriRen.Tests
         [Fact]
         public async Task SavedTaskGetsAServerIdAndItsPurgeReachesOtherDevices()
         {
-            var server = ServerHost.Start("http://127.0.0.1:0");
-            var previous = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
-            try
+            using (new ServerScope())
             {
-                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
                 OBVANEX_JobQueue.Start();
                 var signUp = await TFMAPI.SignUpAsync((int)Origin.Email, "tasks@example.com", "Tia", "Tester", "secret12", "device-1", "en_US");
                 TFMDBManager.SaveAccount(new OBVANEX_Account { _id = (string)JObject.Parse(signUp.Content)["userId"], Email = "tasks@example.com" });
@@ -267,22 +262,14 @@ namespace TalriRen.Tests
                 var changes = JObject.Parse((await TFMAPI.GetChangesAsync(TFMDBManager.TryGetAccount(), "device-2")).Content);
                 Assert.True((bool)changes["tasks"].Single(t => (string)t["_id"] == serverId)["deleted"]);
             }
-            finally
-            {
-                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previous);
-                await server.StopAsync();
-            }
         }
 
         [Fact]
         public async Task HeadersShowTheServersForecastInTheSettingsUnit()
         {
-            var server = ServerHost.Start("http://127.0.0.1:0");
-            var previous = Environment.GetEnvironmentVariable(TFMAPI.ServerAddressSetting);
-            try
+            using (var server = new ServerScope())
             {
-                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, server.Urls.First() + "/");
-                using (var http = new HttpClient { BaseAddress = new Uri(server.Urls.First()) })
+                using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
                 {
                     await http.PutAsync("/api/weather/today", new StringContent("{\"latitude\":52.5,\"longitude\":13.4,\"code\":3,\"high\":20,\"low\":11}", Encoding.UTF8, "application/json"));
                     await http.PutAsync("/api/weather/tomorrow", new StringContent("{\"latitude\":52.5,\"longitude\":13.4,\"code\":12,\"high\":15}", Encoding.UTF8, "application/json"));
@@ -294,11 +281,6 @@ namespace TalriRen.Tests
                 Assert.Equal(new[] { 3, 12 }, tasks.WeatherData);
                 Assert.Equal("20°", tasks.GetWeatherTempToday());
                 Assert.Equal("15°", tasks.GetWeatherTempTomorrow());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(TFMAPI.ServerAddressSetting, previous);
-                await server.StopAsync();
             }
         }
     }
