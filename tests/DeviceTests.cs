@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
 using TalriRen.Utilities;
@@ -59,22 +61,77 @@ namespace TalriRen.Tests
             Assert.DoesNotContain("CRASH", main);
         }
 
+        StandIn.Device SignedUpToMain()
+        {
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+            device.Execute("tap btnSignup");
+            device.Execute("result cancel");
+            device.Execute("type etFirstName Ann");
+            device.Execute("type etLastName Lee");
+            device.Execute("type etEmail ann@example.com");
+            device.Execute("type etPassword secret12");
+            Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
+            return device;
+        }
+
         [Fact]
         public void SigningUpWithEmailShowsMain()
         {
             using (new ServerScope())
             {
+                SignedUpToMain();
+                Assert.Equal("ann@example.com", TFMDBManager.TryGetAccount().Email);
+            }
+        }
+
+        /// <summary>
+        /// Another device of the signed-in user uploads the tasks; Main, started again, syncs.
+        /// </summary>
+        static void SyncIn(StandIn.Device device, params OBVANEX_Task[] tasks)
+        {
+            TFMAPI.DeviceUuid = "web";
+            TFMAPI.EnsureSuccess(TFMAPI.UploadTasksAsync(TFMDBManager.TryGetAccount(), tasks).GetAwaiter().GetResult());
+            device.Execute("start TalriRen.Droid.Client.Activities.Main");
+        }
+
+        /// <summary>
+        /// The page at the address the screen shows (group 1 of the pattern); it must answer 200.
+        /// </summary>
+        static string PageOf(string screen, string pattern)
+        {
+            using (var client = new HttpClient())
+            {
+                return client.GetStringAsync(Regex.Match(screen, pattern).Groups[1].Value).GetAwaiter().GetResult();
+            }
+        }
+
+        [Fact]
+        public void TheTermsSpansOfSignInAndSignUpOpenTheTermsPage()
+        {
+            using (new ServerScope())
+            {
                 var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
                 device.Start();
+                Assert.Contains("Terms of Service", PageOf(device.Execute("tap txtTerms"), "WebView wv \"(.+)\""));
+                device.Execute("back");
                 device.Execute("tap btnSignup");
                 device.Execute("result cancel");
-                device.Execute("type etFirstName Ann");
-                device.Execute("type etLastName Lee");
-                device.Execute("type etEmail ann@example.com");
-                device.Execute("type etPassword secret12");
+                Assert.Contains("Terms of Service", PageOf(device.Execute("tap tvTerms"), "WebView wv \"(.+)\""));
+            }
+        }
 
-                Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
-                Assert.Equal("ann@example.com", TFMDBManager.TryGetAccount().Email);
+        [Fact]
+        public void ErrandAndGiftActionsOpenTheirServerPages()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                SyncIn(device, new OBVANEX_Task { Text = "Pick up dry cleaning", TaskType = (int)ETaskType.Errand }, new OBVANEX_Task { Text = "Bob", TaskType = (int)ETaskType.Gift });
+                device.Execute("item lv_Tasks 3");
+                Assert.Contains("Errand: Pick up dry cleaning", PageOf(device.Execute("tap main_action_icon"), "EXTERNAL android.intent.action.VIEW (\\S+)"));
+                device.Execute("item lv_Tasks 4");
+                Assert.Contains("Gifts", PageOf(device.Execute("tap main_action_icon"), "EXTERNAL android.intent.action.VIEW (\\S+)"));
             }
         }
 

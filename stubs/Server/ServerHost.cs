@@ -2,6 +2,7 @@
 // (TFMAPI) calls. Users, tasks and forecasts are kept in memory (see Backend).
 using System;
 using System.Globalization;
+using System.Net;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -69,6 +70,20 @@ namespace TalriRen.Server
             app.MapPut("/api/weather/today", (JsonObject body) => Answer(backend.SetForecast(body, true)));
             app.MapGet("/api/weather/today", (string latitude, string longitude) =>
                 Answer(backend.GetForecast(ParseNumber(latitude), ParseNumber(longitude), true)));
+            app.MapGet("/terms", () => Page("Terms of Service"));
+            app.MapGet("/privacy", () => Page("Privacy Policy"));
+            app.MapGet("/taskrabbit", (string title = null) => Page("Errand: " + title));
+            app.MapGet("/mobile/Gifts", (string name = null) => Page("Gifts: " + name));
+        }
+
+        /// <summary>
+        /// A plain web page of the server with this title (the app's web view and the browser
+        /// open them).
+        /// </summary>
+        static IResult Page(string title)
+        {
+            title = WebUtility.HtmlEncode(title);
+            return Results.Content("<!DOCTYPE html><html><head><title>" + title + "</title></head><body><h1>" + title + "</h1></body></html>", "text/html");
         }
 
         static IResult Answer(Backend.Reply reply)
