@@ -136,6 +136,19 @@ namespace TalriRen.Tests
         }
 
         [Fact]
+        public void InstructionalTasksFromTheServerOpenMyLinksOrTheInstructions()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                SyncIn(device, new OBVANEX_Task { Text = "Link your bills", IsInstrucational = true, IsMyLinks = true }, new OBVANEX_Task { Text = "Add details", IsInstrucational = true });
+                Assert.Contains("== MyLinks ==", device.Execute("item lv_Tasks 3"));
+                device.Execute("back");
+                Assert.Contains("== InstructionWithAttribute ==", device.Execute("item lv_Tasks 4"));
+            }
+        }
+
+        [Fact]
         public void ATaskAddedOnTheAddScreenIsListedToday()
         {
             string main = MainWithTask("Buy milk").Execute("screen");

@@ -121,6 +121,8 @@ namespace TalriRen.Utilities
                 ["priority"] = task.Priority,
                 ["taskType"] = task.TaskType,
                 ["thirdPartyId"] = task.ThirdPartyId,
+                ["isInstructional"] = task.IsInstrucational,
+                ["isMyLinks"] = task.IsMyLinks,
                 ["recurrence"] = task.Reccurence == null ? 0 : task.Reccurence.Unit,
                 ["reminder"] = task.Reminder == null
                     ? JValue.CreateNull()
@@ -174,6 +176,8 @@ namespace TalriRen.Utilities
             task.Priority = (int?)json["priority"] ?? 0;
             task.TaskType = (int?)json["taskType"] ?? 0;
             task.ThirdPartyId = Read(json, "thirdPartyId", null);
+            task.IsInstrucational = (bool?)json["isInstructional"] ?? false;
+            task.IsMyLinks = (bool?)json["isMyLinks"] ?? false;
 
             var unit = (int?)json["recurrence"] ?? 0;
             if (unit == (int)ETaskRecurrenceUnit.None)
