@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
 using TalriRen.Utilities;
@@ -145,6 +146,21 @@ namespace TalriRen.Tests
                 Assert.Contains("== MyLinks ==", device.Execute("item lv_Tasks 3"));
                 device.Execute("back");
                 Assert.Contains("== InstructionWithAttribute ==", device.Execute("item lv_Tasks 4"));
+            }
+        }
+
+        [Fact]
+        public async Task AFacebookSignInIntoAnEmailAccountStaysFacebookAfterASync()
+        {
+            using (new ServerScope())
+            {
+                await TFMAPI.SignUpAsync(0, "ann@example.com", "Ann", "Lee", "secret12", "web", "en_US");
+                var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+                device.Start();
+                device.Execute("account facebook Ann ann@example.com");
+                Assert.Contains("== Main ==", device.Execute("tap ssFB"));
+                device.Execute("start TalriRen.Droid.Client.Activities.Main");
+                Assert.Equal(SigninMehtod.Facebook, TFMDBManager.TryGetAccount().SigninMethod);
             }
         }
 

@@ -21,7 +21,8 @@ namespace TalriRen.Utilities
         #region account and profile
 
         /// <summary>
-        /// Copies the fields the server sent into the account; fields it did not send stay.
+        /// Copies the fields the server sent into the account; fields it did not send stay, and so
+        /// does the sign-in method (the one this phone signed in with).
         /// </summary>
         public static void ParseAccount(OBVANEX_Account account, JToken json)
         {
@@ -35,11 +36,6 @@ namespace TalriRen.Utilities
             account.LastName = Read(json, "lastName", account.LastName);
             account.FacebookID = Read(json, "facebookId", account.FacebookID);
             account.AccessToken = Read(json, "accessToken", account.AccessToken);
-            var method = json["signinMethod"];
-            if (method != null && method.Type == JTokenType.Integer)
-            {
-                account.SigninMethod = (SigninMehtod)(int)method;
-            }
         }
 
         /// <summary>
