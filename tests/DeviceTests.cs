@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
 using TalriRen.Utilities;
@@ -150,6 +152,29 @@ namespace TalriRen.Tests
             var device = MainWithTask("Buy milk");
 
             Assert.Contains("RemoubderText \"Buy milk\"", device.Execute("widget"));
+        }
+
+        static string Run(StandIn.Device device, params string[] commands)
+        {
+            string screen = null;
+            foreach (var command in commands)
+            {
+                screen = device.Execute(command);
+            }
+            return screen;
+        }
+
+        [Fact]
+        public void AfterARestartTheTasksAreListedAndCountedUntilOneIsCompletedOnTheWidget()
+        {
+            MainWithTask("Buy milk");
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+
+            string main = device.Start();
+            Assert.Contains("tvTaskName \"Buy milk\"", main);
+            Assert.Contains("btncircle \"1\"", main);
+            Assert.Contains("Countnumderende \"1\"", device.Execute("widget"));
+            Assert.Contains("Countnumderende \"0\"", Run(device, "widget tap EmptyBtnView 2", "widget tap CompleteBtnView", "widget"));
         }
     }
 }

@@ -78,7 +78,7 @@ namespace TalriRen.ViewModels
         /// <summary>
         /// Set when another screen changed tasks; the list rebuilds its groups when it shows again.
         /// </summary>
-        public static bool ShouldUpdateTasksList { get; set; }
+        public static bool ShouldUpdateTasksList { get; set; } = true;
 
         /// <summary>
         /// The rows of the tasks list; InitGroups refills this same list.
@@ -341,6 +341,7 @@ namespace TalriRen.ViewModels
             Persist(stored, syncWithServer);
             task.ID = stored.ID;
             task.Guid = stored.Guid;
+            OnUpdateMissedRemindersCount();
         }
 
         static void Persist(OBVANEX_Task task, bool syncWithServer)
