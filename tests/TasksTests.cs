@@ -106,10 +106,9 @@ namespace TalriRen.Tests
 
             Assert.Equal(new[]
             {
-                "# Today", "1 Birthday", "overdue", "lunch", "done",
+                "# Today", "1 Birthday", "overdue", "lunch", "someday", "done",
                 "# Tomorrow", "tomorrow",
-                "# Upcoming", "later",
-                "# Someday", "someday"
+                "# Upcoming", "later"
             }, Rows());
             Assert.Equal(new[] { "removed" }, tasks.GetRemoveList().Select(t => t.Text));
         }

@@ -16,7 +16,7 @@ namespace TalriRen.ViewModels
 {
     /// <summary>
     /// The tasks list and the task being edited (SelectedItem). The list is grouped by due date
-    /// (Today with the overdue tasks, Tomorrow, Upcoming, Someday) or by label; birthdays of a
+    /// (Today with the overdue and undated tasks, Tomorrow, Upcoming) or by label; birthdays of a
     /// group are gathered in one BirthdaysGroup row. A repeated task is stored once, due at its
     /// next open occurrence; the list shows its occurrences up to tomorrow as
     /// OBVANEX_RepeatedTaskInstance rows. A removed task keeps its row with the status Removed
@@ -41,7 +41,6 @@ namespace TalriRen.ViewModels
         const string TodayTitle = "Today";
         const string TomorrowTitle = "Tomorrow";
         const string UpcomingTitle = "Upcoming";
-        const string SomedayTitle = "Someday";
         const string NoLabelTitle = "No label";
 
         static Action<int, bool> widgetUpdateCallback;
@@ -149,10 +148,9 @@ namespace TalriRen.ViewModels
             var today = DateTime.Today;
             var tomorrow = today.AddDays(1);
             var rows = listed.SelectMany(t => Occurrences(t, tomorrow)).ToList();
-            AddGroup(items, TodayTitle, today, rows.Where(r => r.EndDate.HasValue && r.EndDate.Value.Date <= today), true);
+            AddGroup(items, TodayTitle, today, rows.Where(r => !r.EndDate.HasValue || r.EndDate.Value.Date <= today), true);
             AddGroup(items, TomorrowTitle, tomorrow, rows.Where(r => r.EndDate.HasValue && r.EndDate.Value.Date == tomorrow), true);
             AddGroup(items, UpcomingTitle, tomorrow.AddDays(1), rows.Where(r => r.EndDate.HasValue && r.EndDate.Value.Date > tomorrow));
-            AddGroup(items, SomedayTitle, null, rows.Where(r => !r.EndDate.HasValue));
             return items;
         }
 
@@ -221,7 +219,7 @@ namespace TalriRen.ViewModels
 
         /// <summary>
         /// A task dragged to row `to` of AllItems takes the date of the group it was dropped in
-        /// (keeping its time of day); dropped in Someday it loses its date.
+        /// (keeping its time of day); dropped under a header with no date it loses its date.
         /// </summary>
         public void UpdateDroppedTask(int to)
         {
