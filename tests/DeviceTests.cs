@@ -176,5 +176,14 @@ namespace TalriRen.Tests
             Assert.Contains("Countnumderende \"1\"", device.Execute("widget"));
             Assert.Contains("Countnumderende \"0\"", Run(device, "widget tap EmptyBtnView 2", "widget tap CompleteBtnView", "widget"));
         }
+
+        [Fact]
+        public void AHighPriorityTaskShowsItsMarkerInTheEditor()
+        {
+            var device = SkippedToMain();
+            Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap priority", "tap btnDone");
+
+            Assert.Contains("ImageView iv_priority", device.Execute("item lv_Tasks 1"));
+        }
     }
 }

@@ -6,6 +6,6 @@ namespace TalriRen.Utilities
     public enum ETaskPriority
     {
         Normal = 0,
-        High = 1
+        High = 2
     }
 }
