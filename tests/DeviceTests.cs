@@ -185,5 +185,17 @@ namespace TalriRen.Tests
 
             Assert.Contains("ImageView iv_priority", device.Execute("item lv_Tasks 1"));
         }
+
+        [Fact]
+        public void PlusOnALabelGroupAddsATaskWithThatLabel()
+        {
+            Run(MainWithTask("Buy milk"), "item lv_Tasks 1", "type etLabel Home", "key etLabel done", "tap btnDoneOnSlider");
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+
+            string main = Run(device, "tap menu_sortby_icon", "tap imgPlus", "type taskInput Call mom", "tap taskBtn", "tap btnDone");
+            Assert.Contains("tvTaskName \"Call mom\"", main);
+            Assert.DoesNotContain("txtGroupTitle \"No label\"", main);
+        }
     }
 }

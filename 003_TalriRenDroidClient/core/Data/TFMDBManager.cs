@@ -374,6 +374,8 @@ namespace TalriRen.Data
             var label = new OBVANEX_MasterLabel { LabelText = text };
             lock (Gate)
             {
+                var labels = GetLabels();
+                label.ID = labels.Select(l => l.ID + 1).DefaultIfEmpty(1).Max();
                 Db.Insert(label);
             }
             return label;

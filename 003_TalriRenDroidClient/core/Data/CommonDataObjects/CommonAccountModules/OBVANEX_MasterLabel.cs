@@ -8,8 +8,8 @@ namespace TalriRen.Data.CommonDataObjects.CommonAccountModules
     [Table("OBVANEX_MasterLabel")]
     public class OBVANEX_MasterLabel
     {
-        [PrimaryKey, AutoIncrement]
-        public long ID { get; set; }
+        [PrimaryKey]
+        public double ID { get; set; }
 
         public string LabelText { get; set; }
     }
