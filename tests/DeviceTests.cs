@@ -197,5 +197,17 @@ namespace TalriRen.Tests
             Assert.Contains("tvTaskName \"Call mom\"", main);
             Assert.DoesNotContain("txtGroupTitle \"No label\"", main);
         }
+
+        [Fact]
+        public void DraggedLabelsKeepTheirOrderInTheEditorAndTheLabelGroups()
+        {
+            var device = MainWithTask("Buy milk");
+            Run(device, "item lv_Tasks 1", "type etLabel Home", "key etLabel done", "type etLabel Work", "key etLabel done", "drag lvLabels 2 1", "tap btnDoneOnSlider");
+
+            string editor = device.Execute("item lv_Tasks 1");
+            Assert.InRange(editor.IndexOf("tvLabelsListItem \"Work\"", StringComparison.Ordinal), 0, editor.IndexOf("tvLabelsListItem \"Home\"", StringComparison.Ordinal));
+            string groups = Run(device, "tap btnDoneOnSlider", "tap menu_sortby_icon");
+            Assert.InRange(groups.IndexOf("txtGroupTitle \"Work\"", StringComparison.Ordinal), 0, groups.IndexOf("txtGroupTitle \"Home\"", StringComparison.Ordinal));
+        }
     }
 }

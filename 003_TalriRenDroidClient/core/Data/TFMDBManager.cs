@@ -365,7 +365,7 @@ namespace TalriRen.Data
         {
             lock (Gate)
             {
-                return Db.Table<OBVANEX_MasterLabel>().OrderBy(l => l.ID).ToList();
+                return Db.Table<OBVANEX_MasterLabel>().OrderBy(l => l.Position).ThenBy(l => l.ID).ToList();
             }
         }
 
@@ -376,6 +376,7 @@ namespace TalriRen.Data
             {
                 var labels = GetLabels();
                 label.ID = labels.Select(l => l.ID + 1).DefaultIfEmpty(1).Max();
+                label.Position = labels.Select(l => l.Position + 1).DefaultIfEmpty().Max();
                 Db.Insert(label);
             }
             return label;

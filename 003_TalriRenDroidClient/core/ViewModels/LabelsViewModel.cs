@@ -78,13 +78,14 @@ namespace TalriRen.ViewModels
         }
 
         /// <summary>
-        /// Stores the labels' texts and keeps their order for the lists.
+        /// Stores the labels' texts and their order for the lists.
         /// </summary>
         public void EditMasterLabels(List<OBVANEX_MasterLabel> labels)
         {
-            foreach (var label in labels)
+            for (var i = 0; i < labels.Count; i++)
             {
-                TFMDBManager.UpdateObject(label);
+                labels[i].Position = i;
+                TFMDBManager.UpdateObject(labels[i]);
             }
             masterLabels = new List<OBVANEX_MasterLabel>(labels);
             TasksViewModel.ShouldUpdateTasksList = true;

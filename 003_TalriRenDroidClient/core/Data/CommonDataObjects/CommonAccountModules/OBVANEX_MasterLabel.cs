@@ -12,5 +12,10 @@ namespace TalriRen.Data.CommonDataObjects.CommonAccountModules
         public double ID { get; set; }
 
         public string LabelText { get; set; }
+
+        /// <summary>
+        /// Place in the order the user dragged the labels into.
+        /// </summary>
+        public int Position { get; set; }
     }
 }
