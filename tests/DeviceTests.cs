@@ -209,5 +209,13 @@ namespace TalriRen.Tests
             string groups = Run(device, "tap btnDoneOnSlider", "tap menu_sortby_icon");
             Assert.InRange(groups.IndexOf("txtGroupTitle \"Work\"", StringComparison.Ordinal), 0, groups.IndexOf("txtGroupTitle \"Home\"", StringComparison.Ordinal));
         }
+
+        [Fact]
+        public void ClearingTheAddScreensTextDisablesDone()
+        {
+            var device = SkippedToMain();
+
+            Assert.Contains("btnDone \"Done\" disabled", Run(device, "tap btnAddItem", "type taskInput Buy milk", "type taskInput"));
+        }
     }
 }

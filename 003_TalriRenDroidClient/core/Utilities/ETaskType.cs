@@ -55,12 +55,11 @@ namespace TalriRen.Utilities
     public static class ETaskTypeExtensions
     {
         /// <summary>
-        /// The keyword that starts a typed task of this kind: its name and a space ("Invite ");
-        /// None has no keyword (empty), so any text starts with it.
+        /// The keyword that starts a typed task of this kind: its name and a space ("Invite ").
         /// </summary>
         public static string Value(this ETaskType type)
         {
-            return type == ETaskType.None ? string.Empty : type.ToString() + " ";
+            return type.ToString() + " ";
         }
     }
 }
