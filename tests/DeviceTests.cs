@@ -217,5 +217,18 @@ namespace TalriRen.Tests
 
             Assert.Contains("btnDone \"Done\" disabled", Run(device, "tap btnAddItem", "type taskInput Buy milk", "type taskInput"));
         }
+
+        [Fact]
+        public void ADailyTasksReminderShowsTheOccurrenceAndADismissIsShownOnItsRow()
+        {
+            var device = SkippedToMain();
+            string add = Run(device, "tap btnAddItem", "type taskInput Water plants", "tap taskBtn", "tap repeater_tv", "tap tvPopupRowItem 2", "tap btnSetRepeatedUnit");
+            string reminder = Regex.Match(add, "tv_ReminderText (\"[^\"]*\")").Groups[1].Value;
+            string alarm = Run(device, "tap btnDone", "alarms").Split('\n').Single(l => l.Contains("NotificationActivity"));
+
+            string screen = device.Execute("fire " + alarm.Substring(0, alarm.IndexOf('.')));
+            Assert.Contains("tvTime \"" + DateTime.Today.AddDays(1).ToString("MMM d", CultureInfo.InvariantCulture) + "\"", screen);
+            Assert.DoesNotContain("SelectedItemReminder " + reminder, Run(device, "tap btnDismiss", "item lv_Tasks 1"));
+        }
     }
 }

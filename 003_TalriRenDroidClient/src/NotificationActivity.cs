@@ -58,8 +58,9 @@ namespace TalriRen.Droid.Client
             header.Typeface = TypeFaceProvider.VolkswagenBold(this);
             FindViewById<TextView>(Resource.Id.tvTaskName).Text = task.Text;
             var formatter = new DateTimeFormatter(this);
-            FindViewById<TextView>(Resource.Id.tvTime).Text = !task.EndDate.HasValue ? string.Empty
-                : task.AllDay ? formatter.FormatDateNoYear(task.EndDate.Value) : formatter.FormatDateTime(task.EndDate.Value);
+            var due = IsRepeated ? new DateTime(Intent.GetLongExtra(Extras.TaskInstanceEndDate, 0)) : task.EndDate;
+            FindViewById<TextView>(Resource.Id.tvTime).Text = !due.HasValue ? string.Empty
+                : task.AllDay ? formatter.FormatDateNoYear(due.Value) : formatter.FormatDateTime(due.Value);
 
             var complete = FindViewById<Button>(Resource.Id.btnComplete);
             var snooze = FindViewById<Button>(Resource.Id.btnSnooze);

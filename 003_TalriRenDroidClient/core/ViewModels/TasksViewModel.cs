@@ -339,6 +339,7 @@ namespace TalriRen.ViewModels
             Persist(stored, syncWithServer);
             task.ID = stored.ID;
             task.Guid = stored.Guid;
+            ShouldUpdateTasksList = true;
             OnUpdateMissedRemindersCount();
         }
 
@@ -761,6 +762,7 @@ namespace TalriRen.ViewModels
             }
             change(task);
             Persist(task, true);
+            ShouldUpdateTasksList = true;
             OnUpdateMissedRemindersCount();
         }
 
