@@ -230,5 +230,21 @@ namespace TalriRen.Tests
             Assert.Contains("tvTime \"" + DateTime.Today.AddDays(1).ToString("MMM d", CultureInfo.InvariantCulture) + "\"", screen);
             Assert.DoesNotContain("SelectedItemReminder " + reminder, Run(device, "tap btnDismiss", "item lv_Tasks 1"));
         }
+
+        [Fact]
+        public void SigningOutWithATaskThenSkippingShowsAnEmptyMain()
+        {
+            using (new ServerScope())
+            {
+                var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+                device.Start();
+                string main = Run(device, "tap btnSignup", "result cancel", "type etFirstName Ann", "type etLastName Lee", "type etEmail ann@example.com", "type etPassword secret12", "tap btnSignUp",
+                    "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap btnDone", "menu menu_options", "tap signin", "tap positiveBtn", "tap SkipBtn");
+
+                Assert.Contains("== Main ==", main);
+                Assert.DoesNotContain("Buy milk", main);
+                Assert.DoesNotContain("CRASH", main);
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ using TalriRen.Data;
 using TalriRen.Data.CommonDataObjects;
 using TalriRen.Droid.Client.Utilities;
 using TalriRen.Utilities;
+using TalriRen.ViewModels;
 
 namespace TalriRen.Droid.Client
 {
@@ -54,6 +55,7 @@ namespace TalriRen.Droid.Client
         public static void LogOutUser(bool isUnitedStatesRegion)
         {
             TFMDBManager.ClearUserData(isUnitedStatesRegion);
+            ServiceContainer.Resolve<TasksViewModel>().InitGroups();
             lock (Gate)
             {
                 pushIdSentFor = null;
