@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -236,6 +237,99 @@ namespace TalriRen.Tests
             var device = MainWithTask("Buy milk");
 
             Assert.Contains("RemoubderText \"Buy milk\"", device.Execute("widget"));
+        }
+
+        static string Run(StandIn.Device device, params string[] commands)
+        {
+            string screen = null;
+            foreach (var command in commands)
+            {
+                screen = device.Execute(command);
+            }
+            return screen;
+        }
+
+        [Fact]
+        public void AfterARestartTheTasksAreListedAndCountedUntilOneIsCompletedOnTheWidget()
+        {
+            MainWithTask("Buy milk");
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+
+            string main = device.Start();
+            Assert.Contains("tvTaskName \"Buy milk\"", main);
+            Assert.Contains("btncircle \"1\"", main);
+            Assert.Contains("Countnumderende \"1\"", device.Execute("widget"));
+            Assert.Contains("Countnumderende \"0\"", Run(device, "widget tap EmptyBtnView 2", "widget tap CompleteBtnView", "widget"));
+        }
+
+        [Fact]
+        public void AHighPriorityTaskShowsItsMarkerInTheEditor()
+        {
+            var device = SkippedToMain();
+            Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap priority", "tap btnDone");
+
+            Assert.Contains("ImageView iv_priority", device.Execute("item lv_Tasks 1"));
+        }
+
+        [Fact]
+        public void PlusOnALabelGroupAddsATaskWithThatLabel()
+        {
+            Run(MainWithTask("Buy milk"), "item lv_Tasks 1", "type etLabel Home", "key etLabel done", "tap btnDoneOnSlider");
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+
+            string main = Run(device, "tap menu_sortby_icon", "tap imgPlus", "type taskInput Call mom", "tap taskBtn", "tap btnDone");
+            Assert.Contains("tvTaskName \"Call mom\"", main);
+            Assert.DoesNotContain("txtGroupTitle \"No label\"", main);
+        }
+
+        [Fact]
+        public void DraggedLabelsKeepTheirOrderInTheEditorAndTheLabelGroups()
+        {
+            var device = MainWithTask("Buy milk");
+            Run(device, "item lv_Tasks 1", "type etLabel Home", "key etLabel done", "type etLabel Work", "key etLabel done", "drag lvLabels 2 1", "tap btnDoneOnSlider");
+
+            string editor = device.Execute("item lv_Tasks 1");
+            Assert.InRange(editor.IndexOf("tvLabelsListItem \"Work\"", StringComparison.Ordinal), 0, editor.IndexOf("tvLabelsListItem \"Home\"", StringComparison.Ordinal));
+            string groups = Run(device, "tap btnDoneOnSlider", "tap menu_sortby_icon");
+            Assert.InRange(groups.IndexOf("txtGroupTitle \"Work\"", StringComparison.Ordinal), 0, groups.IndexOf("txtGroupTitle \"Home\"", StringComparison.Ordinal));
+        }
+
+        [Fact]
+        public void ClearingTheAddScreensTextDisablesDone()
+        {
+            var device = SkippedToMain();
+
+            Assert.Contains("btnDone \"Done\" disabled", Run(device, "tap btnAddItem", "type taskInput Buy milk", "type taskInput"));
+        }
+
+        [Fact]
+        public void ADailyTasksReminderShowsTheOccurrenceAndADismissIsShownOnItsRow()
+        {
+            var device = SkippedToMain();
+            string add = Run(device, "tap btnAddItem", "type taskInput Water plants", "tap taskBtn", "tap repeater_tv", "tap tvPopupRowItem 2", "tap btnSetRepeatedUnit");
+            string reminder = Regex.Match(add, "tv_ReminderText (\"[^\"]*\")").Groups[1].Value;
+            string alarm = Run(device, "tap btnDone", "alarms").Split('\n').Single(l => l.Contains("NotificationActivity"));
+
+            string screen = device.Execute("fire " + alarm.Substring(0, alarm.IndexOf('.')));
+            Assert.Contains("tvTime \"" + DateTime.Today.AddDays(1).ToString("MMM d", CultureInfo.InvariantCulture) + "\"", screen);
+            Assert.DoesNotContain("SelectedItemReminder " + reminder, Run(device, "tap btnDismiss", "item lv_Tasks 1"));
+        }
+
+        [Fact]
+        public void SigningOutWithATaskThenSkippingShowsAnEmptyMain()
+        {
+            using (new ServerScope())
+            {
+                var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+                device.Start();
+                string main = Run(device, "tap btnSignup", "result cancel", "type etFirstName Ann", "type etLastName Lee", "type etEmail ann@example.com", "type etPassword secret12", "tap btnSignUp",
+                    "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap btnDone", "menu menu_options", "tap signin", "tap positiveBtn", "tap SkipBtn");
+
+                Assert.Contains("== Main ==", main);
+                Assert.DoesNotContain("Buy milk", main);
+                Assert.DoesNotContain("CRASH", main);
+            }
         }
     }
 }

@@ -365,7 +365,7 @@ namespace TalriRen.Data
         {
             lock (Gate)
             {
-                return Db.Table<OBVANEX_MasterLabel>().OrderBy(l => l.ID).ToList();
+                return Db.Table<OBVANEX_MasterLabel>().OrderBy(l => l.Position).ThenBy(l => l.ID).ToList();
             }
         }
 
@@ -374,6 +374,9 @@ namespace TalriRen.Data
             var label = new OBVANEX_MasterLabel { LabelText = text };
             lock (Gate)
             {
+                var labels = GetLabels();
+                label.ID = labels.Select(l => l.ID + 1).DefaultIfEmpty(1).Max();
+                label.Position = labels.Select(l => l.Position + 1).DefaultIfEmpty().Max();
                 Db.Insert(label);
             }
             return label;

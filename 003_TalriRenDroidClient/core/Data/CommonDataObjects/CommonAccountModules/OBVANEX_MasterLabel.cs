@@ -8,9 +8,14 @@ namespace TalriRen.Data.CommonDataObjects.CommonAccountModules
     [Table("OBVANEX_MasterLabel")]
     public class OBVANEX_MasterLabel
     {
-        [PrimaryKey, AutoIncrement]
-        public long ID { get; set; }
+        [PrimaryKey]
+        public double ID { get; set; }
 
         public string LabelText { get; set; }
+
+        /// <summary>
+        /// Place in the order the user dragged the labels into.
+        /// </summary>
+        public int Position { get; set; }
     }
 }
