@@ -261,7 +261,7 @@ namespace TalriRen.Droid.Client
 
 
                 var intentAdd = new Intent(context, typeof(PreAppActivity));
-                intentAdd.SetAction("example.taskplanner.www.AddNewTask");
+                intentAdd.SetAction("me.valtebex.www.AddNewTask");
 
 
                 var pending = PendingIntent.GetActivity(context, 0, intentAdd, 0);
