@@ -50,9 +50,7 @@ namespace TalriRen.Droid.Client
 					},
 					(int)settings.MissedCallAction,
 					(selectedIndex) => {
-						// A settings object captured when the screen opened is changed and saved
-						// here, so any other field changed elsewhere in the meantime is written
-						// back with its old value.
+						settings = TFMDBManager.GetSettings();
 						settings.MissedCallAction = (MissedCallActionType)selectedIndex;
 						tvMissedCallsValue.Text = GetMissedCallActionLabel(settings.MissedCallAction);
 						TFMDBManager.SaveSettings(settings);
