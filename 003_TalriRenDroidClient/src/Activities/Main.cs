@@ -854,6 +854,7 @@ namespace TalriRen.Droid.Client.Activities
                         }
                         Action action = () => { AnimateEndOfEditingTask(GenericSaveItem); };
                         CloseEditTask(action);
+                        _vmMain.State = ECurrentAppUsageModeInMainScreen.CalTasks;
                         topBar.EnableDisableViewGroup(true);
                     }
                    else  
