@@ -215,6 +215,8 @@ namespace TalriRen.Droid.Client.Fragments
 				{
 					// Code 5000 must match the check in OnActivityResult; the NOTESCAMERANOTECODE
 					// constant is not used.
+					if (Activity is Activities.Main main)
+						main.Flags |= Activities.Main.MainFlags.DoNotCloseOtherWindows;
 					StartActivityForResult(intent, 5000);
 				}
 			}
@@ -249,6 +251,8 @@ namespace TalriRen.Droid.Client.Fragments
 
 			// Code 59 must match the check in OnActivityResult; the VOICERECOGNITIONREQUESTCODE
 			// constant is not used.
+			if (Activity is Activities.Main main)
+				main.Flags |= Activities.Main.MainFlags.DoNotCloseOtherWindows;
 			StartActivityForResult(voiceIntent, 59);
 		}
 
