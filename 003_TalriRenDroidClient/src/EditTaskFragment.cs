@@ -533,6 +533,7 @@ namespace TalriRen.Droid.Client
 					}
 					break;
 				default:
+					ShowHideActionButton();
 					break;
 			}
 		}
