@@ -253,11 +253,11 @@ namespace TalriRen.Droid.Client
             }
      
             #region SHORTCUT BAR
-            ListView lvContacts = shortcutFrag.View.FindViewById<ListView>(Resource.Id.lv_contacts);
-            LinearLayout ll_contactsContainer = FindViewById<LinearLayout>(Resource.Id.ll_contactsContainer);
+            ListView lvContacts = shortcutFrag.View.FindViewById<ListView>(Resource.Id.lvShortcutContactsList);
+            LinearLayout ll_contactsContainer = FindViewById<LinearLayout>(Resource.Id.llContactsContainer);
             lvContacts.ItemClick += (sender, e) =>
             {
-                var contact = ((ContactsLVAdapter)lvContacts.Adapter).GetItem(e.Position).ToNetObject<Contact>();
+                var contact = ((OBVANEX_ContactsAdapterForActions)lvContacts.Adapter).GetItem(e.Position).ToNetObject<Contact>();
 
                 //ensure we have a name, if we dont we are getting a 'type' so just ignore it.
                 if (contact.DisplayName != null)

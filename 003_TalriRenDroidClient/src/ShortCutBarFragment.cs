@@ -155,7 +155,7 @@ namespace TalriRen.Droid.Client
 			// The task field belongs to the host activity, so it can only be looked up once the
 			// activity's view exists. If it is absent, no button gets a click handler and taps do
 			// nothing.
-			var etTask = this.Activity.FindViewById<EditText>(Resource.Id.addTask_etTaskName);
+			var etTask = this.Activity.FindViewById<EditText>(Resource.Id.taskInput);
 			if (etTask != null)
 			{
 				this._btnCall.Click += (s, e) =>

@@ -203,13 +203,14 @@ namespace TalriRen.Droid.Client
                 var results = data.GetStringArrayListExtra(RecognizerIntent.ExtraResults);
                 if (results != null && results.Count > 0)
                 {
-                    _etTaskInput.Text = results[0];
+                    var taskInput = Activity.FindViewById<EditText>(Resource.Id.taskInput);
+                    taskInput.Text = results[0];
                     ((AddItemActivity) Activity).OnNotifyHideShortcutBar(true);
 
                     EnableInput();
 
-                    _etTaskInput.SetSelection(_etTaskInput.Length());
-                    _etTaskInput.ShowKeyboard(ShowFlags.Forced);
+                    taskInput.SetSelection(taskInput.Length());
+                    taskInput.ShowKeyboard(ShowFlags.Forced);
                 }
             }
 
