@@ -58,7 +58,7 @@ namespace TalriRen.Droid.Client
 				dialog.UserInputable = true;
 				dialog.SetPositiveBtn(Vernacular.Catalog.GetString("Done"), delegate 
 					{
-						var userInput = dialog.FindViewById<EditText>(Resource.Id.etUserInput);
+						var userInput = dialog.FindViewById<EditText>(Resource.Id.inputET);
 						// The first save on an event with no notes creates one, so Notes[0] is
 						// valid by the following line.
 						if (eventInstance.Notes.Count > 0) 
