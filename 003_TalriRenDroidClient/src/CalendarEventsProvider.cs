@@ -532,8 +532,10 @@ namespace TalriRen.Droid.Client {
 
 			// Update the rule for the instance
 			string rrule = event_values.GetAsString("rrule");
-			// UNTIL is written as date at 00:00 UTC, e.g. 2 March becomes yyyy0302T000000Z.
-			rrule += ";UNTIL=" + date.Year + date.Month.ToString("d2") + date.ToString("dd") + "T000000Z";
+			// UNTIL is inclusive, so it is the UTC instant one second before the chosen occurrence;
+			// an all-day series, whose occurrences lie at 00:00 UTC, ends on the day before.
+			var until = eventInstance.AllDay ? date.Date.AddSeconds(-1) : date.ToUniversalTime().AddSeconds(-1);
+			rrule += ";UNTIL=" + until.ToString("yyyyMMdd'T'HHmmss'Z'", System.Globalization.CultureInfo.InvariantCulture);
 			updatedValues.Put("rrule", rrule);
 			cr.Update(event_uri, updatedValues, null, null);
 		}
