@@ -212,7 +212,7 @@ namespace TalriRen.Droid.Client
                         EndDate = stime.AddHours(1),
                         Text = string.Empty,
                         CalendarId = defaultCalendarID,
-                        Reminders = new List<OBVANEX_Reminder> { new OBVANEX_Reminder(stime, ClientConstants.ReminderNotificationValues[rem]) },
+                        Reminders = new List<OBVANEX_Reminder> { new OBVANEX_Reminder(stime, ClientConstants.ReminderNotificationValues[settings.DefaultEventReminder]) },
                     };
                 }
 
