@@ -93,7 +93,7 @@ namespace TalriRen.Droid.Client.Adapters
           // Recycled rows are reset to transparent with the status buttons hidden, so a previous
           // row's expanded state is not carried over.
           view.SetBackgroundColor(Color.Transparent);
-          llContainer.Visibility = ViewStates.Gone;
+          view.FindViewById(Resource.Id.ll_attributes).Visibility = ViewStates.Gone;
           for (var i = 0; i < llContainer.ChildCount; i++)
           {
             // Each button is tagged with its row position so the fragment's shared click handler

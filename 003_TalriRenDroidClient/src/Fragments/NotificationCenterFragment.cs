@@ -229,14 +229,14 @@ namespace TalriRen.Droid.Client.Fragments
 
             switch (v.Id)
             {
-                case Resource.Id.btnSnooze:
+                case Resource.Id.llNotificationsMuteContainer:
                     {
                         // The result arrives in OnActivityResult under code 10003.
                         StartActivityForResult(intent, 10003);
                     }
                     break;
 
-                case Resource.Id.btnUnlock:
+                case Resource.Id.llNotificationsDoneContainer:
                     {
                         // A dismissed reminder can change a task row, so the task list in Main is
                         // redrawn as well.
