@@ -71,13 +71,12 @@ namespace TalriRen.Droid.Client
 		}
 
 		/// <summary>
-		/// With no current token this starts a publish login instead of posting; neither callback
-		/// runs, and the caller must post again after login.
+		/// Without the publish permission this first logs in with it, and posts once that login
+		/// succeeds.
 		/// </summary>
 		public void SpreadLovePost(string text, Action successCallback, Action errorCallback)
 		{
-			var accessToken = AccessToken.CurrentAccessToken;
-			if (accessToken != null)
+			if (HasPublishPermission())
 			{
 				GraphRequest spreadLoveRequest = GetSpreadLoveRequest(text);
 				// The response callback runs whenever the request completes; success means only
@@ -103,14 +102,14 @@ namespace TalriRen.Droid.Client
 			}
 			else
 			{
+				loginCallback.HandleSuccess = result => SpreadLovePost(text, successCallback, errorCallback);
 				LoginManager.Instance.LogInWithPublishPermissions(contextActivity, PUBLISH_PERMISSIONS);
 			}
 		}
 
 		public void BirthdayPost(string fbId, string message, Action successCallback, Action errorCallback)
 		{
-			var accessToken = AccessToken.CurrentAccessToken;
-			if (accessToken != null)
+			if (HasPublishPermission())
 			{
 				GraphRequest birthdayWishRequest = GetBirthdayWishRequest(message, fbId);
 				birthdayWishRequest.Callback = new RequestCallback(resp =>
@@ -134,6 +133,7 @@ namespace TalriRen.Droid.Client
 			}
 			else
 			{
+				loginCallback.HandleSuccess = result => BirthdayPost(fbId, message, successCallback, errorCallback);
 				LoginManager.Instance.LogInWithPublishPermissions(contextActivity, PUBLISH_PERMISSIONS);
 			}
 		}
