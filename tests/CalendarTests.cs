@@ -95,6 +95,13 @@ namespace TalriRen.Tests
 
             Assert.Equal(new[] { SeriesStart, SeriesStart.AddDays(7) },
                 ListedEventStarts(SeriesStart.Date, SeriesStart.Date.AddDays(60)));
+
+            // The occurrences of an all-day series lie at 00:00 UTC: the chosen day goes too.
+            var day = new DateTime(2031, 5, 5);
+            manager.SaveEvent(new OBVANEX_EventInstance { Text = "Gym", StartDate = day, EndDate = day.AddDays(1), AllDay = true, CalendarId = 1, Reccurence = new OBVANEX_Recurrence((int)ETaskRecurrenceUnit.Week) });
+            var allDay = (OBVANEX_EventInstance)manager.GetCalendarItems(day.AddDays(14), day.AddDays(15)).Single().Item;
+            manager.DeleteFutureInstances(allDay, allDay.StartDate);
+            Assert.Equal(new[] { day, day.AddDays(7) }, ListedEventStarts(day, day.AddDays(60)));
         }
 
         [Fact]

@@ -1,6 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using TalriRen.Data;
 using TalriRen.Droid.Client;
 using TalriRen.Utilities;
@@ -102,11 +107,15 @@ namespace TalriRen.Tests
         }
 
         [Fact]
-        public void AMissedCallOpensTheMissedCallScreen()
+        public void AMissedCallOpensTheMissedCallScreenWhoseCallBackCalls()
         {
             var device = SkippedToMain();
 
-            Assert.Contains("== MissedCallActiv ==", device.Execute("call 5551234"));
+            string screen = device.Execute("call 5551234");
+            Assert.Contains("== MissedCallActiv ==", screen);
+            // The shown "Call back" is the call-back container's, not the Dismiss view's.
+            Assert.Matches("callBackBtnContainer\n\\s+TextView \"Call back\"", screen);
+            Assert.Contains("EXTERNAL android.intent.action.CALL tel:5551234", device.Execute("tap callBackBtnContainer"));
         }
 
         [Fact]
@@ -150,6 +159,169 @@ namespace TalriRen.Tests
             var device = MainWithTask("Buy milk");
 
             Assert.Contains("RemoubderText \"Buy milk\"", device.Execute("widget"));
+        }
+
+        [Fact]
+        public void TheWidgetsAddButtonOpensTheAddScreen()
+        {
+            Assert.Contains("== AddItemActivity ==", SkippedToMain().Execute("widget tap AddNewBtnView"));
+        }
+
+        [Fact]
+        public void AMissedCallChoiceKeepsTheWeatherSwitchChangedBeforeIt()
+        {
+            var device = SkippedToMain();
+            device.Execute("menu menu_smart_alerts");
+            device.Execute("check weather_alerts_switch off");
+            device.Execute("tap tv_missed_calls_value");
+            device.Execute("item list 2");
+            device.Execute("back");
+
+            string screen = device.Execute("menu menu_smart_alerts");
+            Assert.Contains("tv_missed_calls_value \"Do nothing\"", screen);
+            Assert.Contains("weather_alerts_switch \"Weather alerts\" [ ]", screen);
+        }
+
+        [Fact]
+        public void DoneOnTheEditorThenAddingAndCancellingThenBackLeavesMain()
+        {
+            var device = MainWithTask("Buy milk");
+            device.Execute("item lv_Tasks 1");
+            device.Execute("tap llNotes");
+            device.Execute("tap btnDoneOnSlider");
+            device.Execute("tap btnAddItem");
+
+            Assert.Contains("== Main ==", device.Execute("tap btnCancel"));
+            string home = device.Execute("back");
+            Assert.Contains("== (home) ==", home);
+            Assert.DoesNotContain("CRASH", home);
+        }
+
+        [Fact]
+        public void TheCallShortcutAndAPickedContactShapeTheNewTask()
+        {
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+            device.Execute("contact Joe 5551234 joe@example.com");
+            device.Execute("tap SkipBtn");
+            device.Execute("tap btnAddItem");
+
+            Assert.Contains("taskInput \"Call \"", device.Execute("tap btnCall"));
+            device.Execute("type taskInput Invite Jo");
+            Assert.Contains("taskInput \"Invite Joe\"", device.Execute("item lvShortcutContactsList 0"));
+            device.Execute("wait");
+
+            Assert.Contains("tvTaskName \"Invite Joe\"", device.Execute("tap btnDone"));
+            Assert.Equal("5551234", TFMDBManager.GetTasks().Single().Contact.PhoneNumber);
+        }
+
+        [Fact]
+        public void AnEventAddedFromTheCalendarPageGetsTheDefaultEventReminder()
+        {
+            var device = SkippedToMain();
+            device.Execute("tap calendar");
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput Dentist");
+            device.Execute("tap btnDone");
+
+            Assert.Contains("xaReminder \"15 minutes before\"", device.Execute("item events 0"));
+        }
+
+        [Fact]
+        public void AReminderInTheCenterCanBeSnoozedAndDismissed()
+        {
+            var device = MainWithTask("Buy milk");
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput Pay rent");
+            device.Execute("tap btnDone");
+            device.Execute("tap notification_center");
+            device.Execute("tap neutralBtn");
+
+            device.Execute("item lv_Notifications 0");
+            Assert.Contains("== NotificationSnoozeActivity ==", device.Execute("tap llNotificationsMuteContainer"));
+            device.Execute("item list_item_time 1");
+            Assert.Single(Regex.Matches(device.Execute("tap bTN_SNOOZE_OK"), "notificationDescription"));
+            device.Execute("item lv_Notifications 0");
+            Assert.DoesNotContain("notificationDescription", device.Execute("tap llNotificationsDoneContainer"));
+        }
+
+        /// <summary>
+        /// A phone signed in with Facebook as a user the server has, with the given task (text,
+        /// type) uploaded from another device beforehand.
+        /// </summary>
+        StandIn.Device SignedInWithFacebook(ServerScope server, string text, int taskType)
+        {
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            {
+                Func<string, JObject, string> post = (path, body) => http.PostAsync(path, new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+                var user = JObject.Parse(post("/api/users/signup", new JObject { ["email"] = "ann@example.com", ["password"] = "secret12", ["firstName"] = "Ann", ["lastName"] = "Lee" }));
+                http.DefaultRequestHeaders.Add("X-User-Id", (string)user["userId"]);
+                http.DefaultRequestHeaders.Add("X-Device-Id", "other");
+                post("/api/tasks", new JObject { ["tasks"] = new JArray(new JObject { ["text"] = text, ["taskType"] = taskType }) });
+            }
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+            device.Execute("account facebook Ann ann@example.com");
+            Assert.Contains("== Main ==", device.Execute("tap txtFacebook"));
+            return device;
+        }
+
+        [Fact]
+        public void APlainTaskShowsNoActionOfTheTaskOpenedBefore()
+        {
+            using (var server = new ServerScope())
+            {
+                var device = SignedInWithFacebook(server, "Wish Joe", (int)ETaskType.FaceBookFriend);
+                device.Execute("tap btnAddItem");
+                device.Execute("type taskInput Buy milk");
+                device.Execute("tap btnDone");
+
+                Assert.Contains("main_action_text \"Send a gift\"", device.Execute("item lv_Tasks 4"));
+                device.Execute("back");
+                Assert.DoesNotContain("main_action_text", device.Execute("item lv_Tasks 1"));
+            }
+        }
+
+        [Fact]
+        public void AFacebookUsersSpreadPostReachesFacebook()
+        {
+            using (var server = new ServerScope())
+            {
+                var device = SignedInWithFacebook(server, "Buy milk", 0);
+                device.Execute("menu menu_invite");
+                device.Execute("dialog Facebook");
+
+                Assert.Contains("POW_PostButtonTv \"Done\"", device.Execute("tap POW_PostButton"));
+                Assert.Contains(StandIn.DeviceLog.Lines, l => l.StartsWith("Facebook: POST /me/YOUR_APP_NAMESPACE:spread", StringComparison.Ordinal));
+            }
+        }
+
+        [Fact]
+        public void TwoStartsOfOnePhoneReportTheSameDeviceId()
+        {
+            // The string hash differs from process to process, so each start is a process of its
+            // own: the device program next to this one's build.
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string program = Path.Combine(bin.Parent.Parent.Parent.Parent.FullName, "stubs", "Device", "bin", bin.Parent.Name, bin.Name, "Device.dll");
+            Func<string> startedId = () =>
+            {
+                var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+                foreach (var argument in new[] { program, "--data", folder })
+                {
+                    start.ArgumentList.Add(argument);
+                }
+                using (var process = Process.Start(start))
+                {
+                    process.StandardInput.WriteLine("quit");
+                    string output = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    return Regex.Match(output, "\"distinct_id\":\"([^\"]+)\"").Groups[1].Value;
+                }
+            };
+
+            string first = startedId();
+            Assert.NotEmpty(first);
+            Assert.Equal(first, startedId());
         }
     }
 }
