@@ -133,9 +133,9 @@ namespace TalriRen.Tests
             {
                 var device = SignedUpToMain();
                 SyncIn(device, new OBVANEX_Task { Text = "Pick up dry cleaning", TaskType = (int)ETaskType.Errand }, new OBVANEX_Task { Text = "Bob", TaskType = (int)ETaskType.Gift });
-                device.Execute("item lv_Tasks 3");
+                device.Execute("item lv_Tasks 1");
                 Assert.Contains("Errand: Pick up dry cleaning", PageOf(device.Execute("tap main_action_icon"), "EXTERNAL android.intent.action.VIEW (\\S+)"));
-                device.Execute("item lv_Tasks 4");
+                device.Execute("item lv_Tasks 2");
                 Assert.Contains("Gifts", PageOf(device.Execute("tap main_action_icon"), "EXTERNAL android.intent.action.VIEW (\\S+)"));
             }
         }
@@ -147,9 +147,9 @@ namespace TalriRen.Tests
             {
                 var device = SignedUpToMain();
                 SyncIn(device, new OBVANEX_Task { Text = "Link your bills", IsInstrucational = true, IsMyLinks = true }, new OBVANEX_Task { Text = "Add details", IsInstrucational = true });
-                Assert.Contains("== MyLinks ==", device.Execute("item lv_Tasks 3"));
+                Assert.Contains("== MyLinks ==", device.Execute("item lv_Tasks 1"));
                 device.Execute("back");
-                Assert.Contains("== InstructionWithAttribute ==", device.Execute("item lv_Tasks 4"));
+                Assert.Contains("== InstructionWithAttribute ==", device.Execute("item lv_Tasks 2"));
             }
         }
 
@@ -454,7 +454,7 @@ namespace TalriRen.Tests
                 device.Execute("type taskInput Buy milk");
                 device.Execute("tap btnDone");
 
-                Assert.Contains("main_action_text \"Send a gift\"", device.Execute("item lv_Tasks 4"));
+                Assert.Contains("main_action_text \"Send a gift\"", device.Execute("item lv_Tasks 2"));
                 device.Execute("back");
                 Assert.DoesNotContain("main_action_text", device.Execute("item lv_Tasks 1"));
             }
