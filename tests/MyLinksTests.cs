@@ -15,8 +15,8 @@ using Xunit;
 namespace TalriRen.Tests
 {
     /// <summary>
-    /// My Links through its view models as the screens call them, against the server stand-in
-    /// started in-process, for a signed-in user on a fresh database.
+    /// My Links through its view models as the screens call them, and on phones, against the
+    /// server stand-in started in-process, for a signed-in user on a fresh database.
     /// </summary>
     [Collection("TFMDBManager")]
     public class MyLinksTests : IDisposable
@@ -74,6 +74,26 @@ namespace TalriRen.Tests
         static async Task<JArray> ServerSubAccountsAsync()
         {
             return (JArray)JObject.Parse((await TFMAPI.GetSubAccountsAsync()).Content)["subAccounts"];
+        }
+
+        StandIn.Device NewPhone()
+        {
+            var phone = new StandIn.Device(typeof(OBVANEXApp).Assembly, Path.Combine(folder, "phone"));
+            phone.Start();
+            return phone;
+        }
+
+        /// <summary>
+        /// A new phone on which the test's user (ann) logs in with e-mail.
+        /// </summary>
+        StandIn.Device SignedInPhone()
+        {
+            var phone = NewPhone();
+            foreach (var command in new[] { "tap LoginBtn", "type et_email ann@example.com", "type et_password secret12", "tap btn_login", "result cancel" })
+            {
+                phone.Execute(command);
+            }
+            return phone;
         }
 
         [Fact]
@@ -184,6 +204,15 @@ namespace TalriRen.Tests
             Assert.Equal(1, (int)result[0]);
             Assert.Equal("Rent", TFMDBManager.GetSubAccounts().Single().SubAccountName);
             Assert.Equal("Rent", (string)(await ServerSubAccountsAsync()).Single()["name"]);
+        }
+
+        [Fact]
+        public async Task LinksMadeOnOnePhoneAreListedOnAnotherAfterItSignsIn()
+        {
+            new MyLinksViewModel().AddSubAccount((int)EMyLinksListResourceType.Service, "Water bill", null, 1);
+            await JobsDoneAsync();
+
+            Assert.Contains("my_links_row_item_tv \"Water bill\"", SignedInPhone().Execute("menu menuFeatureSmartAlerts"));
         }
     }
 }

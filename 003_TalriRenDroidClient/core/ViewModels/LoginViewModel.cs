@@ -90,7 +90,7 @@ namespace TalriRen.ViewModels
 
         /// <summary>
         /// Stores the account of the last successful log-in (with the password typed) and its
-        /// profile as the signed-in user.
+        /// profile as the signed-in user, and brings the user's links from the server.
         /// </summary>
         public void SaveLoginDetailsInAccount()
         {
@@ -120,6 +120,7 @@ namespace TalriRen.ViewModels
             var profile = TFMDBManager.GetProfile();
             GetChangesParserService.ParseProfile(profile, answer["profile"]);
             TFMDBManager.SaveProfile(profile);
+            OBVANEX_JobQueue.Enqueue(MyLinksViewModel.SyncWithServerAsync);
         }
 
         static bool IsSameUser(OBVANEX_Account account, JObject answer)

@@ -177,10 +177,10 @@ namespace TalriRen.ViewModels
         }
 
         /// <summary>
-        /// Replaces the local financial and service accounts with the server's list; kept as they
-        /// are when the list cannot be read.
+        /// Replaces the local financial and service accounts with the server's list (after a
+        /// removal, and when a user signs in); kept as they are when the list cannot be read.
         /// </summary>
-        static async Task SyncWithServerAsync()
+        internal static async Task SyncWithServerAsync()
         {
             var response = await TFMAPI.GetSubAccountsAsync();
             if (!TFMAPI.IsSuccess(response))

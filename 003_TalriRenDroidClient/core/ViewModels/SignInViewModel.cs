@@ -132,7 +132,8 @@ namespace TalriRen.ViewModels
         }
 
         /// <summary>
-        /// Stores the signed-in account and profile, and the social network as a linked provider.
+        /// Stores the signed-in account and profile, and the social network as a linked provider;
+        /// the user's links are then brought from the server.
         /// </summary>
         static void StoreSignedInAccount(JObject answer, SigninMehtod method, string token)
         {
@@ -170,6 +171,7 @@ namespace TalriRen.ViewModels
                 }
                 TFMDBManager.AddSubAccount(subAccount);
             }
+            OBVANEX_JobQueue.Enqueue(MyLinksViewModel.SyncWithServerAsync);
         }
 
         static void Remember(string failure)
