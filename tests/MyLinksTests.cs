@@ -214,5 +214,18 @@ namespace TalriRen.Tests
 
             Assert.Contains("my_links_row_item_tv \"Water bill\"", SignedInPhone().Execute("menu menuFeatureSmartAlerts"));
         }
+
+        [Fact]
+        public void LinkingTaskRabbitShowsTheLinkedPopupAndUnlinkingDoesNot()
+        {
+            var phone = NewPhone();
+            phone.Execute("tap SkipBtn");
+            phone.Execute("menu menuFeatureSmartAlerts");
+            // An English phone starts with TaskRabbit linked.
+            Assert.Contains("\"UnLink TaskRabbit\"", phone.Execute("item myLinksLv 4"));
+            Assert.DoesNotContain("TaskRabbit Linked", phone.Execute("tap btnLinkUnLinkTR"));
+            phone.Execute("item myLinksLv 4");
+            Assert.Contains("-- dialog \"TaskRabbit Linked\" --", phone.Execute("tap btnLinkUnLinkTR"));
+        }
     }
 }

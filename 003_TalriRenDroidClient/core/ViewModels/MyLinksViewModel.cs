@@ -217,8 +217,8 @@ namespace TalriRen.ViewModels
 
         /// <summary>
         /// Links TaskRabbit when it is not linked and unlinks it when it is (the actions bar is
-        /// shown with the link); unlinked tells whether it was unlinked. The settings change at
-        /// once; a signed-in user's server is told in the background.
+        /// shown with the link); unlinked tells whether it was unlinked before, that is linked now.
+        /// The settings change at once; a signed-in user's server is told in the background.
         /// </summary>
         public void ChangeTRStatus(out bool unlinked)
         {
@@ -231,7 +231,7 @@ namespace TalriRen.ViewModels
             {
                 OBVANEX_JobQueue.Enqueue(() => SendReportingFailureAsync(() => TFMAPI.SetTaskRabbitLinkAsync(linked)));
             }
-            unlinked = !linked;
+            unlinked = linked;
         }
 
         static async Task SendReportingFailureAsync(Func<Task> send)

@@ -55,8 +55,8 @@ namespace TalriRen.Droid.Client.Activities
 			_btnBack.Click += (sender, e) => {
 				Finish ();
 			};
-			// The view model toggles the link and reports whether it was removed. Only an unlink
-			// sets result code 4 for the caller, then the screen always closes.
+			// The view model toggles the link and reports whether it was unlinked before. Only a
+			// new link sets result code 4 for the caller, then the screen always closes.
 			_btnLinkUnLinkTR.Click += (sender, e) => {
 				bool unLinked;
 				_vmMyLinks.ChangeTRStatus (out unLinked);
