@@ -227,5 +227,23 @@ namespace TalriRen.Tests
             phone.Execute("item myLinksLv 4");
             Assert.Contains("-- dialog \"TaskRabbit Linked\" --", phone.Execute("tap btnLinkUnLinkTR"));
         }
+
+        [Fact]
+        public async Task UnlinkingFacebookAfterAFacebookSignInClearsItFromTheServersProfile()
+        {
+            // Made through Google+, the account has no password: Facebook stays its sign-in.
+            var signUp = await TFMAPI.SignUpWithGooglePlusAsync(null, "google-token:bob@example.com", "device-2", "en_US");
+            var bob = new OBVANEX_Account { _id = (string)JObject.Parse(signUp.Content)["userId"] };
+            var phone = NewPhone();
+            foreach (var command in new[] { "account facebook Bob bob@example.com", "tap ssFB", "menu menuFeatureSmartAlerts", "item myLinksLv 1", "tap btnFB" })
+            {
+                phone.Execute(command);
+            }
+
+            Assert.Contains("== SignIn ==", phone.Execute("tap positiveBtn"));
+            var profile = JObject.Parse((await TFMAPI.GetChangesAsync(bob, "device-2")).Content)["profile"];
+            // "null" is the app's mark of a cleared id.
+            Assert.Equal("null", (string)profile["facebookId"]);
+        }
     }
 }

@@ -23,6 +23,7 @@ namespace TalriRen.Data
         static string databaseFolder;
         static SQLiteConnection connection;
         static bool isUnitedStatesRegion;
+        static OBVANEX_Profile profile;
 
         static readonly Type[] Tables =
         {
@@ -96,6 +97,7 @@ namespace TalriRen.Data
                 connection.Close();
                 connection = null;
             }
+            profile = null;
         }
 
         public static bool IsDbExists()
@@ -138,6 +140,7 @@ namespace TalriRen.Data
             lock (Gate)
             {
                 TFMDBManager.isUnitedStatesRegion = isUnitedStatesRegion;
+                profile = null;
                 var db = Db;
                 db.RunInTransaction(() =>
                 {
@@ -307,11 +310,15 @@ namespace TalriRen.Data
         }
 
         /// <summary>
-        /// The stored profile, or a new one (stored by SaveProfile) when there is none.
+        /// The profile, one object until log-out: the stored one, or a new one (stored by
+        /// SaveProfile) when there is none.
         /// </summary>
         public static OBVANEX_Profile GetProfile()
         {
-            return GetObject<OBVANEX_Profile>() ?? new OBVANEX_Profile();
+            lock (Gate)
+            {
+                return profile ?? (profile = GetObject<OBVANEX_Profile>() ?? new OBVANEX_Profile());
+            }
         }
 
         public static void SaveProfile(OBVANEX_Profile profile)
