@@ -245,5 +245,17 @@ namespace TalriRen.Tests
             // "null" is the app's mark of a cleared id.
             Assert.Equal("null", (string)profile["facebookId"]);
         }
+
+        [Fact]
+        public void LinkingGooglePlusListsItAndHidesItsLinkButton()
+        {
+            var phone = SignedInPhone();
+            phone.Execute("menu menuFeatureSmartAlerts");
+            phone.Execute("account google Ann ann@example.com");
+            phone.Execute("item myLinksLv 1");
+
+            Assert.Contains("my_links_row_item_tv \"Google+\"", phone.Execute("tap btnGPlus"));
+            Assert.DoesNotContain("btnGPlus", phone.Execute("item myLinksLv 1"));
+        }
     }
 }

@@ -111,16 +111,27 @@ namespace TalriRen.Utilities
 
         /// <summary>
         /// Links Google+ to the signed-in account with a one-time server code: 201 with "account"
-        /// and "profile" when linked.
+        /// and "profile" when linked, and the Google+ link is then stored as a social network
+        /// sub-account (as a Google+ sign-in stores it).
         /// </summary>
-        public static Task<IRestResponse> AuthorizeGooglePlusAsync(string uuid, string serverCode)
+        public static async Task<IRestResponse> AuthorizeGooglePlusAsync(string uuid, string serverCode)
         {
             var body = new JObject
             {
                 ["uuid"] = uuid,
                 ["serverCode"] = serverCode
             };
-            return ExecuteAsync(CreateRequest("api/users/google/authorize", Method.POST, body, TFMDBManager.TryGetAccount()));
+            var response = await ExecuteAsync(CreateRequest("api/users/google/authorize", Method.POST, body, TFMDBManager.TryGetAccount()));
+            if ((int)response.StatusCode == 201 && TFMDBManager.GetSubAccountsByProvider(OBVANEX_SubAccount.Provider.GooglePlus).Count == 0)
+            {
+                TFMDBManager.AddSubAccount(new OBVANEX_SubAccount
+                {
+                    SubAccountType = OBVANEX_SubAccount.SocialNetworkType,
+                    ProviderID = ((int)OBVANEX_SubAccount.Provider.GooglePlus).ToString("D"),
+                    SubAccountName = "Google+"
+                });
+            }
+            return response;
         }
 
         /// <summary>
