@@ -119,13 +119,16 @@ namespace TalriRen.Tests
             Assert.Equal(1, vm.AddionalSequrityType);
             Assert.False(string.IsNullOrEmpty(vm.Question));
 
+            vm.CurrentAnswer = "wrong";
+            await vm.SendFormToServerAsync(vm.SentFormValues);
+            Assert.Equal("The answer to the security question is incorrect.", vm.ErrorMessage);
             vm.CurrentAnswer = "Lincoln High";
-            await vm.SendFormToServerAsync(new List<string> { "ann", "my-question" });
+            await vm.SendFormToServerAsync(vm.SentFormValues);
             Assert.Equal("Valid Credentials", raised.Last());
             var linked = TFMDBManager.GetSubAccounts().Single();
             Assert.Equal(chase.ServerID, linked.ProviderID);
             Assert.Equal("2", linked.SubAccountType);
-            Assert.Equal(new[] { "GetCredentials", "Invalid Credentials", "securityQuestions", "Valid Credentials" }, raised);
+            Assert.Equal(new[] { "GetCredentials", "Invalid Credentials", "securityQuestions", "Invalid Credentials", "Valid Credentials" }, raised);
         }
 
         [Fact]

@@ -85,6 +85,13 @@ namespace TalriRen.Droid.Client
             _tvBody = v.FindViewById<TextView>(Resource.Id.tv_attach_body);
             _tvValidations = v.FindViewById<TextView>(Resource.Id.tvValidation);
             _tvBody.Text = vm.Question;
+            _btnConnect.Click += async (sender, e) =>
+                {
+                    ((MyLinksList)Activity).ShowLoader();
+                    await vm.SendFormToServerAsync(vm.SentFormValues);
+                    _tvValidations.Visibility = ViewStates.Visible;
+                    _tvValidations.Text = vm.ErrorMessage;
+                };
         }
     }
 }

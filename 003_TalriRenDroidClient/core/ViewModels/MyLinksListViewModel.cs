@@ -48,6 +48,12 @@ namespace TalriRen.ViewModels
         public List<string> FormValuesForLogin { get; private set; } = new List<string>();
 
         /// <summary>
+        /// The values of the log-in form last sent (sent again with the security question's
+        /// answer).
+        /// </summary>
+        public List<string> SentFormValues { get; private set; }
+
+        /// <summary>
         /// Why the last form sent was refused.
         /// </summary>
         public string ErrorMessage { get; private set; }
@@ -189,6 +195,7 @@ namespace TalriRen.ViewModels
         /// </summary>
         public async Task SendFormToServerAsync(List<string> values)
         {
+            SentFormValues = values;
             var answer = Parse(await TFMAPI.LinkProviderAsync(currentProviderId, values, questionAsked ? CurrentAnswer : null));
             var result = answer == null ? null : (string)answer["result"];
             if (result == "valid")
