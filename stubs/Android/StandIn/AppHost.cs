@@ -702,6 +702,7 @@ namespace StandIn
             lock (registered)
                 registered.Clear();
             Alarms.Clear();
+            Android.App.PendingIntent.Reset();
             Notifications.Clear();
             WaitingExternal = null;
             TakeOutput();

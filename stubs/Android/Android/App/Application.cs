@@ -575,6 +575,13 @@ namespace Android.App
             Cancelled = true;
         }
 
+        /// <summary>A new phone holds none of the last app's PendingIntents (their intents name its classes).</summary>
+        internal static void Reset()
+        {
+            lock (all)
+                all.Clear();
+        }
+
         public void Send()
         {
             StandIn.AppHost.SendPending(this, null);
