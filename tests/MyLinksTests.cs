@@ -15,8 +15,8 @@ using Xunit;
 namespace TalriRen.Tests
 {
     /// <summary>
-    /// My Links through its view models as the screens call them, against the server stand-in
-    /// started in-process, for a signed-in user on a fresh database.
+    /// My Links through its view models as the screens call them, and on phones, against the
+    /// server stand-in started in-process, for a signed-in user on a fresh database.
     /// </summary>
     [Collection("TFMDBManager")]
     public class MyLinksTests : IDisposable
@@ -76,6 +76,26 @@ namespace TalriRen.Tests
             return (JArray)JObject.Parse((await TFMAPI.GetSubAccountsAsync()).Content)["subAccounts"];
         }
 
+        StandIn.Device NewPhone()
+        {
+            var phone = new StandIn.Device(typeof(OBVANEXApp).Assembly, Path.Combine(folder, "phone"));
+            phone.Start();
+            return phone;
+        }
+
+        /// <summary>
+        /// A new phone on which the test's user (ann) logs in with e-mail.
+        /// </summary>
+        StandIn.Device SignedInPhone()
+        {
+            var phone = NewPhone();
+            foreach (var command in new[] { "tap LoginBtn", "type et_email ann@example.com", "type et_password secret12", "tap btn_login", "result cancel" })
+            {
+                phone.Execute(command);
+            }
+            return phone;
+        }
+
         [Fact]
         public async Task CredentialsAreInvalidAskASecurityQuestionOrLinkTheProvider()
         {
@@ -99,13 +119,16 @@ namespace TalriRen.Tests
             Assert.Equal(1, vm.AddionalSequrityType);
             Assert.False(string.IsNullOrEmpty(vm.Question));
 
+            vm.CurrentAnswer = "wrong";
+            await vm.SendFormToServerAsync(vm.SentFormValues);
+            Assert.Equal("The answer to the security question is incorrect.", vm.ErrorMessage);
             vm.CurrentAnswer = "Lincoln High";
-            await vm.SendFormToServerAsync(new List<string> { "ann", "my-question" });
+            await vm.SendFormToServerAsync(vm.SentFormValues);
             Assert.Equal("Valid Credentials", raised.Last());
             var linked = TFMDBManager.GetSubAccounts().Single();
             Assert.Equal(chase.ServerID, linked.ProviderID);
             Assert.Equal("2", linked.SubAccountType);
-            Assert.Equal(new[] { "GetCredentials", "Invalid Credentials", "securityQuestions", "Valid Credentials" }, raised);
+            Assert.Equal(new[] { "GetCredentials", "Invalid Credentials", "securityQuestions", "Invalid Credentials", "Valid Credentials" }, raised);
         }
 
         [Fact]
@@ -184,6 +207,58 @@ namespace TalriRen.Tests
             Assert.Equal(1, (int)result[0]);
             Assert.Equal("Rent", TFMDBManager.GetSubAccounts().Single().SubAccountName);
             Assert.Equal("Rent", (string)(await ServerSubAccountsAsync()).Single()["name"]);
+        }
+
+        [Fact]
+        public async Task LinksMadeOnOnePhoneAreListedOnAnotherAfterItSignsIn()
+        {
+            new MyLinksViewModel().AddSubAccount((int)EMyLinksListResourceType.Service, "Water bill", null, 1);
+            await JobsDoneAsync();
+
+            Assert.Contains("my_links_row_item_tv \"Water bill\"", SignedInPhone().Execute("menu menuFeatureSmartAlerts"));
+        }
+
+        [Fact]
+        public void LinkingTaskRabbitShowsTheLinkedPopupAndUnlinkingDoesNot()
+        {
+            var phone = NewPhone();
+            phone.Execute("tap SkipBtn");
+            phone.Execute("menu menuFeatureSmartAlerts");
+            // An English phone starts with TaskRabbit linked.
+            Assert.Contains("\"UnLink TaskRabbit\"", phone.Execute("item myLinksLv 4"));
+            Assert.DoesNotContain("TaskRabbit Linked", phone.Execute("tap btnLinkUnLinkTR"));
+            phone.Execute("item myLinksLv 4");
+            Assert.Contains("-- dialog \"TaskRabbit Linked\" --", phone.Execute("tap btnLinkUnLinkTR"));
+        }
+
+        [Fact]
+        public async Task UnlinkingFacebookAfterAFacebookSignInClearsItFromTheServersProfile()
+        {
+            // Made through Google+, the account has no password: Facebook stays its sign-in.
+            var signUp = await TFMAPI.SignUpWithGooglePlusAsync(null, "google-token:bob@example.com", "device-2", "en_US");
+            var bob = new OBVANEX_Account { _id = (string)JObject.Parse(signUp.Content)["userId"] };
+            var phone = NewPhone();
+            foreach (var command in new[] { "account facebook Bob bob@example.com", "tap ssFB", "menu menuFeatureSmartAlerts", "item myLinksLv 1", "tap btnFB" })
+            {
+                phone.Execute(command);
+            }
+
+            Assert.Contains("== SignIn ==", phone.Execute("tap positiveBtn"));
+            var profile = JObject.Parse((await TFMAPI.GetChangesAsync(bob, "device-2")).Content)["profile"];
+            // "null" is the app's mark of a cleared id.
+            Assert.Equal("null", (string)profile["facebookId"]);
+        }
+
+        [Fact]
+        public void LinkingGooglePlusListsItAndHidesItsLinkButton()
+        {
+            var phone = SignedInPhone();
+            phone.Execute("menu menuFeatureSmartAlerts");
+            phone.Execute("account google Ann ann@example.com");
+            phone.Execute("item myLinksLv 1");
+
+            Assert.Contains("my_links_row_item_tv \"Google+\"", phone.Execute("tap btnGPlus"));
+            Assert.DoesNotContain("btnGPlus", phone.Execute("item myLinksLv 1"));
         }
     }
 }
