@@ -456,7 +456,8 @@ namespace Android.Widget
             dirty = true;
             StandIn.UiThread.Post(() =>
             {
-                if (dirty)
+                // No layout pass in a stopped activity (Android draws no stopped window): the rows wait until looked at.
+                if (dirty && !(Context is Android.App.Activity activity && activity.LifeState == Android.App.Activity.State.Stopped))
                     Layout();
             });
         }
