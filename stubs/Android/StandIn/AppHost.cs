@@ -389,7 +389,7 @@ namespace StandIn
             }
             if (previous != null && Stack.Contains(previous) && previous != Top)
             {
-                if (previous.LifeState == Activity.State.Paused)
+                if (previous.LifeState == Activity.State.Paused && Array.IndexOf(DialogThemes, attribute.Theme) < 0)
                     Guard(previous.GetType().Name + ".OnStop", previous.PerformStop);
                 var previousAttribute = previous.GetType().GetCustomAttribute<ActivityAttribute>();
                 if (previousAttribute != null && previousAttribute.NoHistory && !previous.FinishRequested)
@@ -399,6 +399,9 @@ namespace StandIn
                 }
             }
         }
+
+        /// <summary>The app's dialog themes (floating windows; its styles are not in its resources): the activity below is paused, not stopped.</summary>
+        static readonly string[] DialogThemes = { "@style/AppTheme.Dialog", "@style/SetDateTimeTheme" };
 
         static void External(Activity caller, Fragment fragment, Intent intent, int requestCode)
         {
@@ -433,12 +436,13 @@ namespace StandIn
             return true;
         }
 
+        /// <summary>The result waits for its caller to come back to the front (Activity.PerformResume delivers it).</summary>
         static void DeliverResult(Activity caller, Fragment fragment, int requestCode, Result code, Intent data)
         {
             if (fragment != null)
-                Guard(fragment.GetType().Name + ".OnActivityResult", () => fragment.OnActivityResult(requestCode, code, data));
+                caller.PendingResults.Add(() => Guard(fragment.GetType().Name + ".OnActivityResult", () => fragment.OnActivityResult(requestCode, code, data)));
             else
-                Guard(caller.GetType().Name + ".OnActivityResult", () => caller.PerformActivityResult(requestCode, code, data));
+                caller.PendingResults.Add(() => Guard(caller.GetType().Name + ".OnActivityResult", () => caller.PerformActivityResult(requestCode, code, data)));
         }
 
         static void ResumeTop()
@@ -469,9 +473,13 @@ namespace StandIn
             Stack.Remove(activity);
             if (activity.Caller != null && activity.RequestCode >= 0 && Stack.Contains(activity.Caller))
                 DeliverResult(activity.Caller, activity.CallerFragment, activity.RequestCode, activity.ResultCode, activity.ResultData);
-            if (wasTop)
-                ResumeTop();
-            Destroy(activity, true);
+            // As the system does once the pause is done: an activity the finishing one started just now comes first.
+            UiThread.Post(() =>
+            {
+                if (wasTop)
+                    ResumeTop();
+                Destroy(activity, true);
+            });
         }
 
         /// <summary>Stops and destroys an activity (already paused or never resumed) and takes it off the stack.</summary>

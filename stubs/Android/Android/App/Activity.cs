@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's Android.App.Activity: a screen whose lifecycle the stand-in host
 // (StandIn.AppHost) drives on the UI thread, with its window, fragments and results.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -49,6 +51,7 @@ namespace Android.App
         internal Result ResultCode { get; set; } = Result.Canceled;
         internal Intent ResultData { get; set; }
         internal bool FinishRequested { get; set; }
+        internal readonly List<Action> PendingResults = new List<Action>();
 
         public Application Application => Application.Context as Application;
 
@@ -240,8 +243,14 @@ namespace Android.App
             OnRestart();
         }
 
+        /// <summary>As ActivityThread.performResumeActivity: a finished activity is not resumed; waiting results come first.</summary>
         internal void PerformResume()
         {
+            if (FinishRequested)
+                return;
+            var results = PendingResults.ToList();
+            PendingResults.Clear();
+            results.ForEach(result => result());
             LifeState = State.Resumed;
             OnResume();
             if (fragmentManager != null)
