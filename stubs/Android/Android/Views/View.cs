@@ -292,13 +292,13 @@ namespace Android.Views
         {
         }
 
-        /// <summary>The next (or previous) shown focusable view of the window in layout order; null if none.</summary>
+        /// <summary>The next (or previous) shown focusable view of the window in layout order, disabled ones too as on Android 5.1; null if none.</summary>
         public View FocusSearch(FocusSearchDirection direction)
         {
             var candidates = new List<View>();
             StandIn.Views.ViewWalk.Each(RootView, v =>
             {
-                if (v == this || (v.FocusableInTouchMode && v.enabled && v.IsShown))
+                if (v == this || (v.FocusableInTouchMode && v.IsShown))
                     candidates.Add(v);
             });
             int index = candidates.IndexOf(this);
