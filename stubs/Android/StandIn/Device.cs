@@ -386,7 +386,7 @@ namespace StandIn
                     return null;
                 case "broadcast":
                 {
-                    Need(words, 2, "broadcast ACTION [KEY=VALUE...]");
+                    Need(words, 2, "broadcast ACTION [KEY=VALUE...] [data=URI]");
                     var intent = new Intent(words[1]);
                     Extras(intent, words.Skip(2));
                     AppHost.SendBroadcast(Application.Context, intent);
@@ -448,13 +448,7 @@ namespace StandIn
                     if (words.Count > 2)
                     {
                         data = new Intent();
-                        foreach (var pair in words.Skip(2))
-                        {
-                            if (pair.StartsWith("data=", StringComparison.OrdinalIgnoreCase))
-                                data.SetData(Android.Net.Uri.Parse(pair.Substring(5)));
-                            else
-                                Extras(data, new[] { pair });
-                        }
+                        Extras(data, words.Skip(2));
                     }
                     if (!AppHost.DeliverExternalResult(code, data))
                         throw new DeviceError("nothing waits for a result");
@@ -506,6 +500,11 @@ namespace StandIn
         {
             foreach (var pair in pairs)
             {
+                if (pair.StartsWith("data=", StringComparison.OrdinalIgnoreCase))
+                {
+                    intent.SetData(Android.Net.Uri.Parse(pair.Substring(5)));
+                    continue;
+                }
                 int equals = pair.IndexOf('=');
                 if (equals <= 0)
                     throw new DeviceError("expected KEY=VALUE: " + pair);

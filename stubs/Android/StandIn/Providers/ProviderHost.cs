@@ -1,5 +1,6 @@
 // Stand-in helper: routes ContentResolver calls by URI authority to the stand-in content providers
-// (calendar, contacts, secure settings); a URI no provider serves answers null, as on Android.
+// (calendar, contacts, secure settings); a URI no provider serves answers null, as on Android. A calendar change
+// is broadcast as PROVIDER_CHANGED.
 using System;
 using Android.Content;
 using Android.Database;
@@ -38,7 +39,7 @@ namespace StandIn.Providers
             switch (AuthorityOf(uri))
             {
                 case CalendarProvider.Authority:
-                    return CalendarProvider.Insert(uri, values);
+                    return Changed(CalendarProvider.Insert(uri, values));
                 case ContactsProvider.Authority:
                     return ContactsProvider.Insert(uri, values);
                 default:
@@ -51,7 +52,7 @@ namespace StandIn.Providers
             switch (AuthorityOf(uri))
             {
                 case CalendarProvider.Authority:
-                    return CalendarProvider.Update(uri, values, where, selectionArgs);
+                    return Changed(CalendarProvider.Update(uri, values, where, selectionArgs));
                 case ContactsProvider.Authority:
                     return ContactsProvider.Update(uri, values, where, selectionArgs);
                 default:
@@ -64,12 +65,19 @@ namespace StandIn.Providers
             switch (AuthorityOf(uri))
             {
                 case CalendarProvider.Authority:
-                    return CalendarProvider.Delete(uri, where, selectionArgs);
+                    return Changed(CalendarProvider.Delete(uri, where, selectionArgs));
                 case ContactsProvider.Authority:
                     return ContactsProvider.Delete(uri, where, selectionArgs);
                 default:
                     throw new Java.Lang.IllegalArgumentException("Unknown URL " + uri);
             }
+        }
+
+        /// <summary>As Android's calendar provider does after a change: broadcasts PROVIDER_CHANGED for content://com.android.calendar.</summary>
+        static T Changed<T>(T result)
+        {
+            AppHost.SendBroadcast(Android.App.Application.Context, new Intent("android.intent.action.PROVIDER_CHANGED", Uri.Parse("content://" + CalendarProvider.Authority)));
+            return result;
         }
 
         public static string GetType(Uri uri)
