@@ -76,6 +76,9 @@ namespace StandIn
             DeviceState.NetworkOn = true;
             DeviceState.Accounts.Clear();
             DeviceState.Location = null;
+            // A new app process: Java's default locale and, as Mono.Android sets it at start, the .NET culture are the phone's.
+            Java.Util.Locale.Default = Java.Util.Locale.Us;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = Java.Util.Locale.Default.Culture;
         }
 
         /// <summary>True once the `quit` command ran.</summary>
