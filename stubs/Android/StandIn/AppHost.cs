@@ -427,6 +427,9 @@ namespace StandIn
             if (request == null)
                 return false;
             WaitingExternal = null;
+            // The camera writes its picture (a blank one) at the EXTRA_OUTPUT it was handed.
+            if (code == Result.Ok && request.Intent.Action == Android.Provider.MediaStore.ActionImageCapture && request.Intent.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) is Android.Net.Uri output)
+                System.IO.File.WriteAllBytes(output.Path, Array.Empty<byte>());
             var caller = request.Caller;
             if (!Stack.Contains(caller))
                 return true;

@@ -202,7 +202,8 @@ namespace Android.Content
             return defaultValue;
         }
 
-        public IList<string> GetStringArrayListExtra(string name) => Get(name) as IList<string>;
+        // A string the device's `result` put (the recognizer's answer) reads as a one-item list.
+        public IList<string> GetStringArrayListExtra(string name) => Get(name) is string text ? new List<string> { text } : Get(name) as IList<string>;
 
         public string GetStringExtra(string name)
         {
