@@ -59,22 +59,44 @@ namespace TalriRen.Tests
             Assert.DoesNotContain("CRASH", main);
         }
 
+        StandIn.Device SignedUpToMain()
+        {
+            var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            device.Start();
+            device.Execute("tap btnSignup");
+            device.Execute("result cancel");
+            device.Execute("type etFirstName Ann");
+            device.Execute("type etLastName Lee");
+            device.Execute("type etEmail ann@example.com");
+            device.Execute("type etPassword secret12");
+            Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
+            return device;
+        }
+
         [Fact]
         public void SigningUpWithEmailShowsMain()
         {
             using (new ServerScope())
             {
-                var device = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
-                device.Start();
-                device.Execute("tap btnSignup");
-                device.Execute("result cancel");
-                device.Execute("type etFirstName Ann");
-                device.Execute("type etLastName Lee");
-                device.Execute("type etEmail ann@example.com");
-                device.Execute("type etPassword secret12");
+                SignedUpToMain();
 
-                Assert.Contains("== Main ==", device.Execute("tap btnSignUp"));
                 Assert.Equal("ann@example.com", TFMDBManager.TryGetAccount().Email);
+            }
+        }
+
+        [Fact]
+        public void ATaskAddedOfflineGetsItsServerIdOnlyOnceTheNetworkIsBack()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                device.Execute("network off");
+                AddTask(device, "Buy milk");
+                Assert.True(string.IsNullOrEmpty(TFMDBManager.GetTasks().Single()._Id));
+
+                device.Execute("network on");
+                device.Execute("start Main");
+                Assert.False(string.IsNullOrEmpty(TFMDBManager.GetTasks().Single()._Id));
             }
         }
 
@@ -120,13 +142,18 @@ namespace TalriRen.Tests
             }
         }
 
-        StandIn.Device MainWithTask(string text)
+        static void AddTask(StandIn.Device device, string text)
         {
-            var device = SkippedToMain();
             device.Execute("tap btnAddItem");
             device.Execute("type taskInput " + text);
             device.Execute("tap taskBtn");
             device.Execute("tap btnDone");
+        }
+
+        StandIn.Device MainWithTask(string text)
+        {
+            var device = SkippedToMain();
+            AddTask(device, text);
             return device;
         }
 

@@ -90,7 +90,11 @@ namespace StandIn
         public string Start()
         {
             if (http == null)
+            {
                 http = HttpWatcher.Start();
+                // The device's network switch cuts the app's own HTTP too (RestSharp's HttpWebRequest, HttpClient).
+                System.Net.Http.HttpClient.DefaultProxy = new OfflineProxy();
+            }
             UiThread.Run(() =>
             {
                 UiThread.Clear();
@@ -766,6 +770,16 @@ namespace StandIn
                 rest = rest.Substring(1, rest.Length - 2);
             return rest;
         }
+    }
+
+    /// <summary>The process's default proxy: while the device's network is off each request goes to a closed port and is refused.</summary>
+    internal sealed class OfflineProxy : System.Net.IWebProxy
+    {
+        public System.Net.ICredentials Credentials { get; set; }
+
+        public Uri GetProxy(Uri destination) => new Uri("http://127.0.0.1:9/");
+
+        public bool IsBypassed(Uri host) => DeviceState.NetworkOn;
     }
 
     /// <summary>Counts HTTP requests in flight (through the runtime's HttpClient diagnostics), so the device waits for them.</summary>
