@@ -56,6 +56,14 @@ namespace StandIn
         }
     }
 
+    /// <summary>A device command that cannot run as given (no such view, one that cannot take it): reported, the session goes on.</summary>
+    internal sealed class DeviceError : Exception
+    {
+        public DeviceError(string message) : base(message)
+        {
+        }
+    }
+
     public sealed class Device
     {
         readonly Assembly app;
@@ -287,20 +295,13 @@ namespace StandIn
             return Output(listing);
         }
 
-        sealed class DeviceError : Exception
-        {
-            public DeviceError(string message) : base(message)
-            {
-            }
-        }
-
         static void Need(List<string> words, int count, string usage)
         {
             if (words.Count < count)
                 throw new DeviceError("usage: " + usage);
         }
 
-        static int Number(string text, string what)
+        internal static int Number(string text, string what)
         {
             if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n))
                 throw new DeviceError(what + " must be a number: " + text);
@@ -324,7 +325,7 @@ namespace StandIn
                 case "longtap":
                 {
                     Need(words, 2, command + " ID [N]");
-                    var view = FindView(words[1], words.Count > 2 ? Number(words[2], "N") : 1);
+                    var view = FindView(words[1], words.Count > 2 ? Number(words[2], "N") : 1, command);
                     if (command == "tap")
                         ViewDriver.Tap(view);
                     else
@@ -334,21 +335,21 @@ namespace StandIn
                 case "type":
                 {
                     Need(words, 2, "type ID TEXT");
-                    var view = FindView(words[1], 1);
+                    var view = FindView(words[1], 1, command);
                     ViewDriver.Type(view, words.Count > 2 ? Rest(line, 2) : "");
                     return null;
                 }
                 case "key":
                     Need(words, 3, "key ID done|next|go");
-                    ViewDriver.Key(FindView(words[1], 1), words[2].ToLowerInvariant());
+                    ViewDriver.Key(FindView(words[1], 1, command), words[2].ToLowerInvariant());
                     return null;
                 case "check":
                     Need(words, 3, "check ID on|off");
-                    ViewDriver.Check(FindView(words[1], 1), words[2].ToLowerInvariant() == "on");
+                    ViewDriver.Check(FindView(words[1], 1, command), words[2].ToLowerInvariant() == "on");
                     return null;
                 case "item":
                     Need(words, 3, "item LISTID N");
-                    ViewDriver.Item(FindView(words[1], 1), Number(words[2], "N"));
+                    ViewDriver.Item(FindView(words[1], 1, command), Number(words[2], "N"));
                     return null;
                 case "swipe":
                 {
@@ -357,13 +358,13 @@ namespace StandIn
                     string direction = words[words.Count - 1].ToLowerInvariant();
                     if (direction != "left" && direction != "right")
                         throw new DeviceError("swipe direction is left or right");
-                    ViewDriver.Swipe(FindView(words[1], n), direction == "left");
+                    ViewDriver.Swipe(FindView(words[1], n, command), direction == "left");
                     return null;
                 }
                 case "drag":
                 {
                     Need(words, 4, "drag LISTID FROM TO");
-                    var view = FindView(words[1], 1);
+                    var view = FindView(words[1], 1, command);
                     if (!(view is IDeviceDraggable draggable))
                         throw new DeviceError(words[1] + " cannot be dragged");
                     draggable.Drag(Number(words[2], "FROM") - 1, Number(words[3], "TO") - 1);
@@ -578,15 +579,16 @@ namespace StandIn
                 yield return top.Window.DecorView;
         }
 
-        static View FindView(string idName, int n)
+        /// <summary>The Nth shown view with that id (or, without an id, that text or hint) that can take the command.</summary>
+        static View FindView(string idName, int n, string command)
         {
             foreach (var root in Roots())
             {
-                var view = ViewDriver.Find(root, idName, n);
+                var view = ViewDriver.Find(root, idName, n, command);
                 if (view != null)
                     return view;
             }
-            throw new DeviceError("no shown view " + idName + (n > 1 ? " #" + n : "") + (AppHost.TopDialog != null ? " in the dialog" : ""));
+            throw new DeviceError("no shown view " + idName + (n > 1 ? " #" + n : "") + " that takes " + command + (AppHost.TopDialog != null ? " in the dialog" : ""));
         }
 
         static IEnumerable<View> Walk(View view)

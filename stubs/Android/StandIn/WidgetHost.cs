@@ -140,11 +140,13 @@ namespace StandIn
             return name.Substring(name.IndexOf('/') + 1);
         }
 
+        static bool Shown(RemoteViews views, int id) => !views.Visibility.TryGetValue(id, out var visibility) || visibility == Android.Views.ViewStates.Visible;
+
         static void Describe(RemoteViews views, StringBuilder text, string indent)
         {
             foreach (int id in views.Touched)
             {
-                if (views.Visibility.TryGetValue(id, out var visibility) && visibility != Android.Views.ViewStates.Visible)
+                if (!Shown(views, id))
                     continue;
                 if (views.RemoteAdapters.ContainsKey(id))
                     continue;
@@ -176,7 +178,7 @@ namespace StandIn
                 Describe(widget.Views, text, "  ");
                 foreach (var pair in widget.Views.RemoteAdapters)
                 {
-                    if (widget.Views.Visibility.TryGetValue(pair.Key, out var visibility) && visibility != Android.Views.ViewStates.Visible)
+                    if (!Shown(widget.Views, pair.Key))
                         continue;
                     var rows = Rows(widget, pair.Key, pair.Value);
                     text.Append("  List ").Append(Name(pair.Key)).Append(" (").Append(rows.Count).Append(" rows)\n");
@@ -193,7 +195,7 @@ namespace StandIn
             return text.ToString();
         }
 
-        /// <summary>Taps the Nth shown widget view with that id name: its pending intent, or a row's fill-in intent.</summary>
+        /// <summary>Taps the Nth shown widget view with that id name (hidden ones are not counted): its pending intent, or a row's fill-in intent.</summary>
         internal static bool Tap(string idName, int n)
         {
             List<Installed> list;
@@ -206,13 +208,13 @@ namespace StandIn
                     continue;
                 foreach (var pair in widget.Views.ClickIntents)
                 {
-                    if (Name(pair.Key) == idName && ++seen == n)
+                    if (Name(pair.Key) == idName && Shown(widget.Views, pair.Key) && ++seen == n)
                     {
                         AppHost.SendPending(pair.Value, null);
                         return true;
                     }
                 }
-                foreach (var adapter in widget.Views.RemoteAdapters)
+                foreach (var adapter in widget.Views.RemoteAdapters.Where(a => Shown(widget.Views, a.Key)))
                 {
                     var rows = Rows(widget, adapter.Key, adapter.Value);
                     foreach (var row in rows)
@@ -221,7 +223,7 @@ namespace StandIn
                             continue;
                         foreach (var fill in row.FillInIntents)
                         {
-                            if (Name(fill.Key) == idName && ++seen == n)
+                            if (Name(fill.Key) == idName && Shown(row, fill.Key) && ++seen == n)
                             {
                                 if (widget.Views.Templates.TryGetValue(adapter.Key, out var template))
                                     AppHost.SendPending(template, fill.Value);
@@ -230,7 +232,7 @@ namespace StandIn
                         }
                         foreach (var click in row.ClickIntents)
                         {
-                            if (Name(click.Key) == idName && ++seen == n)
+                            if (Name(click.Key) == idName && Shown(row, click.Key) && ++seen == n)
                             {
                                 AppHost.SendPending(click.Value, null);
                                 return true;

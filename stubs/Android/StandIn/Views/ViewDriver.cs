@@ -143,17 +143,40 @@ namespace StandIn
             return text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n");
         }
 
-        /// <summary>The nth (1-based) shown view whose id name is idName, in screen order, list rows included.</summary>
-        public static View Find(View root, string idName, int n)
+        /// <summary>The nth (1-based) shown view whose id name is idName (a view with no id: its text or hint) that can take
+        /// the device command, in screen order, list rows included.</summary>
+        public static View Find(View root, string idName, int n, string command)
         {
             int seen = 0;
             View found = null;
             Walk(root, view =>
             {
-                if (found == null && Views.ViewIds.Matches(view, idName) && ++seen == n)
+                bool named = Views.ViewIds.Matches(view, idName) || (Views.ViewIds.NameOf(view.Id) == null && view is TextView field && (field.Text == idName || field.Hint == idName));
+                if (found == null && named && Takes(view, command) && ++seen == n)
                     found = view;
             });
             return found;
+        }
+
+        /// <summary>Text and values go to fields, pickers and bars, keys to fields, check to buttons and rows, item to lists,
+        /// drag to draggable lists; any view takes a tap or a swipe.</summary>
+        static bool Takes(View view, string command)
+        {
+            switch (command)
+            {
+                case "type":
+                    return view is TextView || view is DatePicker || view is TimePicker || view is NumberPicker || view is ProgressBar;
+                case "key":
+                    return view is TextView;
+                case "check":
+                    return view is CompoundButton || view is CheckedTextView || RowOwner(view, out _, out _, out _);
+                case "item":
+                    return view is ViewGroup group && group.DeviceRows != null;
+                case "drag":
+                    return view is IDeviceDraggable;
+                default:
+                    return true;
+            }
         }
 
         /// <summary>Every shown view in screen order (list rows built from their adapters).</summary>
@@ -254,22 +277,24 @@ namespace StandIn
             {
                 case DatePicker date:
                 {
-                    var parsed = DateTime.ParseExact(text.Trim(), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                    if (!DateTime.TryParseExact(text.Trim(), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var parsed))
+                        throw new DeviceError("a date is yyyy-MM-dd: " + text);
                     date.UpdateDate(parsed.Year, parsed.Month - 1, parsed.Day);
                     return;
                 }
                 case TimePicker time:
                 {
-                    var parts = text.Trim().Split(':');
-                    time.Hour = int.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture);
-                    time.Minute = int.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                    if (!TimeSpan.TryParseExact(text.Trim(), "h\\:mm", System.Globalization.CultureInfo.InvariantCulture, out var parsed))
+                        throw new DeviceError("a time is HH:mm: " + text);
+                    time.Hour = parsed.Hours;
+                    time.Minute = parsed.Minutes;
                     return;
                 }
                 case NumberPicker number:
-                    number.Value = int.Parse(text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                    number.Value = Device.Number(text.Trim(), "the value");
                     return;
                 case ProgressBar bar:
-                    bar.SetProgressFromUser(int.Parse(text.Trim(), System.Globalization.CultureInfo.InvariantCulture));
+                    bar.SetProgressFromUser(Device.Number(text.Trim(), "the value"));
                     return;
             }
             if (!(view is TextView field))
@@ -294,7 +319,7 @@ namespace StandIn
                 case "search": code = ImeAction.Search; break;
                 case "send": code = ImeAction.Send; break;
                 case "previous": code = ImeAction.Previous; break;
-                default: throw new ArgumentException("unknown key action " + action);
+                default: throw new DeviceError("unknown key action " + action);
             }
             field.OnEditorAction(code);
         }
@@ -341,12 +366,12 @@ namespace StandIn
             if (list is AbsSpinner spinner)
             {
                 if (n < 0 || n >= spinner.Count)
-                    throw new ArgumentOutOfRangeException(nameof(n), "no item " + n);
+                    throw new DeviceError("no item " + n);
                 spinner.SetSelection(n);
                 return;
             }
             if (n < 0 || n >= rows.Count)
-                throw new ArgumentOutOfRangeException(nameof(n), "no row " + n + " (" + rows.Count + " rows)");
+                throw new DeviceError("no row " + n + " (" + rows.Count + " rows)");
             group.DeviceItemClick(n, rows[n]);
         }
 
