@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using TalriRen.Data;
@@ -177,6 +178,164 @@ namespace TalriRen.Tests
             var device = MainWithTask("Buy milk");
 
             Assert.Contains("RemoubderText \"Buy milk\"", device.Execute("widget"));
+        }
+
+        [Fact]
+        public void DueDateTimeReminderAndRepeatSetInTheInlineEditorAreKept()
+        {
+            var device = MainWithTask("Buy milk");
+            var due = DateTime.Today.AddDays(7);
+            device.Execute("tap tvTaskName");
+            foreach (var command in new[] { "tap tasktime_due_date", "type datePicker1 " + due.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), "tap dateBtnDone",
+                "tap tasktime_due_time", "type timePicker 09:30", "tap btnSetTime", "tap tv_ReminderText", "item lv 2", "tap btnSet",
+                "tap repeater_tv", "item lvPopupSoundReminder 2", "tap btnSetRepeatedUnit", "tap btnDoneOnSlider" })
+                device.Execute(command);
+
+            Assert.Contains(due.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 09:15:00 (exact) activity", device.Execute("alarms"));
+            string editor = device.Execute("tap tvTaskName");
+            Assert.Contains("tasktime_due_time_tv \"9:30 AM\"", editor);
+            Assert.Contains("repeater_tv \"Weekly\"", editor);
+        }
+
+        [Fact]
+        public void RestoringARemovedTaskWhoseReminderHasPassedListsItAgain()
+        {
+            var device = MainWithTask("Buy milk");
+            foreach (var command in new[] { "tap tvTaskName", "tap tasktime_due_time", "type timePicker 00:00", "tap btnSetTime", "tap btnDoneOnSlider",
+                "tap tvTaskName", "tap btnDelete", "tap positiveBtn", "menu menu_removed", "swipe removedTaskTitle right" })
+                device.Execute(command);
+
+            string main = device.Execute("back");
+            Assert.Contains("tvTaskName \"Buy milk\"", main);
+            Assert.DoesNotContain("CRASH", main);
+        }
+
+        [Fact]
+        public void ChoosingDeutschReopensOptionsShowingDeutsch()
+        {
+            var device = SkippedToMain();
+            device.Execute("menu menu_options");
+            device.Execute("tap uilanguageBtn");
+
+            string options = device.Execute("item list 6");
+            Assert.Contains("== SettingsAdvanced ==", options);
+            Assert.Contains("uilanguageValueTV \"Deutsch\"", options);
+        }
+
+        static string TypeCode(StandIn.Device device, string code)
+        {
+            string screen = null;
+            for (int i = 0; i < code.Length; i++)
+                screen = device.Execute("type et_code" + (i + 1) + " " + code[i]);
+            return screen;
+        }
+
+        [Fact]
+        public void AWrongPasscodeThenTheRightOneOpensMain()
+        {
+            var device = SkippedToMain();
+            device.Execute("menu menu_options");
+            device.Execute("check passcodeSwitch on");
+            TypeCode(device, "1234");
+            TypeCode(device, "1234");
+
+            var phone = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            Assert.Contains("== LockScreenAuthentication ==", phone.Start());
+            Assert.Contains("tv_enterpasscode \"Incorrect passcode", TypeCode(phone, "9999"));
+            Assert.Contains("== Main ==", TypeCode(phone, "1234"));
+        }
+
+        [Fact]
+        public void AnEventAddedWithAReminderHasItsAlarmAtOnce()
+        {
+            var device = SkippedToMain();
+            device.Execute("tap btnAddItem");
+            device.Execute("type taskInput Dentist");
+            device.Execute("tap eventBtn");
+            device.Execute("tap startDateLbl");
+            device.Execute("dialog " + DateTime.Today.AddDays(7).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            device.Execute("tap btnDone");
+
+            Assert.Contains("EventReminderService", device.Execute("alarms"));
+        }
+
+        [Fact]
+        public void AVoiceNoteAndAPhotoNoteOnTheAddScreenAreKeptAndThePhotoOpensInTheViewer()
+        {
+            var device = SkippedToMain();
+            foreach (var command in new[] { "tap btnAddItem", "type taskInput Buy milk", "tap Notes", "tap btnNoteVoice",
+                "result ok android.speech.extra.RESULTS=\"two litres\"", "key etNoteAdd done", "tap btnNoteCamera", "result ok", "tap btnDone" })
+                device.Execute(command);
+
+            Assert.Contains("note_row_tv_text \"two litres\"", device.Execute("tap tvTaskName"));
+            Assert.Contains("EXTERNAL android.intent.action.VIEW file://", device.Execute("item lvNoteList 1"));
+        }
+
+        [Fact]
+        public void UsageEventsCarryThePhonesCountry()
+        {
+            int seen = StandIn.DeviceLog.Lines.Count;
+            SkippedToMain();
+
+            Assert.Contains(StandIn.DeviceLog.Lines.Skip(seen), line => line.StartsWith("Mixpanel: deliver", StringComparison.Ordinal) && line.Contains("\"country\":\"United States\""));
+        }
+
+        [Fact]
+        public void TheBirthdayRowOffersPostAndGift()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                var birthday = new OBVANEX_Task { Text = "Birthday-Joe", TaskType = (int)ETaskType.Birthday, EndDate = DateTime.Today.AddHours(12) };
+                TFMAPI.EnsureSuccess(TFMAPI.UploadTasksAsync(TFMDBManager.TryGetAccount(), new[] { birthday }).GetAwaiter().GetResult());
+                device.Execute("start Main");
+                device.Execute("tap txtBirthdayGroupTitle");
+
+                string row = device.Execute("tap imgBtnAction");
+                Assert.Contains("ImageView imgBtnPost", row);
+                Assert.Contains("ImageView imgBtnGift", row);
+            }
+        }
+
+        [Fact]
+        public void TypingADateOnTheCalendarSelectsThatDay()
+        {
+            var device = SkippedToMain();
+            device.Execute("tap calendar");
+
+            Assert.Contains("RadCalendarView calendar \"2031-12-22\"", device.Execute("type calendar 2031-12-22"));
+        }
+
+        [Fact]
+        public void TheAddScreensLabelsAndShareTabsAreReachedByTheirText()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                foreach (var command in new[] { "tap btnAddItem", "type taskInput Buy milk", "tap Labels", "type etLabel Home", "key etLabel done",
+                    "tap Share", "type et_shared bob@example.com", "tap btnDone" })
+                    device.Execute(command);
+
+                string editor = device.Execute("tap tvTaskName");
+                Assert.Contains("tvLabelsBottom \"Home\"", editor);
+                Assert.Contains("row_shared_name \"bob@example.com\"", editor);
+            }
+        }
+
+        [Fact]
+        public void AProviderIsLinkedThroughItsCredentialForm()
+        {
+            using (new ServerScope())
+            {
+                var device = SignedUpToMain();
+                foreach (var command in new[] { "menu menuFeatureSmartAlerts", "tap my_links_group_row_btn_add 2", "item lv 0",
+                    "type \"User ID\" ann", "type Password secret", "tap btnConnect" })
+                    device.Execute(command);
+
+                string links = device.Execute("tap positiveBtn");
+                Assert.Contains("TOAST: Provider Added Successfully", links);
+                Assert.Contains("my_links_row_item_tv \"AT&T\"", links);
+            }
         }
     }
 }
