@@ -100,8 +100,8 @@ namespace StandIn
             if (http == null)
             {
                 http = HttpWatcher.Start();
-                // The device's network switch cuts the app's own HTTP too (RestSharp's HttpWebRequest, HttpClient).
-                System.Net.Http.HttpClient.DefaultProxy = new OfflineProxy();
+                // The device's network switch cuts the app's own HTTP too: RestSharp's HttpWebRequest (WebRequest.DefaultWebProxy) and HttpClient.
+                System.Net.WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = new OfflineProxy();
             }
             UiThread.Run(() =>
             {
