@@ -56,6 +56,14 @@ namespace StandIn
         }
     }
 
+    /// <summary>A device command that cannot run as given (no such view, one that cannot take it): reported, the session goes on.</summary>
+    internal sealed class DeviceError : Exception
+    {
+        public DeviceError(string message) : base(message)
+        {
+        }
+    }
+
     public sealed class Device
     {
         readonly Assembly app;
@@ -76,6 +84,9 @@ namespace StandIn
             DeviceState.NetworkOn = true;
             DeviceState.Accounts.Clear();
             DeviceState.Location = null;
+            // A new app process: Java's default locale and, as Mono.Android sets it at start, the .NET culture are the phone's.
+            Java.Util.Locale.Default = Java.Util.Locale.Us;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = Java.Util.Locale.Default.Culture;
         }
 
         /// <summary>True once the `quit` command ran.</summary>
@@ -87,7 +98,11 @@ namespace StandIn
         public string Start()
         {
             if (http == null)
+            {
                 http = HttpWatcher.Start();
+                // The device's network switch cuts the app's own HTTP too: RestSharp's HttpWebRequest (WebRequest.DefaultWebProxy) and HttpClient.
+                System.Net.WebRequest.DefaultWebProxy = System.Net.Http.HttpClient.DefaultProxy = new OfflineProxy();
+            }
             UiThread.Run(() =>
             {
                 UiThread.Clear();
@@ -280,20 +295,13 @@ namespace StandIn
             return Output(listing);
         }
 
-        sealed class DeviceError : Exception
-        {
-            public DeviceError(string message) : base(message)
-            {
-            }
-        }
-
         static void Need(List<string> words, int count, string usage)
         {
             if (words.Count < count)
                 throw new DeviceError("usage: " + usage);
         }
 
-        static int Number(string text, string what)
+        internal static int Number(string text, string what)
         {
             if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n))
                 throw new DeviceError(what + " must be a number: " + text);
@@ -317,7 +325,7 @@ namespace StandIn
                 case "longtap":
                 {
                     Need(words, 2, command + " ID [N]");
-                    var view = FindView(words[1], words.Count > 2 ? Number(words[2], "N") : 1);
+                    var view = FindView(words[1], words.Count > 2 ? Number(words[2], "N") : 1, command);
                     if (command == "tap")
                         ViewDriver.Tap(view);
                     else
@@ -327,21 +335,21 @@ namespace StandIn
                 case "type":
                 {
                     Need(words, 2, "type ID TEXT");
-                    var view = FindView(words[1], 1);
+                    var view = FindView(words[1], 1, command);
                     ViewDriver.Type(view, words.Count > 2 ? Rest(line, 2) : "");
                     return null;
                 }
                 case "key":
                     Need(words, 3, "key ID done|next|go");
-                    ViewDriver.Key(FindView(words[1], 1), words[2].ToLowerInvariant());
+                    ViewDriver.Key(FindView(words[1], 1, command), words[2].ToLowerInvariant());
                     return null;
                 case "check":
                     Need(words, 3, "check ID on|off");
-                    ViewDriver.Check(FindView(words[1], 1), words[2].ToLowerInvariant() == "on");
+                    ViewDriver.Check(FindView(words[1], 1, command), words[2].ToLowerInvariant() == "on");
                     return null;
                 case "item":
                     Need(words, 3, "item LISTID N");
-                    ViewDriver.Item(FindView(words[1], 1), Number(words[2], "N"));
+                    ViewDriver.Item(FindView(words[1], 1, command), Number(words[2], "N"));
                     return null;
                 case "swipe":
                 {
@@ -350,13 +358,13 @@ namespace StandIn
                     string direction = words[words.Count - 1].ToLowerInvariant();
                     if (direction != "left" && direction != "right")
                         throw new DeviceError("swipe direction is left or right");
-                    ViewDriver.Swipe(FindView(words[1], n), direction == "left");
+                    ViewDriver.Swipe(FindView(words[1], n, command), direction == "left");
                     return null;
                 }
                 case "drag":
                 {
                     Need(words, 4, "drag LISTID FROM TO");
-                    var view = FindView(words[1], 1);
+                    var view = FindView(words[1], 1, command);
                     if (!(view is IDeviceDraggable draggable))
                         throw new DeviceError(words[1] + " cannot be dragged");
                     draggable.Drag(Number(words[2], "FROM") - 1, Number(words[3], "TO") - 1);
@@ -386,7 +394,7 @@ namespace StandIn
                     return null;
                 case "broadcast":
                 {
-                    Need(words, 2, "broadcast ACTION [KEY=VALUE...]");
+                    Need(words, 2, "broadcast ACTION [KEY=VALUE...] [data=URI]");
                     var intent = new Intent(words[1]);
                     Extras(intent, words.Skip(2));
                     AppHost.SendBroadcast(Application.Context, intent);
@@ -448,13 +456,7 @@ namespace StandIn
                     if (words.Count > 2)
                     {
                         data = new Intent();
-                        foreach (var pair in words.Skip(2))
-                        {
-                            if (pair.StartsWith("data=", StringComparison.OrdinalIgnoreCase))
-                                data.SetData(Android.Net.Uri.Parse(pair.Substring(5)));
-                            else
-                                Extras(data, new[] { pair });
-                        }
+                        Extras(data, words.Skip(2));
                     }
                     if (!AppHost.DeliverExternalResult(code, data))
                         throw new DeviceError("nothing waits for a result");
@@ -506,6 +508,11 @@ namespace StandIn
         {
             foreach (var pair in pairs)
             {
+                if (pair.StartsWith("data=", StringComparison.OrdinalIgnoreCase))
+                {
+                    intent.SetData(Android.Net.Uri.Parse(pair.Substring(5)));
+                    continue;
+                }
                 int equals = pair.IndexOf('=');
                 if (equals <= 0)
                     throw new DeviceError("expected KEY=VALUE: " + pair);
@@ -572,15 +579,16 @@ namespace StandIn
                 yield return top.Window.DecorView;
         }
 
-        static View FindView(string idName, int n)
+        /// <summary>The Nth shown view with that id (or, without an id, that text or hint) that can take the command.</summary>
+        static View FindView(string idName, int n, string command)
         {
             foreach (var root in Roots())
             {
-                var view = ViewDriver.Find(root, idName, n);
+                var view = ViewDriver.Find(root, idName, n, command);
                 if (view != null)
                     return view;
             }
-            throw new DeviceError("no shown view " + idName + (n > 1 ? " #" + n : "") + (AppHost.TopDialog != null ? " in the dialog" : ""));
+            throw new DeviceError("no shown view " + idName + (n > 1 ? " #" + n : "") + " that takes " + command + (AppHost.TopDialog != null ? " in the dialog" : ""));
         }
 
         static IEnumerable<View> Walk(View view)
@@ -764,6 +772,16 @@ namespace StandIn
                 rest = rest.Substring(1, rest.Length - 2);
             return rest;
         }
+    }
+
+    /// <summary>The process's default proxy: while the device's network is off each request goes to a closed port and is refused.</summary>
+    internal sealed class OfflineProxy : System.Net.IWebProxy
+    {
+        public System.Net.ICredentials Credentials { get; set; }
+
+        public Uri GetProxy(Uri destination) => new Uri("http://127.0.0.1:9/");
+
+        public bool IsBypassed(Uri host) => DeviceState.NetworkOn;
     }
 
     /// <summary>Counts HTTP requests in flight (through the runtime's HttpClient diagnostics), so the device waits for them.</summary>
