@@ -19,7 +19,7 @@ namespace TalriRen.Tests
     /// The app as a person starts it: the device hosts it on a fresh data folder.
     /// </summary>
     [Collection("TFMDBManager")]
-    public class DeviceTests : IDisposable
+    public partial class DeviceTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), "talriren-device-" + Guid.NewGuid().ToString("N"));
 
