@@ -205,6 +205,17 @@ namespace TalriRen.Tests
 
             Assert.Contains("ItemTitle \"Dentist\"", device.Execute("tap btnDone"));
             Assert.Contains("titleTextView \"Dentist\"", device.Execute("item events 0"));
+            Run(device, "tap Note", "tap noteTextView", "type inputET Bring x-rays", "tap positiveBtn", "tap doneBtn", "item events 0");
+            Assert.Contains("noteTextView \"Bring x-rays\"", device.Execute("tap Note"));
+        }
+
+        [Fact]
+        public void ADictatedTaskIsSavedWithTheSpokenText()
+        {
+            var device = SkippedToMain();
+            Run(device, "tap btnAddItem", "tap i_img_mic", "result ok android.speech.extra.RESULTS=\"Buy bread\"");
+
+            Assert.Contains("tvTaskName \"Buy bread\"", device.Execute("tap btnDone"));
         }
 
         [Fact]
@@ -603,12 +614,11 @@ namespace TalriRen.Tests
         }
 
         [Fact]
-        public void AVoiceNoteAndAPhotoNoteOnTheAddScreenAreKeptAndThePhotoOpensInTheViewer()
+        public void AVoiceNoteAndAPhotoNoteInTheInlineEditorAreKeptAndThePhotoOpensInTheViewer()
         {
-            var device = SkippedToMain();
-            foreach (var command in new[] { "tap btnAddItem", "type taskInput Buy milk", "tap Notes", "tap btnNoteVoice",
-                "result ok android.speech.extra.RESULTS=\"two litres\"", "key etNoteAdd done", "tap btnNoteCamera", "result ok", "tap btnDone" })
-                device.Execute(command);
+            var device = MainWithTask("Buy milk");
+            Run(device, "tap tvTaskName", "tap tvNotes", "tap btnNoteVoice", "result ok android.speech.extra.RESULTS=\"two litres\"", "key etNoteAdd done",
+                "tap btnNoteCamera", "result ok", "tap btnDoneOnSlider");
 
             Assert.Contains("note_row_tv_text \"two litres\"", device.Execute("tap tvTaskName"));
             Assert.Contains("EXTERNAL android.intent.action.VIEW file://", device.Execute("item lvNoteList 1"));
@@ -666,16 +676,17 @@ namespace TalriRen.Tests
         }
 
         [Fact]
-        public void AProviderIsLinkedThroughItsCredentialForm()
+        public void AProviderIsLinkedThroughItsCredentialFormAndSecurityQuestion()
         {
             using (new ServerScope())
             {
                 var device = SignedUpToMain();
-                foreach (var command in new[] { "menu menuFeatureSmartAlerts", "tap my_links_group_row_btn_add 2", "item lv 0",
-                    "type \"User ID\" ann", "type Password secret", "tap btnConnect" })
-                    device.Execute(command);
+                Run(device, "menu menuFeatureSmartAlerts", "tap my_links_group_row_btn_add 2", "item lv 0", "type \"User ID\" ann", "type Password my-question",
+                    "tap btnConnect", "tap positiveBtn", "type \"Answer here..\" wrong");
+                Assert.Contains("tvValidation \"The answer to the security question is incorrect.\"", device.Execute("tap btn_attach_cc"));
 
-                string links = device.Execute("tap positiveBtn");
+                device.Execute("type \"Answer here..\" Lincoln High");
+                string links = device.Execute("tap btn_attach_cc");
                 Assert.Contains("TOAST: Provider Added Successfully", links);
                 Assert.Contains("my_links_row_item_tv \"AT&T\"", links);
             }
