@@ -647,6 +647,7 @@ namespace TalriRen.Tests
                 string row = device.Execute("tap imgBtnAction");
                 Assert.Contains("ImageView imgBtnPost", row);
                 Assert.Contains("ImageView imgBtnGift", row);
+                Assert.Contains("Gifts: Birthday-Joe", PageOf(device.Execute("tap imgBtnGift"), "EXTERNAL android.intent.action.VIEW (\\S+)"));
             }
         }
 
