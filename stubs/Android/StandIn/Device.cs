@@ -397,6 +397,9 @@ namespace StandIn
                     Need(words, 2, "broadcast ACTION [KEY=VALUE...] [data=URI]");
                     var intent = new Intent(words[1]);
                     Extras(intent, words.Skip(2));
+                    // BOOT_COMPLETED follows a reboot, which drops every alarm.
+                    if (words[1] == Intent.ActionBootCompleted)
+                        AppHost.Alarms.Clear();
                     AppHost.SendBroadcast(Application.Context, intent);
                     return null;
                 }
