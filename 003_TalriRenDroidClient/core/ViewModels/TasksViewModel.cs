@@ -115,13 +115,16 @@ namespace TalriRen.ViewModels
 
         public void InitGroups()
         {
-            var items = BuildItems(TFMDBManager.GetTasks(), SortBy);
+            // One read for both: a sync writing meanwhile must not list a reminder whose task the
+            // rows lack (the notification center looks each one up in AllItems).
+            var tasks = TFMDBManager.GetTasks();
+            var items = BuildItems(tasks, SortBy);
             lock (AllItems)
             {
                 AllItems.Clear();
                 AllItems.AddRange(items);
             }
-            OnUpdateMissedRemindersCount();
+            OnUpdateMissedRemindersCount(tasks);
         }
 
         /// <summary>
@@ -685,8 +688,13 @@ namespace TalriRen.ViewModels
         /// </summary>
         public void OnUpdateMissedRemindersCount()
         {
+            OnUpdateMissedRemindersCount(TFMDBManager.GetTasks());
+        }
+
+        void OnUpdateMissedRemindersCount(List<OBVANEX_Task> tasks)
+        {
             var now = DateTime.Now;
-            MissedReminders = TFMDBManager.GetTasks()
+            MissedReminders = tasks
                 .Where(t => t.Status == (int)EItemStatus.Active && !t.IsBirthdayGroup && t.Reminder != null)
                 .Select(t => t.Reminder)
                 .Where(r => r.GetAlertDate() <= now)
