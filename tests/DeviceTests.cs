@@ -540,10 +540,9 @@ namespace TalriRen.Tests
             var device = MainWithTask("Buy milk");
             var due = DateTime.Today.AddDays(7);
             device.Execute("tap tvTaskName");
-            foreach (var command in new[] { "tap tasktime_due_date", "type datePicker1 " + due.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), "tap dateBtnDone",
+            Run(device, "tap tasktime_due_date", "type datePicker1 " + due.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), "tap dateBtnDone",
                 "tap tasktime_due_time", "type timePicker 09:30", "tap btnSetTime", "tap tv_ReminderText", "item lv 2", "tap btnSet",
-                "tap repeater_tv", "item lvPopupSoundReminder 2", "tap btnSetRepeatedUnit", "tap btnDoneOnSlider" })
-                device.Execute(command);
+                "tap repeater_tv", "item lvPopupSoundReminder 2", "tap btnSetRepeatedUnit", "tap btnDoneOnSlider");
 
             Assert.Contains(due.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 09:15:00 (exact) activity", device.Execute("alarms"));
             string editor = device.Execute("tap tvTaskName");
@@ -555,9 +554,8 @@ namespace TalriRen.Tests
         public void RestoringARemovedTaskWhoseReminderHasPassedListsItAgain()
         {
             var device = MainWithTask("Buy milk");
-            foreach (var command in new[] { "tap tvTaskName", "tap tasktime_due_time", "type timePicker 00:00", "tap btnSetTime", "tap btnDoneOnSlider",
-                "tap tvTaskName", "tap btnDelete", "tap positiveBtn", "menu menu_removed", "swipe removedTaskTitle right" })
-                device.Execute(command);
+            Run(device, "tap tvTaskName", "tap tasktime_due_time", "type timePicker 00:00", "tap btnSetTime", "tap btnDoneOnSlider",
+                "tap tvTaskName", "tap btnDelete", "tap positiveBtn", "menu menu_removed", "swipe removedTaskTitle right");
 
             string main = device.Execute("back");
             Assert.Contains("tvTaskName \"Buy milk\"", main);
@@ -640,8 +638,7 @@ namespace TalriRen.Tests
             {
                 var device = SignedUpToMain();
                 var birthday = new OBVANEX_Task { Text = "Birthday-Joe", TaskType = (int)ETaskType.Birthday, EndDate = DateTime.Today.AddHours(12) };
-                TFMAPI.EnsureSuccess(TFMAPI.UploadTasksAsync(TFMDBManager.TryGetAccount(), new[] { birthday }).GetAwaiter().GetResult());
-                device.Execute("start Main");
+                SyncIn(device, birthday);
                 device.Execute("tap txtBirthdayGroupTitle");
 
                 string row = device.Execute("tap imgBtnAction");
@@ -666,9 +663,8 @@ namespace TalriRen.Tests
             using (new ServerScope())
             {
                 var device = SignedUpToMain();
-                foreach (var command in new[] { "tap btnAddItem", "type taskInput Buy milk", "tap Labels", "type etLabel Home", "key etLabel done",
-                    "tap Share", "type et_shared bob@example.com", "tap btnDone" })
-                    device.Execute(command);
+                Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap Labels", "type etLabel Home", "key etLabel done",
+                    "tap Share", "type et_shared bob@example.com", "tap btnDone");
 
                 string editor = device.Execute("tap tvTaskName");
                 Assert.Contains("tvLabelsBottom \"Home\"", editor);
