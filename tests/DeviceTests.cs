@@ -393,6 +393,17 @@ namespace TalriRen.Tests
         }
 
         [Fact]
+        public void AnAgendaTimeSetAfterTheWeatherSwitchKeepsItOffAfterARestart()
+        {
+            Run(SkippedToMain(), "menu menu_smart_alerts", "check weather_alerts_switch off", "tap today_agenda_time_label", "dialog 07:15");
+
+            var phone = new StandIn.Device(typeof(OBVANEXApp).Assembly, folder);
+            phone.Start();
+            Assert.DoesNotContain("WeatherAlertService", phone.Execute("alarms"));
+            Assert.Contains("weather_alerts_switch \"Weather alerts\" [ ]", phone.Execute("menu menu_smart_alerts"));
+        }
+
+        [Fact]
         public void DoneOnTheEditorThenAddingAndCancellingThenBackLeavesMain()
         {
             var device = MainWithTask("Buy milk");
@@ -618,8 +629,17 @@ namespace TalriRen.Tests
             Run(device, "tap tvTaskName", "tap tvNotes", "tap btnNoteVoice", "result ok android.speech.extra.RESULTS=\"two litres\"", "key etNoteAdd done",
                 "tap btnNoteCamera", "result ok", "tap btnDoneOnSlider");
 
-            Assert.Contains("note_row_tv_text \"two litres\"", device.Execute("tap tvTaskName"));
+            Assert.Single(Regex.Matches(device.Execute("tap tvTaskName"), "note_row_tv_text \"two litres\""));
             Assert.Contains("EXTERNAL android.intent.action.VIEW file://", device.Execute("item lvNoteList 1"));
+        }
+
+        [Fact]
+        public void ANoteTypedInTheInlineEditorIsStoredOnceByDone()
+        {
+            var device = MainWithTask("Buy milk");
+            Run(device, "tap tvTaskName", "tap tvNotes", "type etNoteAdd Buy new tube", "tap btnDoneOnSlider");
+
+            Assert.Single(Regex.Matches(device.Execute("tap tvTaskName"), "note_row_tv_text \"Buy new tube\""));
         }
 
         [Fact]

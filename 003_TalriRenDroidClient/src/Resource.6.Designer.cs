@@ -318,7 +318,6 @@ namespace TalriRen.Droid.Client
 			public const int et_code3 = 0x7f0d03af;
 			public const int et_code4 = 0x7f0d03b0;
 			public const int et_email = 0x7f0d03b1;
-			public const int et_notes = 0x7f0d03b2;
 			public const int et_password = 0x7f0d03b3;
 			public const int et_shared = 0x7f0d03b4;
 			public const int etAccountName = 0x7f0d03b5;

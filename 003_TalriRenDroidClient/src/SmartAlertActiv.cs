@@ -130,6 +130,7 @@ namespace TalriRen.Droid.Client
             // stored time.
             TimePickerDialog todayAgendaTimePicker = new TimePickerDialog(this, (object s, TimePickerDialog.TimeSetEventArgs e) =>
             {
+                settings = TFMDBManager.GetSettings();
                 // Seconds are always zero, so alerts fall on the whole minute.
                 settings.AgendaForTodayAlertTime = new TimeSpan(e.HourOfDay, e.Minute, 0);
                 // This save must come before the off/on cycle, because TurnOnAgenda reads the
@@ -155,6 +156,7 @@ namespace TalriRen.Droid.Client
 
             TimePickerDialog tomorrowAgendaTimePicker = new TimePickerDialog(this, (object s, TimePickerDialog.TimeSetEventArgs e) =>
             {
+                settings = TFMDBManager.GetSettings();
                 settings.AgendaForTomorrowAlertTime = new TimeSpan(e.HourOfDay, e.Minute, 0);
                 TFMDBManager.SaveSettings(settings);
                 AgendaAlertService.TurnOffAgenda(this);

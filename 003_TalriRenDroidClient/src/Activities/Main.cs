@@ -837,7 +837,7 @@ namespace TalriRen.Droid.Client.Activities
                          return;
                     }
                 var nf = FragmentManager.FindFragmentByTag<NotesFragment>("NotesFragment");
-                var txt = nf.View.FindViewById<OBVANEX_HelveticaET>(Resource.Id.et_notes);
+                var txt = nf.View.FindViewById<OBVANEX_HelveticaET>(Resource.Id.etNoteAdd);
                 // A non-empty notes field is stored as a new note before the task is saved.
                 if (!string.IsNullOrEmpty(txt.Text))
                 {
