@@ -364,9 +364,7 @@ namespace StandIn
                 case "drag":
                 {
                     Need(words, 4, "drag LISTID FROM TO");
-                    var view = FindView(words[1], 1, command);
-                    if (!(view is IDeviceDraggable draggable))
-                        throw new DeviceError(words[1] + " cannot be dragged");
+                    var draggable = (IDeviceDraggable)FindView(words[1], 1, command);
                     draggable.Drag(Number(words[2], "FROM") - 1, Number(words[3], "TO") - 1);
                     return null;
                 }
