@@ -301,10 +301,11 @@ namespace TalriRen.Droid.Client.Activities
             // Turning OFF PassCode
             if (requestCode == 6)
             {
-                // The passcode is cleared even if authentication was cancelled, while the switch
-                // stays on in that case.
+                // The passcode is cleared only when authentication succeeded; if it was cancelled
+                // the switch stays on.
                 passCodeSwitch.Checked &= !(resultCode == Result.Ok);
-                OBVANEXApp.PassCode = string.Empty;
+                if (resultCode == Result.Ok)
+                    OBVANEXApp.PassCode = string.Empty;
                 return;
             }
             if (requestCode == 45)
