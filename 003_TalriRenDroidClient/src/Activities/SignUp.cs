@@ -138,7 +138,16 @@ namespace TalriRen.Droid.Client.Activities
                 return;
             }
 
-            JObject jObject = JObject.Parse(restResponse.Content);
+            JObject jObject;
+            try
+            {
+                jObject = JObject.Parse(restResponse.Content);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+                OnServerError();
+                return;
+            }
             var responseData = jObject["errorCode"];
             if (responseData != null && responseData.Type == JTokenType.Integer)
             {
@@ -147,6 +156,9 @@ namespace TalriRen.Droid.Client.Activities
                 {
                     case -300:
                         RunOnUiThread(OnUserExists);
+                        break;
+                    default:
+                        OnServerError();
                         break;
                 }
             }
@@ -161,6 +173,10 @@ namespace TalriRen.Droid.Client.Activities
                 {
                     MoveToMain();
                     ApplicationServices.UploadTasksWithoutServerIDToServerAsync();
+                }
+                else
+                {
+                    OnServerError();
                 }
             }
         }
