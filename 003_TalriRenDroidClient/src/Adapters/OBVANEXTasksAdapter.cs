@@ -70,9 +70,9 @@ namespace TalriRen.Droid.Client.Adapters
               _vmTime = ServiceContainer.Resolve<TimeViewModel>();
               vmMain = ServiceContainer.Resolve<MainViewModel>();
             colorOrange = _context.Resources.GetColor (Resource.Color.OBVANEX_orange);
-            // The handler is added for every new adapter and never removed, so the view model
-            // holds on to each adapter it has been given.
-            vmTask.ItemListChanged += (sender, e) => NotifyDataSetChanged();
+            // The view model holds each adapter only weakly, and the handler removes itself once
+            // its adapter has been collected.
+            vmTask.ItemListChanged += new WeakItemListChangedHandler(this).OnItemListChanged;
 		}
 	    #endregion
 		#region Properties
@@ -798,6 +798,24 @@ namespace TalriRen.Droid.Client.Adapters
 	        }
 	    }
 
+
+	    private class WeakItemListChangedHandler
+	    {
+	        private readonly WeakReference<OBVANEXTasksAdapter> adapter;
+	        public WeakItemListChangedHandler(OBVANEXTasksAdapter adapter)
+	        {
+	            this.adapter = new WeakReference<OBVANEXTasksAdapter>(adapter);
+	        }
+
+	        public void OnItemListChanged(object sender, EventArgs e)
+	        {
+	            OBVANEXTasksAdapter target;
+	            if (adapter.TryGetTarget(out target))
+	                target.NotifyDataSetChanged();
+	            else
+	                vmTask.ItemListChanged -= OnItemListChanged;
+	        }
+	    }
 
 	    #region Drag and dorp
 	    public override Object GetItem(int position)
