@@ -71,7 +71,7 @@ namespace TalriRen.Droid.Client.Adapters
             View view = convertView ?? this.inflater.Inflate(ROW_NOTIFICATION_ITEM_RESOURCE, parent, false);
 
           // AlertTime is a string and may hold the literal text "null" as well as a real null;
-          // both skip the time label.
+          // both leave the time label empty.
           if (Reminders[position].AlertTime != null && Reminders[position].AlertTime != "null")
           {
             var time = Reminders[position].AlertTime.FromUnixTime();
@@ -80,6 +80,10 @@ namespace TalriRen.Droid.Client.Adapters
             tvTime.Text = time.HasValue? dateUtils.FormatDateNoYear(time.Value):string.Empty;
             // The separator is appended even when the date could not be parsed, leaving just " |".
             tvTime.Text += " |";
+          }
+          else
+          {
+            view.FindViewById<OBVANEX_HelveticaTV>(Resource.Id.notificationTime).Text = string.Empty;
           }
           // A LocalItemID of zero or less means no linked task, so the description is left as the
           // recycled view had it.
@@ -113,9 +117,10 @@ namespace TalriRen.Droid.Client.Adapters
           switch (type)
           {
             case ETaskType.Clock:
-              // Clock and unknown types clear the icon but keep any listener left on a recycled
-              // view.
+              // Clock clears the icon and its listener; unknown types clear the icon but keep any
+              // listener left on a recycled view.
               ivActionIcon.SetImageResource(Android.Resource.Color.Transparent);
+              ivActionIcon.SetOnClickListener(null);
 
               break;
             case ETaskType.Email:
