@@ -712,7 +712,7 @@ namespace TalriRen.Droid.Client
                                        attributesFragmentsViewPager.Visibility = ViewStates.Visible;
                                        // The pager's Y is read inside the end listener so it uses
                                        // the switcher's final position after it has moved.
-                                       attributesFragmentsViewPager.Animate().Y(attributesViewSwitcher.GetY() + attributesViewSwitcher.Height).Alpha(1);
+                                       attributesFragmentsViewPager.Animate().Y(attributesViewSwitcher.GetY() + attributesViewSwitcher.Height).Alpha(1).SetListener(null);
 
                                    }));
                 
@@ -725,7 +725,7 @@ namespace TalriRen.Droid.Client
                                     attributesFragmentsViewPager.Visibility = ViewStates.Invisible;
                                     // The switcher moves up only after the pager has faded, so the
                                     // two do not overlap while moving.
-                                    attributesViewSwitcher.Animate().YBy(-attributesViewSwitcher.Height);
+                                    attributesViewSwitcher.Animate().YBy(-attributesViewSwitcher.Height).SetListener(null);
 
                                     shortcutFrag.View.Animate().Y(topBarFrag.View.Height).SetDuration(300);
                                 }));
@@ -738,7 +738,7 @@ namespace TalriRen.Droid.Client
             // duration fits within the 550 ms delay used by the tab handlers.
             attributesFragmentsViewPager.Animate().Y(0).Alpha(0).SetListener(new AnimationEndListener(()=> {
                 attributesFragmentsViewPager.Visibility = ViewStates.Invisible;
-                attributesViewSwitcher.Animate().YBy(-attributesViewSwitcher.Height).SetDuration(200);
+                attributesViewSwitcher.Animate().YBy(-attributesViewSwitcher.Height).SetDuration(200).SetListener(null);
             }));
         }
         private void ShowAttributeBar()
@@ -746,7 +746,7 @@ namespace TalriRen.Droid.Client
             attributesViewSwitcher.Visibility = ViewStates.Visible;
             attributesViewSwitcher.Animate().Y(topBarFrag.View.Height).SetDuration(200).SetListener(new AnimationEndListener(()=> {
                 attributesFragmentsViewPager.Visibility = ViewStates.Visible;
-                attributesFragmentsViewPager.Animate().Y(attributesViewSwitcher.GetY() + attributesViewSwitcher.Height).Alpha(1);
+                attributesFragmentsViewPager.Animate().Y(attributesViewSwitcher.GetY() + attributesViewSwitcher.Height).Alpha(1).SetListener(null);
             }));
         }
           
@@ -785,11 +785,11 @@ namespace TalriRen.Droid.Client
                 
                 {
                     shortcutFrag.View.Animate().Y(-shortcutFrag.View.Height).SetDuration(300).Start();
-                    attributesViewSwitcher.Animate().Y(-attributesViewSwitcher.Height).SetDuration(300).Start();
+                    attributesViewSwitcher.Animate().Y(-attributesViewSwitcher.Height).SetDuration(300).SetListener(null).Start();
                     // The top bar is moved up by the combined heights of the invisibleBall and
                     // txtSelectDate views.
                     topBarFrag.View.Animate().Y(-topBarFrag.View.FindViewById<RelativeLayout>(Resource.Id.invisibleBall).Height - topBarFrag.View.FindViewById(Resource.Id.txtSelectDate).Height).SetDuration(300).Start();
-                    attributesFragmentsViewPager.Animate().Y(0).Alpha(0);
+                    attributesFragmentsViewPager.Animate().Y(0).Alpha(0).SetListener(null);
                 }
             }
         }
