@@ -308,6 +308,10 @@ namespace TalriRen.Tests
             Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap priority", "tap btnDone");
 
             Assert.Contains("ImageView iv_priority", device.Execute("item lv_Tasks 1"));
+
+            // The priority button of the attribute bar switches the stored High back to Normal.
+            Run(device, "tap btnPriority", "tap btnDoneOnSlider");
+            Assert.Equal((int)ETaskPriority.Normal, TFMDBManager.GetTasks().Single().Priority);
         }
 
         [Fact]

@@ -16,6 +16,7 @@ using TalriRen.ViewModels;
 using Vernacular;
 using Java.Lang;
 using System.Collections.Generic;
+using System.ComponentModel;
 
 using Math = System.Math;
 using System.Linq;
@@ -52,6 +53,12 @@ namespace TalriRen.Droid.Client
         readonly LabelsViewModel _vmLabels;
         readonly TimeViewModel _vmTime;
 
+        PropertyChangedEventHandler _tasksChanged;
+        PropertyChangedEventHandler _attributesChanged;
+        PropertyChangedEventHandler _notesChanged;
+        PropertyChangedEventHandler _sharedChanged;
+        PropertyChangedEventHandler _labelsChanged;
+
         RelativeLayout _attributesSlider;
         int height;
         private TopBarFragment TopBarFrag
@@ -77,11 +84,6 @@ namespace TalriRen.Droid.Client
             _vmTime = ServiceContainer.Resolve<TimeViewModel>();
         }
 
-        /// <summary>
-        /// Starts at NORMAL for every new fragment and is only changed by HandlePriorityClick, so
-        /// it can disagree with the selected task's Priority.
-        /// </summary>
-        int priority = (int)ETaskPriority.Normal;
         /// <summary>
         /// -1 means no attribute has been tapped yet; the first tap places the floater directly
         /// instead of animating it.
@@ -145,6 +147,7 @@ namespace TalriRen.Droid.Client
                     
                     var fmt = new DateTimeFormatter(Activity);
                     _tvTimeBottom.Text = EditItemViewModel.GetAttribute2Text(task, fmt.FormatDateNoYear);
+                    HandleBottom();
                 }
 
                 
@@ -155,6 +158,10 @@ namespace TalriRen.Droid.Client
 
         void ClearBottomData()
         {
+            _tvNotesBottom.Text = string.Empty;
+            _tvLabelsBottom.Text = string.Empty;
+            _tvShareBottom.Text = string.Empty;
+            _tvTimeBottom.Text = string.Empty;
             _tvPriorityBottom.Visibility = ViewStates.Gone;
             _tvNotesBottom.Visibility = ViewStates.Gone;
             _tvLabelsBottom.Visibility = ViewStates.Gone;
@@ -163,13 +170,13 @@ namespace TalriRen.Droid.Client
         }
 
         /// <summary>
-        /// Subscribes anonymous handlers that are never removed, so each call adds another set;
+        /// Subscribes handlers that are removed again in OnDestroyView;
         /// OnCreateView is the only caller.
         /// </summary>
         void SetPropertyChanges()
         {            
             
-            _vmTasks.PropertyChanged += (sender, e) =>
+            _vmTasks.PropertyChanged += _tasksChanged = (sender, e) =>
             {
                 if (e.PropertyName == "DueTime")
                 {
@@ -193,7 +200,7 @@ namespace TalriRen.Droid.Client
                         _tvTimeBottom.Visibility = ViewStates.Gone;
                 }
             };
-            _vmAttributes.PropertyChanged += (sender, e) =>
+            _vmAttributes.PropertyChanged += _attributesChanged = (sender, e) =>
             {
                 if (e.PropertyName == "Reset")
                 {
@@ -208,10 +215,9 @@ namespace TalriRen.Droid.Client
                 
                 
             };
-            _vmNotes.PropertyChanged += (sender, e) =>
+            _vmNotes.PropertyChanged += _notesChanged = (sender, e) =>
                 {
-                    // Only a positive note count updates the text; dropping to zero leaves the
-                    // previous count shown.
+                    // A positive note count shows the count; dropping to zero clears the text.
                     if (e.PropertyName == "Notes" && (_vmTasks.SelectedItem as OBVANEX_Task).Notes != null)
                     {
                         int notes = (_vmTasks.SelectedItem as OBVANEX_Task).Notes.Count; 
@@ -221,9 +227,14 @@ namespace TalriRen.Droid.Client
                             _tvNotesBottom.Text = notes.ToString();
                             HandleBottom();
                         }
+                        else
+                        {
+                            _tvNotesBottom.Text = string.Empty;
+                            HandleBottom();
+                        }
                     }
                 };
-            _vmShared.PropertyChanged += (sender, e) =>
+            _vmShared.PropertyChanged += _sharedChanged = (sender, e) =>
                 {
                     if (e.PropertyName == "Shared")
                     {
@@ -242,7 +253,7 @@ namespace TalriRen.Droid.Client
                     }
                 };
 
-            _vmLabels.PropertyChanged += (sender, e) =>
+            _vmLabels.PropertyChanged += _labelsChanged = (sender, e) =>
                 {
                     if (e.PropertyName == "LabelsOfTask")
                     {
@@ -283,6 +294,16 @@ namespace TalriRen.Droid.Client
 
 
             return v;
+        }
+
+        public override void OnDestroyView()
+        {
+            _vmTasks.PropertyChanged -= _tasksChanged;
+            _vmAttributes.PropertyChanged -= _attributesChanged;
+            _vmNotes.PropertyChanged -= _notesChanged;
+            _vmShared.PropertyChanged -= _sharedChanged;
+            _vmLabels.PropertyChanged -= _labelsChanged;
+            base.OnDestroyView();
         }
 
         void Init(View v)
@@ -446,17 +467,15 @@ namespace TalriRen.Droid.Client
 
             CloseKeyboard();
             
-            // Toggles on the fragment's own priority field, not on the task's stored priority, so
-            // after SetValues shows a high-priority task the first tap still takes the NORMAL
-            // branch.
-            switch ((ETaskPriority)priority)
+            // Toggles on the selected task's stored priority, so the first tap always switches
+            // away from what SetValues showed.
+            switch ((ETaskPriority)_vmTasks.SelectedItem.Priority)
             {
                 case ETaskPriority.Normal:
                     _tvPriorityBottom.Text = Catalog.GetString("High");
                     _tvPriorityBottom.SetTextColor(Color.Red);
                     _btnPriority.SetBackgroundResource(Resource.Drawable.priority_high);
                     _vmTasks.SelectedItem.Priority = (int)ETaskPriority.High;
-                    priority = (int)ETaskPriority.High;
                     HandleBottom();
                     break;
                 case ETaskPriority.High:
@@ -464,7 +483,6 @@ namespace TalriRen.Droid.Client
                     _btnPriority.SetBackgroundResource(Resource.Drawable.priority_normal);
                     _tvPriorityBottom.SetTextColor(Resources.GetColor(Resource.Color.dark));
                     _vmTasks.SelectedItem.Priority = (int)ETaskPriority.Normal;
-                    priority = (int)ETaskPriority.Normal;
                     HandleBottom();
                     break;
                 default:
