@@ -23,6 +23,12 @@ namespace TalriRen.Droid.Client
 		private TasksViewModel vmTask;
 		public List<BaseItem> Bdays { get; set; }
 
+		public BirthdaysGrpFrag()
+		{
+			Bdays = new List<BaseItem>();
+			vmTask = ServiceContainer.Resolve<TasksViewModel>();
+		}
+
 		public BirthdaysGrpFrag(BaseItem item)
 		{
 			var bdayGrp = (BirthdaysGroup)item;
