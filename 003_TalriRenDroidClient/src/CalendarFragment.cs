@@ -34,6 +34,8 @@ namespace TalriRen.Droid.Client
 	public class CalendarFragment : Fragment
 	{
 		TasksViewModel vmTask;
+		System.ComponentModel.PropertyChangedEventHandler taskPropertyChangedHandler;
+		EventHandler itemListChangedHandler;
 
 		TextView monthTitle;
 		TextView monthLabel;
@@ -297,8 +299,8 @@ namespace TalriRen.Droid.Client
 		{
 			vmTask = ServiceContainer.Resolve<TasksViewModel>();
 			// Only the "changes" property triggers a refresh; the handler holds a reference to
-			// this fragment for as long as the view model keeps it.
-			vmTask.PropertyChanged += (sender, e) =>
+			// this fragment until OnDestroyView removes it.
+			vmTask.PropertyChanged += taskPropertyChangedHandler = (sender, e) =>
 			{
 				if (e.PropertyName == "changes" && Activity != null)
 					Activity.RunOnUiThread(
@@ -496,7 +498,7 @@ namespace TalriRen.Droid.Client
 
 			UpdateCalendarPickerAsync(calManager, calendarView, DateTime.Today);
 
-			vmTask.ItemListChanged += (sender, e) =>
+			vmTask.ItemListChanged += itemListChangedHandler = (sender, e) =>
 			{
 				UpdateCalendarAsync();
 			};
@@ -740,6 +742,13 @@ namespace TalriRen.Droid.Client
 
 			// Update the Calendar View anyway to cover the case when app restarts from background
 			this.UpdateCalendarAsync();
+		}
+
+		public override void OnDestroyView()
+		{
+			vmTask.PropertyChanged -= taskPropertyChangedHandler;
+			vmTask.ItemListChanged -= itemListChangedHandler;
+			base.OnDestroyView();
 		}
 	}
 }
