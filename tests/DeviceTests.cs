@@ -627,6 +627,18 @@ namespace TalriRen.Tests
         }
 
         [Fact]
+        public void ATimedEventsEndMovedBackToItsStartDayKeepsItsStart()
+        {
+            var device = SkippedToMain();
+            string day = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            Run(device, "tap btnAddItem", "type taskInput Dentist", "tap eventBtn", "tap startDateLbl", "dialog " + day, "tap startsTimeLbl", "dialog 10:00",
+                "tap endDateLbl", "dialog " + DateTime.Today.AddDays(8).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+
+            string screen = Run(device, "tap endDateLbl", "dialog " + day);
+            Assert.Contains("startDateLbl " + Regex.Match(screen, "endDateLbl (\"[^\"]*\")").Groups[1].Value, screen);
+        }
+
+        [Fact]
         public void AVoiceNoteAndAPhotoNoteInTheInlineEditorAreKeptAndThePhotoOpensInTheViewer()
         {
             var device = MainWithTask("Buy milk");

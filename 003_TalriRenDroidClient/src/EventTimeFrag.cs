@@ -220,7 +220,7 @@ namespace TalriRen.Droid.Client
                     castInst.EndDate = newEndDate + castInst.EndDate.Value.TimeOfDay;
                 }
                 //The change got reverted
-                if (newEndDate < castInst.StartDate)
+                if ((Item.AllDay ? newEndDate : castInst.EndDate.Value) < castInst.StartDate)
                 {
                     var oldStart = castInst.StartDate;
                     castInst.StartDate = castInst.EndDate.Value - gap;
