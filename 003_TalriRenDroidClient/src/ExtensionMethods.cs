@@ -19,7 +19,7 @@ namespace TalriRen.Droid.Client
 		public static void HideKeyboard(this EditText view, HideSoftInputFlags flags = HideSoftInputFlags.None)
 		{
 			var manager = (InputMethodManager)view.Context.GetSystemService(Context.InputMethodService);
-			manager.HideSoftInputFromInputMethod(view.WindowToken, flags);
+			manager.HideSoftInputFromWindow(view.WindowToken, flags);
 		}
 
 		/// <summary>
