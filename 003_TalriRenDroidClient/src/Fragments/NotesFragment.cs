@@ -95,9 +95,8 @@ namespace TalriRen.Droid.Client.Fragments
 			{
 				int pos = e.Position;
 
-				// The note is looked up in the selected task's list, while the adapter may be
-				// showing another list after LoadNotes.
-				var notes = _vmTask.SelectedItem.Notes;
+				// The note is looked up in the list the adapter is currently showing.
+				var notes = _adapter.Notes;
 
 				if (notes[pos] != null)
 				{
@@ -180,12 +179,20 @@ namespace TalriRen.Droid.Client.Fragments
 
 			_lvNotes.ScrollingCacheEnabled = false;
 
-			_vmNotes.PropertyChanged += (sender, e) =>
-			{
-				HandlePropertyChanges(e);
-			};
+			_vmNotes.PropertyChanged += OnNotesPropertyChanged;
 
 			return v;
+		}
+
+		private void OnNotesPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			HandlePropertyChanges(e);
+		}
+
+		public override void OnDestroyView()
+		{
+			_vmNotes.PropertyChanged -= OnNotesPropertyChanged;
+			base.OnDestroyView();
 		}
 
 		private void HidekeyBoard()
