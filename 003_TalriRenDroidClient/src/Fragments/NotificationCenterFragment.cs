@@ -30,6 +30,7 @@ namespace TalriRen.Droid.Client.Fragments
         OBVANEX_NotificationsAdapter adapter;
         TextView _tvCountNotifications;
         Button _btnDone;
+        EventHandler missedRemindersChanged;
 
         public NotificationCenterFragment()
         {
@@ -51,9 +52,14 @@ namespace TalriRen.Droid.Client.Fragments
         {
             base.OnAttach(activity);
             // The event may be raised off the UI thread (TasksFragment raises it from Task.Run),
-            // so the adapter is only touched on the UI thread. Every attach adds one more handler,
-            // and no handler is ever removed.
-            _vmTask.UpdateMissedRemindersCount += delegate { activity.RunOnUiThread(() => { adapter.Reminders = _vmTask.MissedReminders; adapter.NotifyDataSetChanged(); }); };
+            // so the adapter is only touched on the UI thread. OnDetach removes the handler again.
+            _vmTask.UpdateMissedRemindersCount += missedRemindersChanged = delegate { activity.RunOnUiThread(() => { adapter.Reminders = _vmTask.MissedReminders; adapter.NotifyDataSetChanged(); }); };
+        }
+
+        public override void OnDetach()
+        {
+            _vmTask.UpdateMissedRemindersCount -= missedRemindersChanged;
+            base.OnDetach();
         }
 
         public override void OnResume()
@@ -107,14 +113,15 @@ namespace TalriRen.Droid.Client.Fragments
             if (ll_attr == null)
                 return;
 
-            // Only the visible child views are walked, so a child index is compared with
-            // e.Position, which counts from the top of the whole list. This is accordion
+            // Only the visible child views are walked, so the first visible position is added to a
+            // child index before it is compared with e.Position, which counts from the top of the
+            // whole list. This is accordion
             // behaviour: the other rows collapse so that at most one stays open.
             for (int i = 0; i < _lvNotifications.ChildCount; i++)
             {
                 var row = _lvNotifications.GetChildAt(i);
                 var ll_attrib = row.FindViewById<LinearLayout>(Resource.Id.ll_attributes);
-                if (i != e.Position && ll_attrib != null)
+                if (i + _lvNotifications.FirstVisiblePosition != e.Position && ll_attrib != null)
                 {
                     _lvNotifications.GetChildAt(i).SetBackgroundColor(Android.Graphics.Color.Transparent);
                     ColapseAnim anim = new ColapseAnim(ll_attrib);
