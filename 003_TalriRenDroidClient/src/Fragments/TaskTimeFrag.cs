@@ -24,6 +24,7 @@ namespace TalriRen.Droid.Client.Fragments
 		{
 				readonly TimeViewModel _vmTime;
 				readonly TasksViewModel _vmTask;
+				PropertyChangedEventHandler reminderChanged;
 		
 				RelativeLayout _btnDueTime;
 				RelativeLayout _llDueDate;
@@ -115,9 +116,9 @@ namespace TalriRen.Droid.Client.Fragments
 		}
 		private void HandleReminderChanges ()
 		{
-			// This subscribes a second handler on every OnCreateView. Any "CurrentReminder" change
-			// throws, so that property must not be raised while this fragment is subscribed.
-			_vmTime.PropertyChanged += (object sender, PropertyChangedEventArgs e) => { 
+			// OnCreateView subscribes this handler and OnDestroyView removes it. Any "CurrentReminder"
+			// change throws, so that property must not be raised while this fragment is subscribed.
+			_vmTime.PropertyChanged += reminderChanged = (object sender, PropertyChangedEventArgs e) => { 
 				
 				if(e.PropertyName == "CurrentReminder") 
 				{
@@ -156,6 +157,14 @@ namespace TalriRen.Droid.Client.Fragments
 		void SubscribeToEvents ()
 		{
 			_vmTime.PropertyChanged += _vmTime_PropertyChanged;
+		}
+
+		public override void OnDestroyView ()
+		{
+			_vmTime.PropertyChanged -= _vmTime_PropertyChanged;
+			_vmTime.PropertyChanged -= reminderChanged;
+			_vmTask.PropertyChanged -= _vmTask_PropertyChanged;
+			base.OnDestroyView ();
 		}
 
 		void _vmTime_PropertyChanged (object sender, PropertyChangedEventArgs e)
