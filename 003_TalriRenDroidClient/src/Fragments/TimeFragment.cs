@@ -25,6 +25,7 @@ namespace TalriRen.Droid.Client.Fragments
     {
         readonly TimeViewModel _vmTime;
         readonly TasksViewModel _vmTask;
+        PropertyChangedEventHandler reminderChanged;
 
         RelativeLayout _btnDueTime, _llDueDate;
         TextView _tvSetReminder, _tvSetRepeat, _tvDueTime, _tvDueDate, _tvCalTopDay,
@@ -90,7 +91,7 @@ namespace TalriRen.Droid.Client.Fragments
         void HandleReminderChanges ()
         {
             // Raising CurrentReminder on the time view model throws from inside this handler.
-            _vmTime.PropertyChanged += (sender, e) =>  {
+            _vmTime.PropertyChanged += reminderChanged = (sender, e) =>  {
                 if(e.PropertyName == "CurrentReminder"){
                     throw new NotImplementedException("should not be used");
                 }
@@ -113,6 +114,14 @@ namespace TalriRen.Droid.Client.Fragments
         void SubscribeToEvents ()
         {
             _vmTime.PropertyChanged += _vmTime_PropertyChanged;
+        }
+
+        public override void OnDestroyView ()
+        {
+            _vmTime.PropertyChanged -= _vmTime_PropertyChanged;
+            _vmTime.PropertyChanged -= reminderChanged;
+            _vmTask.PropertyChanged -= _vmTask_PropertyChanged;
+            base.OnDestroyView ();
         }
 
         void _vmTime_PropertyChanged (object sender, PropertyChangedEventArgs e)
