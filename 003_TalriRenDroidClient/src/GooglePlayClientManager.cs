@@ -258,6 +258,10 @@ namespace TalriRen.Droid.Client
 			// A cancelled result ends the flow, without calling the error callback.
 			if(result == Result.Canceled)
 			{
+				if (requestCode == GooglePlayClientManager.GooglePlusResolutionRequestCode)
+				{
+					this.intentInProgress = false;
+				}
 				return;
 			}
 			switch(requestCode)
