@@ -44,6 +44,7 @@ namespace TalriRen.Droid.Client
 		ProgressDialog progressDialog;
 		FacebookManager facebookManager;
         GooglePlayClientManager gPlusManager;
+        bool gPlusTokenRetried;
 
         public MyLinksSocialNetworks()
         {
@@ -80,10 +81,17 @@ namespace TalriRen.Droid.Client
                     Toast.MakeText(this, Catalog.GetString("Login Failed"), ToastLength.Short).Show();
                     break;
                 case SignInViewModel.SignUpResult.NOT_REGISTERED:
-                    // On an invalid token the cached token is cleared and sign-in retried with
-                    // this same method as the callback. The progress dialog stays open, and a
-                    // token rejected every time keeps retrying.
+                    // On an invalid token the cached token is cleared and sign-in retried once with
+                    // this same method as the callback. The progress dialog stays open during the
+                    // retry; a second rejection ends with the failure toast.
                     await gPlusManager.ClearTokenAsync(serverCode);
+                    if (gPlusTokenRetried)
+                    {
+                        progressDialog.Dismiss();
+                        Toast.MakeText(this, Catalog.GetString("Login Failed"), ToastLength.Short).Show();
+                        break;
+                    }
+                    gPlusTokenRetried = true;
                     gPlusManager.SignInGetTokensAsync(LinkGooglePlusAndCreateAccount, OnGPlusError);
                     break;
                 case SignInViewModel.SignUpResult.CONNERR:
@@ -100,6 +108,7 @@ namespace TalriRen.Droid.Client
         {
             progressDialog = new CustomProgressDialog(this);
             progressDialog.Show();
+            gPlusTokenRetried = false;
 
             // Whether a local account exists decides between signing up through Google+ and
             // attaching Google+ to the current account.
