@@ -205,8 +205,9 @@ namespace TalriRen.Droid.Client
                     sound = new OBVANEX_SoundModel { Selected = true, Title = title, Uri = uri.ToString() };
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                OBVANEXApp.LogException(ex);
             }
 
             return sound;
@@ -221,6 +222,8 @@ namespace TalriRen.Droid.Client
             switch (v.Id)
             {
                 case Resource.Id.btnSetSoundReminder:
+                    if (currentSound == null)
+                        break;
                     vm.SaveSoundSetting(currentSound.Title, currentSound.Uri);
                     var result = new Intent();
 
