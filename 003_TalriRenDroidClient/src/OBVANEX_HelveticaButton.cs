@@ -18,16 +18,17 @@ namespace TalriRen.Droid.Client
 		}
 
 		/// <summary>
-		/// Only the one-argument constructor stores the context; the others call Initialize with a
-		/// null context.
+		/// Every constructor stores the context before calling Initialize.
 		/// </summary>
 		public OBVANEX_HelveticaButton(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
+			this.context = context;
 			this.Initialize();
 		}
 
 		public OBVANEX_HelveticaButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
+			this.context = context;
 			this.Initialize();
 		}
 
