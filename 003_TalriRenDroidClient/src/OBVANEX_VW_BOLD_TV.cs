@@ -24,12 +24,13 @@ namespace TalriRen.Droid.Client
 		}
 
 		/// <summary>
-		/// This overload leaves the context field unset, so Initialize passes null to the typeface
-		/// provider.
+		/// This overload also sets the context field before calling Initialize, so the typeface
+		/// provider receives the context.
 		/// </summary>
 		public OBVANEX_VW_BOLD_TV(Context context, IAttributeSet attrs, int defStyle)
 			: base(context, attrs, defStyle)
 		{
+			this.context = context;
 			Initialize();
 		}
 
