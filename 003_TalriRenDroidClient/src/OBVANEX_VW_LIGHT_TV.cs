@@ -24,12 +24,13 @@ namespace TalriRen.Droid.Client
 		}
 
 		/// <summary>
-		/// This overload leaves the context field unset, so Initialize passes null to the typeface
+		/// This overload sets the context field before Initialize passes it to the typeface
 		/// provider.
 		/// </summary>
 		public OBVANEX_VW_LIGHT_TV(Context context, IAttributeSet attrs, int defStyle)
 			: base(context, attrs, defStyle)
 		{
+			this.context = context;
 			Initialize();
 		}
 
