@@ -16,7 +16,7 @@ using TalriRen.Data.CommonDataObjects;
 
 namespace TalriRen.Droid.Client
 {
-    [BroadcastReceiver(Label = "Taskplanner Tasks List")]
+    [BroadcastReceiver(Label = "Taskplanner Tasks List", Exported = false)]
     [IntentFilter(new[] { "android.appwidget.action.APPWIDGET_UPDATE" })]
     [MetaData("android.appwidget.provider", Resource = "@xml/widget_info")]
     public class TaskListAppWidgetProvider : AppWidgetProvider
