@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using TalriRen.Data;
@@ -57,6 +58,18 @@ namespace TalriRen.Tests
             Assert.Contains("imgBtnTrash", device.Execute("swipe tvTaskName right"));
             Assert.Equal((int)EItemStatus.Completed, TFMDBManager.GetTasks().Single().Status);
             Assert.DoesNotContain("imgBtnTrash", device.Execute("swipe tvTaskName right"));
+            Assert.Equal((int)EItemStatus.Active, TFMDBManager.GetTasks().Single().Status);
+        }
+
+        [Fact]
+        public void AWeeklyTaskWithoutAReminderCompletedAsASeriesIsReopenedBySwipe()
+        {
+            var device = MainWithTask("Water plants");
+            Run(device, "tap tvTaskName", "tap tasktime_due_date", "type datePicker1 " + DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), "tap dateBtnDone",
+                "tap tv_ReminderText", "tap DT_CancelButton", "tap repeater_tv", "item lvPopupSoundReminder 2", "tap btnSetRepeatedUnit", "tap btnDoneOnSlider",
+                "swipe tvTaskName right", "tap positiveBtn", "swipe tvTaskName right");
+
+            Assert.DoesNotContain("imgBtnTrash", device.Execute("tap neutralBtn"));
             Assert.Equal((int)EItemStatus.Active, TFMDBManager.GetTasks().Single().Status);
         }
 

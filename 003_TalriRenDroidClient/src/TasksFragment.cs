@@ -400,7 +400,7 @@ namespace TalriRen.Droid.Client
                 reminders.SetNotification(_vmTask.SelectedItem.ID, null);
             }
 
-            if (status == EItemStatus.Reopened)
+            if (status == EItemStatus.Reopened && _vmTask.SelectedItem.Reminder != null)
             {
                 reminders.SetNotification(_vmTask.SelectedItem.ID, _vmTask.SelectedItem.Reminder.AlertTime.FromUnixTime());
             }
@@ -411,8 +411,8 @@ namespace TalriRen.Droid.Client
         public override void OnResume()
         {
             base.OnResume();
-            // A new adapter is built and a handler is attached on every resume. OnPause never
-            // detaches that handler, so repeated resumes stack duplicate handlers.
+            // A new adapter is built and a handler is attached on every resume. OnPause
+            // detaches that handler again.
             _vmTask = ServiceContainer.Resolve<TasksViewModel>();
             SetAdatpers();
             _vmTask.PropertyChanged += HandlePropertyChanged;
@@ -444,6 +444,7 @@ namespace TalriRen.Droid.Client
         public override void OnPause()
         {
             lastActiveDay = DateTime.Now.Date;
+            _vmTask.PropertyChanged -= HandlePropertyChanged;
 
             base.OnPause();
         }
