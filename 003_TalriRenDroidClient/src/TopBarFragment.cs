@@ -96,13 +96,21 @@ namespace TalriRen.Droid.Client
             // The event may come from a background thread, so the update is marshalled to the UI
             // thread. While the fragment is detached, Activity is null and the update is dropped;
             // OnResume refreshes the badge instead.
-            _vmTask.UpdateMissedRemindersCount += (sender, e) =>
-                {
-                    if (Activity != null)
-                        Activity.RunOnUiThread(UpdateMissedRemindersIndctr);
-                };
+            _vmTask.UpdateMissedRemindersCount += OnUpdateMissedRemindersCount;
         }
         #endregion
+
+        private void OnUpdateMissedRemindersCount(object sender, EventArgs e)
+        {
+            if (Activity != null)
+                Activity.RunOnUiThread(UpdateMissedRemindersIndctr);
+        }
+
+        public override void OnDestroy()
+        {
+            _vmTask.UpdateMissedRemindersCount -= OnUpdateMissedRemindersCount;
+            base.OnDestroy();
+        }
 
         #region Methods
 		/// <summary>
@@ -137,7 +145,7 @@ namespace TalriRen.Droid.Client
                 btnCircle.Animate().Alpha(0F).SetListener(new AnimationEndListener(() =>
                 {
                     btnCircle.Text = missedRemindersNewCount.ToString();
-                    btnCircle.Animate().Alpha(1F);
+                    btnCircle.Animate().Alpha(1F).SetListener(null);
                 }));
             }
             else if (missedRemindersNewCount > 0)
@@ -146,7 +154,7 @@ namespace TalriRen.Droid.Client
             }
             else
             {
-                btnCircle.Animate().Alpha(0F);
+                btnCircle.Animate().Alpha(0F).SetListener(null);
             }
 
             // Store the count that is now shown, so the next event compares against it. If this is
@@ -668,14 +676,14 @@ namespace TalriRen.Droid.Client
                 viewByBtn.Animate().Alpha(0F).SetListener(new AnimationEndListener(() =>
                     {
                         viewByBtn.SetImageResource(Resource.Drawable.ViewbyTime);
-                        viewByBtn.Animate().Alpha(1F);
+                        viewByBtn.Animate().Alpha(1F).SetListener(null);
                     }));
             }
             else {
                 viewByBtn.Animate().Alpha(0F).SetListener(new AnimationEndListener(() =>
                 {
                     viewByBtn.SetImageResource(Resource.Drawable.ViewbyDate);
-                    viewByBtn.Animate().Alpha(1F);
+                    viewByBtn.Animate().Alpha(1F).SetListener(null);
                 }));
             }
         }
@@ -685,7 +693,7 @@ namespace TalriRen.Droid.Client
             if (isChangedToTasksView)
             {
                 viewByBtn.Visibility = ViewStates.Visible;
-                viewByBtn.Animate().Alpha(1F);
+                viewByBtn.Animate().Alpha(1F).SetListener(null);
             }
             else
             {
