@@ -148,6 +148,12 @@ namespace TalriRen.Droid.Client.Fragments
 			return view;
 		}
 
+		public override void OnDestroyView ()
+		{
+			_vmLabels.PropertyChanged -= _vmLabels_PropertyChanged;
+			base.OnDestroyView ();
+		}
+
 		/// <summary>
 		/// Builds a fresh adapter for the given task and clears the input, so it needs OnCreateView
 		/// to have run first.
