@@ -44,6 +44,7 @@ namespace TalriRen.Droid.Client
 		ImageButton _btnDelete;
 		
 		private readonly TimeViewModel _vmTime;
+		System.ComponentModel.PropertyChangedEventHandler priorityChanged;
 
 		/// <summary>
 		/// Views are updated before taskInstance is replaced, so the complete/delete handlers keep
@@ -292,7 +293,7 @@ namespace TalriRen.Droid.Client
 
 			// Keeps the priority marker in sync when Priority changes elsewhere. This relies on
 			// SelectedItem being non-null when the event fires.
-			_vmTask.PropertyChanged += (sender, e) =>
+			_vmTask.PropertyChanged += priorityChanged = (sender, e) =>
 			{
 				if (e.PropertyName == "Priority")
 				{
@@ -306,6 +307,12 @@ namespace TalriRen.Droid.Client
 			tvTitle.Selected = true;
 
 			return view;
+		}
+
+		public override void OnDestroyView()
+		{
+			_vmTask.PropertyChanged -= priorityChanged;
+			base.OnDestroyView();
 		}
 
 		void SetValueTaskTitle()
