@@ -27,11 +27,12 @@ namespace TalriRen.Droid.Client.CustomViews
 		}
 
 		/// <summary>
-		/// This constructor does not store the context, so Initialize passes a null context here.
+		/// This constructor also stores the context before Initialize passes it on.
 		/// </summary>
 		public OBVANEX_HelveticaTV(Context context, IAttributeSet attrs, int defStyle)
 			: base(context, attrs, defStyle)
 		{
+			this.context = context;
 			Initialize();
 		}
 
