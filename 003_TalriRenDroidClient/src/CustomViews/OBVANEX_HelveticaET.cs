@@ -28,10 +28,11 @@ namespace TalriRen.Droid.Client.CustomViews
 		{
 		}
 		/// <summary>
-		/// The context field stays null on this path, so the font lookup gets a null context.
+		/// The context field is set on this path too, so the font lookup gets the context.
 		/// </summary>
 		public OBVANEX_HelveticaET(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
+			this.context = context;
 			Initialize();
 		}
 
