@@ -308,6 +308,10 @@ namespace TalriRen.Tests
             Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap priority", "tap btnDone");
 
             Assert.Contains("ImageView iv_priority", device.Execute("item lv_Tasks 1"));
+
+            // The priority button of the attribute bar switches the stored High back to Normal.
+            Run(device, "tap btnPriority", "tap btnDoneOnSlider");
+            Assert.Equal((int)ETaskPriority.Normal, TFMDBManager.GetTasks().Single().Priority);
         }
 
         [Fact]
@@ -620,6 +624,18 @@ namespace TalriRen.Tests
             device.Execute("tap btnDone");
 
             Assert.Contains("EventReminderService", device.Execute("alarms"));
+        }
+
+        [Fact]
+        public void ATimedEventsEndMovedBackToItsStartDayKeepsItsStart()
+        {
+            var device = SkippedToMain();
+            string day = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            Run(device, "tap btnAddItem", "type taskInput Dentist", "tap eventBtn", "tap startDateLbl", "dialog " + day, "tap startsTimeLbl", "dialog 10:00",
+                "tap endDateLbl", "dialog " + DateTime.Today.AddDays(8).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+
+            string screen = Run(device, "tap endDateLbl", "dialog " + day);
+            Assert.Contains("startDateLbl " + Regex.Match(screen, "endDateLbl (\"[^\"]*\")").Groups[1].Value, screen);
         }
 
         [Fact]
