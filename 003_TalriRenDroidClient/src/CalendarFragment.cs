@@ -611,13 +611,13 @@ namespace TalriRen.Droid.Client
 			{
 				// Completed instructional link tasks open the links screen instead of the task
 				// details.
-				if (task.IsInstrucational && task.Status == 1 && task.IsMyLinks)
+				if (task.IsInstrucational && task.Status == (int)EItemStatus.Active && task.IsMyLinks)
 				{
 					Activity.StartActivity(typeof(MyLinks));
 					return;
 				}
 
-				if (task.Status == 1)
+				if (task.Status == (int)EItemStatus.Active)
 				{
 					var str = JsonConvert.SerializeObject(task);
 					// The task is copied through JSON so edits to the selected item do not change

@@ -143,10 +143,10 @@ namespace TalriRen.Droid.Client
 					task.ShareParticipants.Count > 0 ?
 					ViewStates.Visible : ViewStates.Gone;
 			    
-				// Status 1 draws the item as an open to-do. Any other status draws it struck
+				// Active draws the item as an open to-do. Any other status draws it struck
 				// through with a delete button. Holders are recycled, so both branches must set
 				// the title colour, strike flag and action button every time.
-				if (task.Status == 1)
+				if (task.Status == (int)EItemStatus.Active)
 				{
 
 				    if (task.IsMyLinks)

@@ -321,8 +321,8 @@ namespace TalriRen.Droid.Client
 
 		void SetValueTaskPriority(int priority)
 		{
-			// The marker is shown only for priority 2; every other value hides it.
-			_ivPriority.Visibility = priority == 2 ? ViewStates.Visible : ViewStates.Invisible;
+			// The marker is shown only for High priority; every other value hides it.
+			_ivPriority.Visibility = priority == (int)ETaskPriority.High ? ViewStates.Visible : ViewStates.Invisible;
 		}
 
 		/// <summary>

@@ -141,12 +141,12 @@ namespace TalriRen.Droid.Client
                         var item = new Data.OBVANEX_Task
                         {
                             Text = Vernacular.Catalog.GetString("Pay bill") + " - " + _etAccountName.Text,
-                            Reccurence = new OBVANEX_Recurrence(3),
+                            Reccurence = new OBVANEX_Recurrence((int)ETaskRecurrenceUnit.Month),
                             Reminder = reminder,
                             AllDay = true,
                             EndDate = end,
-                            Status = 1,
-                            TaskType = 11,
+                            Status = (int)EItemStatus.Active,
+                            TaskType = (int)ETaskType.SubAccount,
                             ThirdPartyId = subAccount.SubNonProviderID
                         };
 

@@ -69,9 +69,9 @@ namespace TalriRen.Droid.Client.Adapters
             txtDate.Text = this._bdTasks[position].EndDate.HasValue ? this._bdTasks[position].EndDate.Value.ToString("MMM dd").ToUpper() : string.Empty;
             // The "Birthday -" prefix becomes a single space, so the name keeps a leading blank.
             txtTask.Text = this._bdTasks[position].Text.Replace("Birthday -", " ").ToString();
-            // Only priority 2 shows the filled star; any other value hides it but keeps its space
+            // Only High priority shows the filled star; any other value hides it but keeps its space
             // as Invisible.
-            if (this._bdTasks[position].Priority == 2)
+            if (this._bdTasks[position].Priority == (int)ETaskPriority.High)
             {
                 view.FindViewById<ImageView>(Resource.Id.bdstarNotChecked).SetBackgroundResource(Resource.Drawable.starchecked);
                 view.FindViewById<ImageView>(Resource.Id.bdstarNotChecked).Visibility = ViewStates.Visible;
