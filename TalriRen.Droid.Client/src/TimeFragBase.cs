@@ -97,7 +97,7 @@ namespace TalriRen.Droid.Client
 			switch (requestCode)
 			{
 				case SetReminderUpdateTimeRequest:
-					if ((int)resultCode == (int)Result.Ok)
+					if (resultCode == Result.Ok)
 					{
 						EditItemViewModel.SetReminder(this.Item, data.GetStringExtra("AlertTime"));
 					}
@@ -117,7 +117,7 @@ namespace TalriRen.Droid.Client
 					this.ReminderTV.Text = EditItemViewModel.ProduceReminderLabel(this.Item, new DateTimeFormatter(this.Activity).FormatDateTime);
 					break;
 				case SetReminderEventRequest:
-					if ((int)resultCode == (int)Result.Ok)
+					if (resultCode == Result.Ok)
 					{
 						EditItemViewModel.SetReminder(this.Item, data.GetIntExtra("choice", 0));
 					}
@@ -135,7 +135,7 @@ namespace TalriRen.Droid.Client
 					this.ReminderTV.Text = EditItemViewModel.ProduceReminderLabel(this.Item, new DateTimeFormatter(this.Activity).FormatDateTime);
 					break;
 				case SetRepeatedUnitRequest:
-					if ((int)resultCode == (int)Result.Ok)
+					if (resultCode == Result.Ok)
 					{
 						// A missing "rec" extra becomes Never, which clears the repeat.
 						unit = (ETaskRecurrenceUnit)data.GetIntExtra("rec", (int)ETaskRecurrenceUnit.None);

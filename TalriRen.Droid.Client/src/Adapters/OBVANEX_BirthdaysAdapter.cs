@@ -68,7 +68,7 @@ namespace TalriRen.Droid.Client.Adapters
             // For example an end date of 5 March shows as "MAR 05"; no end date shows nothing.
             txtDate.Text = this._bdTasks[position].EndDate.HasValue ? this._bdTasks[position].EndDate.Value.ToString("MMM dd").ToUpper() : string.Empty;
             // The "Birthday -" prefix becomes a single space, so the name keeps a leading blank.
-            txtTask.Text = this._bdTasks[position].Text.Replace("Birthday -", " ").ToString();
+            txtTask.Text = this._bdTasks[position].Text.Replace("Birthday -", " ");
             // Only High priority shows the filled star; any other value hides it but keeps its space
             // as Invisible.
             if (this._bdTasks[position].Priority == (int)ETaskPriority.High)

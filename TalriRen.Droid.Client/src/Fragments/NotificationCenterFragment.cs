@@ -164,7 +164,7 @@ namespace TalriRen.Droid.Client.Fragments
             {
                 // 10003 is the request code OnClick uses to start NotificationSnoozeActivity.
                 case 10003:
-                    if ((int)resultCode == (int)Result.Ok)
+                    if (resultCode == Result.Ok)
                     {
                         // Uses a 5 minute snooze if the result carries no time; TaskId falls back
                         // to -1.
