@@ -19,6 +19,9 @@ namespace StandIn
 
         sealed class LooperContext : SynchronizationContext
         {
+            // Counted per phone, so that an old phone's handler ending after Clear does not offset a new one's.
+            internal int pendingAsync;
+
             public override void Post(SendOrPostCallback d, object state)
             {
                 UiThread.Post(() => d(state));
@@ -37,12 +40,12 @@ namespace StandIn
             // async void methods started on the UI thread (click handlers, OnCreate...) report here.
             public override void OperationStarted()
             {
-                Interlocked.Increment(ref pendingAsync);
+                Interlocked.Increment(ref this.pendingAsync);
             }
 
             public override void OperationCompleted()
             {
-                Interlocked.Decrement(ref pendingAsync);
+                Interlocked.Decrement(ref this.pendingAsync);
                 lock (gate)
                 {
                     lastActivity = Now;
@@ -58,10 +61,10 @@ namespace StandIn
         static long order;
         static bool busy;
         static long lastActivity;
-        static int pendingAsync;
+        static LooperContext context = new LooperContext();
 
         /// <summary>async void methods begun on the UI thread that have not finished yet.</summary>
-        internal static int PendingAsync => Volatile.Read(ref pendingAsync);
+        internal static int PendingAsync => Volatile.Read(ref context.pendingAsync);
 
         /// <summary>Milliseconds since the UI thread last ran or received work.</summary>
         internal static long MillisSinceActivity
@@ -78,7 +81,7 @@ namespace StandIn
         public static bool IsCurrent => thread != null && Thread.CurrentThread == thread;
 
         /// <summary>The SynchronizationContext of the UI thread.</summary>
-        public static SynchronizationContext Context { get; } = new LooperContext();
+        public static SynchronizationContext Context => context;
 
         static void EnsureStarted()
         {
@@ -115,7 +118,7 @@ namespace StandIn
             lock (gate)
             {
                 queue.Clear();
-                pendingAsync = 0;
+                context = new LooperContext();
             }
         }
 
@@ -240,6 +243,7 @@ namespace StandIn
                 }
                 try
                 {
+                    SynchronizationContext.SetSynchronizationContext(context);
                     next.Action();
                 }
                 catch (Exception e)
