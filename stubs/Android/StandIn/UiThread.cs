@@ -213,7 +213,6 @@ namespace StandIn
 
         static void Loop()
         {
-            SynchronizationContext.SetSynchronizationContext(Context);
             while (true)
             {
                 Item next = null;
