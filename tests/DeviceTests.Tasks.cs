@@ -128,6 +128,26 @@ namespace TalriRen.Tests
         }
 
         [Fact]
+        public void ACalendarRowRebuiltForAnotherItemKeepsNoButtonOrMarkerOfTheLastOne()
+        {
+            var device = SkippedToMain();
+            var tomorrow = DateTime.Today.AddDays(1);
+            new TalriRen.Core.CalendarManager(new CalendarEventsProvider(new Android.App.Activity())).SaveEvent(
+                new TalriRen.Core.OBVANEX_EventInstance { Text = "Holiday", AllDay = true, StartDate = tomorrow, EndDate = tomorrow.AddDays(1), CalendarId = 1 });
+            Run(device, "tap btnAddItem", "type taskInput Buy milk", "tap taskBtn", "tap priority", "tap btnDone",
+                "swipe tvTaskName right", "tap calendar", "tap tasks", "swipe tvTaskName right", "tap calendar");
+
+            // Completed, the row got the delete button; reopened, its blank button deletes nothing.
+            Assert.Contains("tvTaskName \"Buy milk\"", Run(device, "tap ActionButton", "back", "tap tasks"));
+
+            // The completed high task's row shows tomorrow's event.
+            string holiday = Run(device, "swipe tvTaskName right", "tap calendar", "type calendar " + tomorrow.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            Assert.Contains("ItemTitle \"Holiday\"", holiday);
+            Assert.DoesNotContain("ImageView Priority", holiday);
+            Assert.Contains("tvTaskName \"Buy milk\"", Run(device, "tap ActionButton", "back", "tap tasks"));
+        }
+
+        [Fact]
         public void TheWidgetsActionButtonDialsAContactTaskAndItsRemoveButtonRemovesItOnceCompleted()
         {
             using (new ServerScope())

@@ -37,9 +37,9 @@ namespace TalriRen.Droid.Client
 		{
 			set
 			{
-				items = value;
-				// A null or empty list shows the empty view. The footer still counts as a row, so
-				// the list itself never goes blank.
+				items = value ?? new List<OBVANEX_CalendarItemHolder>();
+				// A null or empty list shows the empty view (null is kept as an empty list). The
+				// footer still counts as a row, so the list itself never goes blank.
 				if (items == null || items.Count == 0)
 				{
 					emptyView.Visibility = ViewStates.Visible;
@@ -161,9 +161,10 @@ namespace TalriRen.Droid.Client
                     switch ((ETaskType)task.TaskType)
                     {
                         case ETaskType.Normal:
-                            // Normal and default clear only the image. A click listener from an
-                            // earlier bind may stay on the button.
+                            // Normal and default clear the image and any click listener from an
+                            // earlier bind.
                             laHolder.ActionButton.SetImageDrawable(null);
+                            laHolder.ActionButton.SetOnClickListener(null);
                             break;
                         case ETaskType.PhoneCall:
                             laHolder.ActionButton.SetImageResource(Resource.Drawable.LaLesson_PhoneCall);
@@ -182,6 +183,7 @@ namespace TalriRen.Droid.Client
 						    }
 						    else {
 							    laHolder.ActionButton.SetImageDrawable(null);
+							    laHolder.ActionButton.SetOnClickListener(null);
 						    }
                             break;
                         case ETaskType.Email:
@@ -211,6 +213,7 @@ namespace TalriRen.Droid.Client
                             break;
                         default:
                             laHolder.ActionButton.SetImageDrawable(null);
+                            laHolder.ActionButton.SetOnClickListener(null);
                             break;
                     }
 				}
@@ -221,19 +224,23 @@ namespace TalriRen.Droid.Client
                     ImageView wv = laHolder.ActionButton;
 					wv.SetOnClickListener (new OnClickListenerWCallback(() => {
 						// Read AdapterPosition before the removal; a recycled or detached holder
-						// reports -1 (NoPosition), and RemoveAt(-1) throws. The removal comes
-						// first so the model matches the layout before NotifyItemRemoved runs.
-						Items.RemoveAt(laHolder.AdapterPosition);
+						// reports -1 (NoPosition), and then there is no row to delete. The removal
+						// comes first so the model matches the layout before NotifyItemRemoved runs.
+						var position = laHolder.AdapterPosition;
+						if (position == RecyclerView.NoPosition)
+						{
+							return;
+						}
+						Items.RemoveAt(position);
                         vmTask.LoadSelectedItem(task.ID);
 						vmTask.DeleteItem(task);
 						if(task.Reminder != null)
 						{
 							new RemindersHandler(laHolder.ActionButton.Context).SetNotification(task.ID, null);
 						}
-						// This reads AdapterPosition again after RemoveAt; the index passed here
-						// must be the same one just removed from Items, or the animation will
-						// target the wrong row.
-						NotifyItemRemoved(laHolder.AdapterPosition);
+						// The index passed here must be the same one just removed from Items, or the
+						// animation will target the wrong row.
+						NotifyItemRemoved(position);
 					}));
 				}
 
@@ -256,6 +263,7 @@ namespace TalriRen.Droid.Client
                                 Resource.Color.regular_text));
 				laHolder.ItemTitle.PaintFlags &= ~PaintFlags.StrikeThruText;
 				laHolder.ActionButton.SetImageDrawable(null);
+				laHolder.ActionButton.SetOnClickListener(null);
 				laHolder.ItemTypeIcon.SetImageResource (Resource.Drawable.Stash_Things_Event);
 
 				// Anything that is not a OBVANEX_Task is assumed to be a OBVANEX_EventInstance. Any other
@@ -272,10 +280,13 @@ namespace TalriRen.Droid.Client
 
 			}
 
-			// Priority is set only for tasks. Event rows keep whatever visibility the recycled
-			// holder last had.
+			// Only a high-priority task shows the priority icon; event rows hide it, so a recycled
+			// holder does not keep it.
 			if (task != null) {
 				laHolder.Priority.Visibility = task.Priority == (int)ETaskPriority.High ? ViewStates.Visible :  ViewStates.Invisible;
+			}
+			else {
+				laHolder.Priority.Visibility = ViewStates.Invisible;
 			}
 
             // An item forced onto today but starting before today is overdue, so both time labels
@@ -359,8 +370,8 @@ namespace TalriRen.Droid.Client
 
 		public override int ItemCount {
 			get {
-				// Add one for the footer row. Items must never be null here, or this getter
-				// throws, even though the Items setter accepts null for the empty-view check.
+				// Add one for the footer row. Items is never null: the setter keeps null as an
+				// empty list.
 				return Items.Count + 1;
 			}
 		}

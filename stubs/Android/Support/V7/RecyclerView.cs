@@ -13,6 +13,7 @@ namespace Android.Support.V7.Widget
     [Register("android/support/v7/widget/RecyclerView", DoNotGenerateAcw = true)]
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
         const int RowHeight = 144;
         readonly List<ViewHolder> holders = new List<ViewHolder>();
         Adapter adapter;
