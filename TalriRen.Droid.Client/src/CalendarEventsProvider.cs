@@ -55,11 +55,14 @@ namespace TalriRen.Droid.Client {
 
 			// When several instances of the event fall in the day, only the first row is used.
 			if (cursorInstances.Count == 0) {
+				cursorInstances.Close();
 				return null;
 			}
 
 			cursorInstances.MoveToFirst();
-			return ExtractEventFromCursor(cursorInstances, cr);
+			TalriRen.Core.OBVANEX_EventInstance obvanexEvent = ExtractEventFromCursor(cursorInstances, cr);
+			cursorInstances.Close();
+			return obvanexEvent;
 		}
 
 		/// <summary>
