@@ -106,12 +106,11 @@ namespace TalriRen.Droid.Client
 
                 FindViewById<TextView>(Resource.Id.contactDetails).Typeface = TypeFaceProvider.Helvetica(this);
 
-                // The view model is resolved off the UI thread, so tasksVM can still be null for a
-                // moment after the layout shows; AddMissedCallTask depends on it being set by the
-                // time a button is tapped.
+                // The view model is resolved here, on the UI thread, so it is set before any
+                // button can call AddMissedCallTask; the widget callback is set off the UI thread.
+                tasksVM = ServiceContainer.Resolve<TasksViewModel>();
                 _ = Task.Run(() =>
                 {
-                        tasksVM = ServiceContainer.Resolve<TasksViewModel>();
                         TasksViewModel.SetWidgetUpdateCallback((missedRemindersCount, isExistsUnreadReminders) =>
                         {
                             TaskListAppWidgetProvider.UpdateWidget(this, missedRemindersCount, isExistsUnreadReminders);
