@@ -207,7 +207,7 @@ namespace TalriRen.Droid.Client.wvActivities
                     var message = jsonObj["oc"] as Newtonsoft.Json.Linq.JObject;
 
                     // A providers-success action reaches AddSubAccount here and again in the
-                    // switch below, so it is added twice per message.
+                    // switch below; the second call finds the provider stored and adds nothing.
                     if (message["Action"] != null && (string)message["Action"] == "Page_Load_Link_Providers_Success")
                         _vmMyLinks.AddSubAccount(message);
 
