@@ -132,6 +132,9 @@ namespace TalriRen.Droid.Client
 			laHolder.ItemTitle.Text = item.Item.Text;
 
 			var task = item.Item as OBVANEX_Task;
+			// A recycled holder's action button may still carry the listener of the item it showed
+			// before; the branches below set one only where the row has an action.
+			laHolder.ActionButton.SetOnClickListener(null);
 
 			laHolder.NoteIcon.Visibility = item.Item.Notes.Count > 0 &&
 				!string.IsNullOrWhiteSpace(item.Item.Notes[0].NoteText) ?
@@ -161,10 +164,9 @@ namespace TalriRen.Droid.Client
                     switch ((ETaskType)task.TaskType)
                     {
                         case ETaskType.Normal:
-                            // Normal and default clear the image and any click listener from an
-                            // earlier bind.
+                            // Normal and default clear only the image; the listener was cleared
+                            // above.
                             laHolder.ActionButton.SetImageDrawable(null);
-                            laHolder.ActionButton.SetOnClickListener(null);
                             break;
                         case ETaskType.PhoneCall:
                             laHolder.ActionButton.SetImageResource(Resource.Drawable.LaLesson_PhoneCall);
@@ -183,7 +185,6 @@ namespace TalriRen.Droid.Client
 						    }
 						    else {
 							    laHolder.ActionButton.SetImageDrawable(null);
-							    laHolder.ActionButton.SetOnClickListener(null);
 						    }
                             break;
                         case ETaskType.Email:
@@ -213,7 +214,6 @@ namespace TalriRen.Droid.Client
                             break;
                         default:
                             laHolder.ActionButton.SetImageDrawable(null);
-                            laHolder.ActionButton.SetOnClickListener(null);
                             break;
                     }
 				}
@@ -263,7 +263,6 @@ namespace TalriRen.Droid.Client
                                 Resource.Color.regular_text));
 				laHolder.ItemTitle.PaintFlags &= ~PaintFlags.StrikeThruText;
 				laHolder.ActionButton.SetImageDrawable(null);
-				laHolder.ActionButton.SetOnClickListener(null);
 				laHolder.ItemTypeIcon.SetImageResource (Resource.Drawable.Stash_Things_Event);
 
 				// Anything that is not a OBVANEX_Task is assumed to be a OBVANEX_EventInstance. Any other
